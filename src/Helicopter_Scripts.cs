@@ -64,7 +64,7 @@ public class Helicopter_Scripts : MonoBehaviour
 				TTA = TTAOld;
 				GameObject BU = Instantiate(BulletHelicopter, transform.position, Quaternion.identity) as GameObject;
 				BU.GetComponent<BulletScripts>().speedbullet = 15;
-				BU.GetComponent<BulletScripts>().Target = AttackTarget.transform;
+				BU.GetComponent<BulletScripts>().Target = AttackTarget.transform.position;
 				Destroy(BU, 0.5f);
 				if(AttackTarget.tag == "Squade")
 				{

@@ -69,4 +69,18 @@ public class Local_Scripts : MonoBehaviour,IPointerClickHandler
             }
         }
     }
+	public string BaseGroup; //SCAFFOLD issue 3
+	public bool BlowResisance; //SCAFFOLD issue 3
+	public string ControlName; //SCAFFOLD issue 3
+	public string ControlPref; //SCAFFOLD issue 3
+	public void FinishZahvat() { } //SCAFFOLD issue 3
+	public int Identific; //SCAFFOLD issue 3
+	public string IndexLocal; //SCAFFOLD issue 3
+	public string PrefNameGroupZahvatchik; //SCAFFOLD issue 3
+	public void RefreshLocal() { } //SCAFFOLD issue 3
+	public void Start_Zahvat(Color p0) { } //SCAFFOLD issue 3
+	public void StopZahvat() { } //SCAFFOLD issue 3
+	public bool Zahvat; //SCAFFOLD issue 3
+	public GameObject collSquadeMy; //SCAFFOLD issue 3
+	public void divzahvat() { } //SCAFFOLD issue 3
 }

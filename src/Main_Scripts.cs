@@ -154,7 +154,7 @@ public class Main_Scripts : MonoBehaviour {
 	public int ThisSectormy;
 
 
-	void Start () {
+	public void Start () {
 		// PlayerPrefs returns 0 for missing keys, so a fresh install starts at Skill 0 with every
 		// volume muted.
 		Skill=PlayerPrefs.GetInt("W3_Skill");
@@ -612,4 +612,51 @@ public void ShowTechShop(GameObject SquadeInformer){
 			GameObject GC1=GameObject.Find(LocalCheck.GetComponent<Local_Scripts>().ControlPref+"_GC");GameObject GC2=GameObject.Find(SquadeCheck.GetComponent<Squade_Warrior>().Group_Pref+"_GC");
 			if(GC1!=null && GC2!=null && GC1.GetComponent<Group_Scripts>().Relative[GC2.GetComponent<Group_Scripts>().Group_Index]<-2500){LocalCheck.GetComponent<Local_Scripts>().Start_Zahvat(SquadeCheck.GetComponent<Squade_Warrior>().Warriors[0].GetComponent<Image>().color);
 				LocalCheck.GetComponent<Local_Scripts>().PrefNameGroupZahvatchik=SquadeCheck.GetComponent<Squade_Warrior>().Group_Pref;SquadeCheck.GetComponent<Squade_Warrior>().LocalZahvat=LocalCheck.gameObject;LocalCheck=null;GC1=null;GC2=null;SquadeCheck=null;}}}
+	public AudioSource ASMusic; //SCAFFOLD issue 8
+	public Sprite AcorIcon; //SCAFFOLD issue 8
+	public GameObject[] AllUnitArray; //SCAFFOLD issue 8
+	public int AllartGet; //SCAFFOLD issue 8
+	public GameObject[] ArDot; //SCAFFOLD issue 8
+	public GameObject[] Artarray; //SCAFFOLD issue 8
+	public GameObject CallerLocal; //SCAFFOLD issue 8
+	public void CheckToEnemyforFight() { } //SCAFFOLD issue 8
+	public void CheckToEnemyforZahvat() { } //SCAFFOLD issue 8
+	public void CheckToHard() { } //SCAFFOLD issue 8
+	public int DivHealthSkill; //SCAFFOLD issue 8
+	public Color En; //SCAFFOLD issue 8
+	public void EnemyCallHelpSquade() { } //SCAFFOLD issue 8
+	public void FrendMessageGo() { } //SCAFFOLD issue 8
+	public Color Gr; //SCAFFOLD issue 8
+	public string Group_1; //SCAFFOLD issue 8
+	public string Group_2; //SCAFFOLD issue 8
+	public AudioClip[] GunfireArray; //SCAFFOLD issue 8
+	public int Limitsquade; //SCAFFOLD issue 8
+	public GameObject[] Local; //SCAFFOLD issue 8
+	public GameObject Mes_Caller; //SCAFFOLD issue 8
+	public string Mes_Messagetext; //SCAFFOLD issue 8
+	public string Mes_NameGroup; //SCAFFOLD issue 8
+	public void Message_Monster_Attack() { } //SCAFFOLD issue 8
+	public void Message_Squade_Attack() { } //SCAFFOLD issue 8
+	public void Message_Squade_Control_Complete() { } //SCAFFOLD issue 8
+	public GameObject[] MonsterArray; //SCAFFOLD issue 8
+	public AudioClip[] MonsterRoar; //SCAFFOLD issue 8
+	public int MyIdentifer; //SCAFFOLD issue 8
+	public bool Paused; //SCAFFOLD issue 8
+	public void Press_Construct() { } //SCAFFOLD issue 8
+	public GameObject SaveLoadObject; //SCAFFOLD issue 8
+	public GameObject SmallMesPrefb; //SCAFFOLD issue 8
+	public AudioClip[] SqadeDeath; //SCAFFOLD issue 8
+	public GameObject SquadeCaller; //SCAFFOLD issue 8
+	public GameObject StructPrefab; //SCAFFOLD issue 8
+	public float TimeToSurge; //SCAFFOLD issue 8
+	public GameObject TradePanel; //SCAFFOLD issue 8
+	public GameObject TrooperPanel; //SCAFFOLD issue 8
+	public Color Wt; //SCAFFOLD issue 8
+	public void ZahvalMyBase() { } //SCAFFOLD issue 8
+	public int allmap; //SCAFFOLD issue 8
+	public void checkToAllMapControl() { } //SCAFFOLD issue 8
+	public int mapcontrol; //SCAFFOLD issue 8
+	public string s_NameGroup; //SCAFFOLD issue 8
+	public int skillLevel; //SCAFFOLD issue 8
+	public int surgesLifes; //SCAFFOLD issue 8
 }

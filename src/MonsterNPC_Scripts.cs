@@ -126,7 +126,7 @@ public class MonsterNPC_Scripts : MonoBehaviour,  IPointerDownHandler, IPointerU
                 if (AttackTarget.GetComponent<Squade_Warrior>().MySquade){
                     R_AS.PlayOneShot(Array_sound_Attack[Random.Range(0,Array_sound_Attack.Length)]);
                 }   
-                Bullet.GetComponent<BulletScripts>().Target = AttackTarget.transform;
+                Bullet.GetComponent<BulletScripts>().Target = AttackTarget.transform.position;
                 Bullet.GetComponent<BulletScripts>().speedbullet = 0;
                 AttackTarget.GetComponent<Squade_Warrior>().Health -= Damage;
                 // The pack's move point follows the target so members stay on it.

@@ -480,7 +480,7 @@ public class Squade_Warrior : MonoBehaviour, IPointerClickHandler, IEventSystemH
 					Destroy (Strela, 0.5f);
 					if (EnemySquade.tag == "Squade") 
 					{
-						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Squade_Warrior> ().ActivWarrior)].transform;
+						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Squade_Warrior> ().ActivWarrior)].transform.position;
 						EnemySquade.GetComponent<Squade_Warrior> ().Health -= DamageWar;
 						int sx = Random.Range(0, 2);
 						if(sx == 1)
@@ -499,7 +499,7 @@ public class Squade_Warrior : MonoBehaviour, IPointerClickHandler, IEventSystemH
 					}
 					if (EnemySquade.tag == "Logovo") 
 					{
-						Strela.GetComponent<BulletScripts> ().Target = EnemySquade.transform;
+						Strela.GetComponent<BulletScripts> ().Target = EnemySquade.transform.position;
 						EnemySquade.GetComponent<Monster_Local_Scripts> ().HealthLogovo -= DamageWar;
 						EnemySquade.GetComponent<Monster_Local_Scripts> ().CheckHealth(this.gameObject);
 						int sx = Random.Range(0, 2);
@@ -517,7 +517,7 @@ public class Squade_Warrior : MonoBehaviour, IPointerClickHandler, IEventSystemH
 					}
 					if (EnemySquade.tag == "Tower") 
 					{
-						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Tower_Scripts> ().EnWarriors.Length)].transform;
+						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Tower_Scripts> ().EnWarriors.Length)].transform.position;
 						EnemySquade.GetComponent<Tower_Scripts> ().Health -= DamageWar;
 						EnemySquade.GetComponent<Tower_Scripts> ().CheckHP();
 						int sx = Random.Range(0, 2);
@@ -536,7 +536,7 @@ public class Squade_Warrior : MonoBehaviour, IPointerClickHandler, IEventSystemH
 
 					if(EnemySquade.tag == "Monster")
 					{
-						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<MonsterNPC_Scripts> ().ActiveWarriors)].transform;
+						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<MonsterNPC_Scripts> ().ActiveWarriors)].transform.position;
 						EnemySquade.GetComponent<MonsterNPC_Scripts> ().Health -= DamageWar;
 						EnemySquade.GetComponent<MonsterNPC_Scripts> ().Check_Health ();
 						int sx = Random.Range (0, 2);

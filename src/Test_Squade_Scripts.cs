@@ -161,7 +161,7 @@ public class Test_Squade_Scripts : MonoBehaviour, IEventSystemHandler, IPointerD
                     AttakSP = AttackSPConst;
                     AttakSP += Random.Range(-0.005f, -0.007f);
                     GameObject ITMP = Instantiate(Bullet, Warriors[Random.Range(0, ActivWarrior)].transform.position, Quaternion.identity) as GameObject;
-                    ITMP.GetComponent<BulletScripts>().Target = Enemy_Warriors[Random.Range(0, EnemySquade.GetComponent<Test_Squade_Scripts>().ActivWarrior)].transform;
+                    ITMP.GetComponent<BulletScripts>().Target = Enemy_Warriors[Random.Range(0, EnemySquade.GetComponent<Test_Squade_Scripts>().ActivWarrior)].transform.position;
                     Destroy(ITMP, 0.5f);
                     EnemySquade.GetComponent<Test_Squade_Scripts>().Health -= DamageWar;
                     EnemySquade.GetComponent<Test_Squade_Scripts>().CheckHP();

@@ -134,7 +134,7 @@ public class Tower_Scripts : MonoBehaviour, IPointerClickHandler, IPointerDownHa
                     // Bullet targets come from the first ActivWarrior entries of EnWarriors, which
                     // Fight_Start fills by warrior index.
                     Bul.GetComponent<BulletScripts>().Target = EnWarriors[Random.Range(0,
-                        AttackTarget.GetComponent<Squade_Warrior>().ActivWarrior)];
+                        AttackTarget.GetComponent<Squade_Warrior>().ActivWarrior)].position;
 
                     if (AttackTarget.GetComponent<Squade_Warrior>().Health <= 0)
                     {
@@ -155,7 +155,7 @@ public class Tower_Scripts : MonoBehaviour, IPointerClickHandler, IPointerDownHa
                     }
 
                     Bul.GetComponent<BulletScripts>().Target = EnWarriors[Random.Range(0,
-                        AttackTarget.GetComponent<MonsterNPC_Scripts>().ActiveWarriors)];
+                        AttackTarget.GetComponent<MonsterNPC_Scripts>().ActiveWarriors)].position;
                     //Monster Logic
                     AttackTarget.GetComponent<MonsterNPC_Scripts>().Check_Health();
 

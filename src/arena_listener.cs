@@ -6,7 +6,7 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi.Multiplayer;
 using GooglePlayGames.BasicApi;
 
-using mm_arena_scripts;
+using static mm_arena_scripts;
 
 
 public class arena_listener : RealTimeMultiplayerListener

@@ -419,7 +419,7 @@ public class mm_arena_scripts : MonoBehaviour
                 {
                     // Only turn-based invites are listed, though they are read from the real-time
                     // client.
-                    if (invit.Variant == Invitation.InvType.TurnBased)
+                    if (invit.Variant == (int)Invitation.InvType.TurnBased)
                     {
                         GameObject go = Instantiate(prefab_invites) as GameObject;
                         go.transform.SetParent(prefab_invites.transform.parent);

@@ -1,0 +1,9 @@
+// SCAFFOLD issue 8: declared from its callers so that the build compiles; to be written from them.
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GP_Ad_Scr : MonoBehaviour
+{
+	public bool aactive; //SCAFFOLD issue 8
+}
