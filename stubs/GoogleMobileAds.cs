@@ -1,5 +1,8 @@
-// SCAFFOLD issue 3: Google Mobile Ads declarations so that the build compiles; to be written as the stand-in.
+// Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): banner, interstitial and rewarded video. Ads are
+// not fetched or drawn; an ad asked for loads at the next frame (or fails to when Application.internetReachability
+// says there is no network), and Show raises the events that the service would raise. Not Google's code.
 using System;
+using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
@@ -7,6 +10,7 @@ namespace GoogleMobileAds.Api
     public enum AdPosition { Top, Bottom }
     public enum Gender { Unknown, Male, Female }
     public class AdSize { public static readonly AdSize SmartBanner = new AdSize(); }
+
     public class AdRequest
     {
         public class Builder
@@ -16,34 +20,81 @@ namespace GoogleMobileAds.Api
             public AdRequest Build() { return new AdRequest(); }
         }
     }
+
     public class Reward : EventArgs { public string Type { get; set; } public double Amount { get; set; } }
+
     public static class MobileAds { public static void Initialize(string appId) { } }
+
     public class BannerView
     {
+        // Stand-in only: whether the banner has loaded and is on screen.
+        public bool Loaded { get; private set; }
+        public bool Shown { get; private set; }
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-        public void LoadAd(AdRequest request) { }
-        public void Show() { }
-        public void Hide() { }
-        public void Destroy() { }
+        public void LoadAd(AdRequest request) { Shown = Loaded = Frames.Online; }
+        public void Show() { Shown = Loaded; }
+        public void Hide() { Shown = false; }
+        public void Destroy() { Shown = Loaded = false; }
     }
+
     public class InterstitialAd
     {
+        bool loaded;
         public InterstitialAd(string adUnitId) { }
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdLeavingApplication;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        public void LoadAd(AdRequest request) { }
-        public bool IsLoaded() { return false; }
-        public void Show() { }
-        public void Destroy() { }
+
+        public void LoadAd(AdRequest request)
+        {
+            Frames.Later(() =>
+            {
+                loaded = Frames.Online;
+                if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
+                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+            });
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy() { loaded = false; }
     }
+
     public class RewardBasedVideoAd
     {
-        public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
+        static RewardBasedVideoAd instance = new RewardBasedVideoAd();
+        bool loaded;
+        public static RewardBasedVideoAd Instance { get { return instance; } }
+        internal static void ResetInstance() { instance = new RewardBasedVideoAd(); }
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<Reward> OnAdRewarded;
-        public void LoadAd(AdRequest request, string adUnitId) { }
-        public bool IsLoaded() { return false; }
-        public void Show() { }
+
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            Frames.Later(() =>
+            {
+                loaded = Frames.Online;
+                if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
+                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+            });
+        }
+
+        public bool IsLoaded() { return loaded; }
+
+        // The video is watched to its end: it opens, then rewards the viewer once.
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            OnAdOpening?.Invoke(this, EventArgs.Empty);
+            OnAdRewarded?.Invoke(this, new Reward { Type = "Reward", Amount = 1 });
+        }
     }
 }

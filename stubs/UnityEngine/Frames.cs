@@ -50,6 +50,8 @@ namespace UnityEngine
             pending.Clear();
             PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.requested = null;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            GoogleMobileAds.Api.RewardBasedVideoAd.ResetInstance();
             Time.timeScale = 1; Time.time = 0; Time.timeSinceLevelLoad = 0; Time.unscaledTime = 0;
         }
 
@@ -61,6 +63,10 @@ namespace UnityEngine
         static bool Runs(MonoBehaviour mb) { return mb && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy; }
 
         internal static void Schedule(float delay, Action call) { pending.Add((Time.time + delay, call)); }
+
+        // For the outside services: a call at the end of the next frame, whatever the time scale.
+        internal static void Later(Action call) { pending.Add((float.NegativeInfinity, call)); }
+        internal static bool Online { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
 
         internal static void Wake(Component c)
         {
