@@ -1,11 +1,7 @@
-// SCAFFOLD issue 6: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
+// A sector in GroupSave_Class; IdSector 999 keeps it off the global map.
 [System.Serializable]
 public class GroupSaveSector_Class
 {
-	public int IdSector; //SCAFFOLD issue 6
-	public int Sector_Influence; //SCAFFOLD issue 6
+	public int IdSector;
+	public int Sector_Influence;
 }

@@ -1,16 +1,13 @@
-// SCAFFOLD issue 6: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
+// The save of one faction's game, read from "/Wg_sys401_<faction>.sgf" as a List<GroupSave_Class>.
 [System.Serializable]
 public class GroupSave_Class
 {
-	public GroupSaveGroup_Class[] ArrayGroups; //SCAFFOLD issue 6
-	public GroupSaveSector_Class[] ArraySector; //SCAFFOLD issue 6
-	public float GlobalInfluence; //SCAFFOLD issue 6
-	public int hh; //SCAFFOLD issue 6
-	public int lastsectorplay; //SCAFFOLD issue 6
-	public int mm; //SCAFFOLD issue 6
-	public static GroupSave_Class CurCls; //SCAFFOLD issue 6
+	public static GroupSave_Class CurCls;       // the save loaded now
+
+	public GroupSaveGroup_Class[] ArrayGroups;  // by faction id
+	public GroupSaveSector_Class[] ArraySector; // by place on the global map
+	public float GlobalInfluence;
+	public int hh;
+	public int mm;
+	public int lastsectorplay;
 }
