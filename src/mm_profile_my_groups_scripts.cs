@@ -271,9 +271,7 @@ public class mm_profile_my_groups_scripts : MonoBehaviour
         dpdn_Weapon.options.Clear();
         int index00 = 0;
         
-        // Loops to Capacity, not Count, so every slot up to the list's capacity is read as an
-        // item.
-        for (int i = 0; i < Items_prefab.GetComponent<Items>().all_weapon.Capacity; i++)
+        for (int i = 0; i < Items_prefab.GetComponent<Items>().all_weapon.Count; i++)
         {
 
             if (Items_prefab.GetComponent<Items>().all_weapon[i].Price <= Weapon_Max_Prices[IdWarrior])
@@ -296,7 +294,7 @@ public class mm_profile_my_groups_scripts : MonoBehaviour
 
         dpdn_Armore.options.Clear();
         index00 = 0;
-        for (int i = 0; i < Items_prefab.GetComponent<Items>().all_armore.Capacity; i++)
+        for (int i = 0; i < Items_prefab.GetComponent<Items>().all_armore.Count; i++)
         {
 
             if (Items_prefab.GetComponent<Items>().all_armore[i].Price <= Armore_Max_Prices[IdWarrior])
