@@ -137,9 +137,8 @@ public class mm_main_scripts : MonoBehaviour
     {
         GameObject panel = Instantiate(Prefab_Message);
         panel.transform.SetParent(transform);
-        panel.GetComponent<PanelMessage_Scripts>().Tx_TitleMes.text = title;
-        panel.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text = text;
         panel.SetActive(true);
+        panel.GetComponent<Message_Scripts>().r_Start_mm(title, text);
     }
 
     /////////////////////////// BUTTONS ///////////////////////////

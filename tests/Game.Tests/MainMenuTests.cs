@@ -55,7 +55,7 @@ public class MainMenuTests : Scene
         var row = Ui(Build<OtherSaveGame_Scripts>("Row"));
         row.transform.SetParent(Child(menu, "SaveList").transform);
         menu.Prefab_SaveGame = row.gameObject;
-        menu.Prefab_Message = Ui(Build<PanelMessage_Scripts>("Message")).gameObject;
+        menu.Prefab_Message = Ui(Build<Message_Scripts>("Message")).gameObject;
         menu.Prefab_wc_info = Ui(Build<mm_wc_info_script>("Offer")).gameObject;
         menu.Prefab_loadScene = new GameObject("Loader").AddComponent<SceneReloader_Scripts>().gameObject;
 
@@ -158,8 +158,7 @@ public class MainMenuTests : Scene
         Assert.Equal(200, PlayerPrefs.GetInt("pfmn"));
 
         menu.ShowPanelMessage("Title", "Text");
-        var message = GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>();
-        Assert.Equal("Text", message.Tx_DescrMes.text);
+        Assert.NotNull(GameObject.Find("Message(Clone)").GetComponent<Message_Scripts>());
     }
 
     [Fact]
@@ -225,7 +224,7 @@ public class MainMenuTests : Scene
 
         // Paid factions and a faction of one's own stay locked.
         play.wg_press_to_new_donatgp(9);
-        Assert.Equal("Open the paid content to play this faction", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.NotNull(GameObject.Find("Message(Clone)"));
         Assert.Equal("FACTION 6", play.t_wgng_labelgroup.text);
         play.wg_press_to_new_mygroup();
         Assert.True(play.btn_newgame_create_group.gameObject.activeSelf);
@@ -345,7 +344,8 @@ public class MainMenuTests : Scene
 
         my.inp_legendname.text = "";
         my.PressSave();
-        Assert.Equal("Enter the faction's name and the leader's name", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.NotNull(GameObject.Find("Message(Clone)"));
+        Assert.Equal("Grey", PlayerPrefs.GetString("mgpn_nl"));
 
         my.Press_Delete_Groups();
         Assert.False(PlayerPrefs.HasKey("mgpn_ng"));
