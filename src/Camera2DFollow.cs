@@ -1,10 +1,25 @@
-// SCAFFOLD issue 7: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// Points the arena camera (its mpCamera_Scroll_scr) at look_target while one is set, else holds it on
+/// look_position.
+/// </summary>
 public class Camera2DFollow : MonoBehaviour
 {
-	public Vector3 look_position; //SCAFFOLD issue 7
-	public Transform look_target; //SCAFFOLD issue 7
+	public Transform look_target;
+	public Vector3 look_position;
+
+	void Update()
+	{
+		mpCamera_Scroll_scr scroll = GetComponent<mpCamera_Scroll_scr>();
+		if (look_target)
+		{
+			scroll.LootAtObject(look_target);
+		}
+		else
+		{
+			scroll.PositionFollow = look_position;
+			scroll.SetBorder();
+		}
+	}
 }

@@ -1,9 +1,7 @@
-// SCAFFOLD issue 7: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
+/// <summary>
+/// The ids of the game's Google Play Games resources.
+/// </summary>
 public static class GPGSIds
 {
-	public static string leaderboard_bestarena_online; //SCAFFOLD issue 7
+	public const string leaderboard_bestarena_online = "leaderboard_bestarena_online";
 }

@@ -1,10 +1,10 @@
-// SCAFFOLD issue 7: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// A trader or a secret stash of the arena: the items it holds and, for a trader, its npc in Items.array_all_npc.
+/// </summary>
 public class Trader_Scripts : MonoBehaviour
 {
-	public InventItem_Class[] ArrayItems; //SCAFFOLD issue 7
-	public int Id_Npc; //SCAFFOLD issue 7
+	public InventItem_Class[] ArrayItems;
+	public int Id_Npc;
 }

@@ -581,11 +581,11 @@ public class arena_go : MonoBehaviour
     public void player_leav(string[] leav_player)
     {
         for(int i = 0; i < All_Palyer.Count; i++)
-            if(All_Palyer[i].ParticipantId == leav_player[i] & Players[i].connected)
+            if(System.Array.IndexOf(leav_player, All_Palyer[i].ParticipantId) >= 0 & Players[i].connected)
             {
                 Players[i].connected = false;
                 Players[i].actor.Death();
-                show_fast_message(Players[i].name_player + " "+Loader.lngc.EventsText[58]);
+                show_fast_message(Players[i].name_player + " "+event_strings[58]);
                 // Only the first matching slot is handled per call.
                 return;
             }
@@ -646,7 +646,7 @@ public class arena_go : MonoBehaviour
         int Rank=0;
         long RateLong=0;
         
-        PlayGamesPlatform.Instance.LoadScores("LEADERBOARD_ID_PLACEHOLDER",
+        PlayGamesPlatform.Instance.LoadScores(GPGSIds.leaderboard_bestarena_online,
             LeaderboardStart.PlayerCentered,
             1,
             LeaderboardCollection.Public,
@@ -658,7 +658,7 @@ public class arena_go : MonoBehaviour
                 // The rating stays within 1..25000. For example, 24990 + 30 gives 25000, and 10 -
                 // 25 gives 1.
                 Rank = Mathf.Clamp(Rank,1, 25000);
-                Social.ReportScore(Rank, "LEADERBOARD_ID_PLACEHOLDER", (bool success) =>
+                Social.ReportScore(Rank, GPGSIds.leaderboard_bestarena_online, (bool success) =>
                 {
                 });
             }

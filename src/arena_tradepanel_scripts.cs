@@ -360,6 +360,7 @@ public class arena_tradepanel_scripts : MonoBehaviour
         {
             string tagname = Trader.GetComponent<Trader_Scripts>().ArrayItems[i].TagItem;
             int idnum = Trader.GetComponent<Trader_Scripts>().ArrayItems[i].Id;
+            bool donatelkok = false;
             int sizes = 0;
 
             if (tagname == "Equip" || tagname == "Weapon" || tagname == "Art")
@@ -373,6 +374,7 @@ public class arena_tradepanel_scripts : MonoBehaviour
                     case "Weapon":
                         ic = arena_go.argo.prefab_items.GetComponent<Items>().all_weapon[idnum].Icon;
                         sizes = arena_go.argo.prefab_items.GetComponent<Items>().all_weapon[idnum].Size;
+                        donatelkok = arena_go.argo.prefab_items.GetComponent<Items>().all_weapon[idnum].WeaponDonate == 1;
                         break;                    
                     case "Art":
                         ic = arena_go.argo.prefab_items.GetComponent<Items>().all_artifact[idnum].Icon;
@@ -405,6 +407,12 @@ public class arena_tradepanel_scripts : MonoBehaviour
                 itm.GetComponent<arena_tradepanel_item_scripts>().CountItems = 999; //for trader
                 itm.GetComponent<arena_tradepanel_item_scripts>().t_count.text =  "---";
                 itm.GetComponent<arena_tradepanel_item_scripts>().NumInInvent = i;
+                // The trader's paid weapons are locked the same way, and a locked row cannot be bought.
+                if (donatelkok && !MainMethods_Scripts.check_fo_wchv())
+                {
+                    itm.GetComponent<arena_tradepanel_item_scripts>().Icn.color = new Color(1, 1, 1, 0.5f);
+                    itm.GetComponent<arena_tradepanel_item_scripts>().donateblockstat = 1;
+                }
                 countitem += 1;
                 XinPos += 30 * sizes;
                 col_sizes += sizes;

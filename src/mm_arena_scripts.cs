@@ -63,9 +63,8 @@ public class mm_arena_scripts : MonoBehaviour
 
     public void pres_to_weapon(int idwpn)
     {
-        // Charges the price at the index of the last selected portrait, not the idwpn argument,
-        // and does nothing further on success.
-        if (mm_main_scripts.MainMenuClass.reload_main_money(-prics_weapons[nowicon_sellect]))
+        // Charges the price of the weapon idwpn and does nothing further on success.
+        if (mm_main_scripts.MainMenuClass.reload_main_money(-prics_weapons[idwpn]))
         {
 
         }

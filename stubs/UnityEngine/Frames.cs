@@ -52,6 +52,7 @@ namespace UnityEngine
             SceneManagement.SceneManager.requested = null;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             GoogleMobileAds.Api.RewardBasedVideoAd.ResetInstance();
+            GooglePlayGames.PlayGamesPlatform.ResetInstance();
             Time.timeScale = 1; Time.time = 0; Time.timeSinceLevelLoad = 0; Time.unscaledTime = 0;
         }
 
