@@ -1,0 +1,193 @@
+using System;
+using System.IO;
+using System.Linq;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi.Multiplayer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The arena: the lobby in the main menu, finding a match, and the match scene (19) with the test playing the other
+// three participants through the Google Play Games stand-in.
+public class ArenaTests : Scene
+{
+    readonly Transform prefabs;
+    static RealTimeClient Client { get { return (RealTimeClient)PlayGamesPlatform.Instance.RealTime; } }
+    static string[] Sent(string kind) { return Client.Sent.Select(s => s.text).Where(t => t.StartsWith(kind + "&")).ToArray(); }
+
+    public ArenaTests()
+    {
+        prefabs = new GameObject("Prefabs").transform;
+        prefabs.gameObject.SetActive(false);
+    }
+
+    static string Lang()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "src/Resources/arena_event_lang.txt"))) dir = dir.Parent;
+        return File.ReadAllText(Path.Combine(dir.FullName, "src/Resources/arena_event_lang.txt"));
+    }
+
+    // Gives a script's empty UI fields (texts, images, sliders, toggles, inputs, rects, objects) children of their
+    // own, as its scene or prefab would.
+    static T Ui<T>(T script, params string[] skip) where T : Component
+    {
+        foreach (var f in typeof(T).GetFields().Where(f => f.GetValue(script) == null && !skip.Contains(f.Name)))
+        {
+            var t = f.FieldType;
+            if (t != typeof(GameObject) && t != typeof(RectTransform) && !typeof(Graphic).IsAssignableFrom(t) && !typeof(Selectable).IsAssignableFrom(t)) continue;
+            var go = new GameObject(f.Name);
+            go.transform.SetParent(script.transform);
+            object value = t == typeof(GameObject) ? go : t == typeof(RectTransform) ? go.transform
+                : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
+            f.SetValue(script, value);
+        }
+        return script;
+    }
+
+    // A prefab: kept under an inactive holder so that only its copies run.
+    T Prefab<T>(params Type[] with) where T : MonoBehaviour
+    {
+        var script = Build<T>(typeof(T).Name, with);
+        script.transform.SetParent(prefabs);
+        script.gameObject.SetActive(true);
+        return Ui(script);
+    }
+
+    static T Child<T>(Component parent) where T : Component
+    {
+        var c = Make<T>(typeof(T).Name);
+        c.transform.SetParent(parent.transform);
+        return c;
+    }
+
+    static Items ItemTables()
+    {
+        var items = Make<Items>("Items");
+        for (int i = 0; i < 40; i++)
+        {
+            items.all_weapon.Add(new Weapon_Class { Name = "Gun" + i, Damage = 100, Speed = 1, Range = 50, Price = 1000, Size = 2 });
+            items.all_armore.Add(new Armore_Class { Name = "Suit" + i, Armore = 20, Size = 3, Price = 800 });
+            items.all_equip.Add(new Equip_Class { Name = "Kit" + i, Addtag = i < 3 ? "medkit" : "detector", Price = 100, Size = 1 });
+            items.all_artifact.Add(new Artifact_Class { Name = "Art" + i, Price = 300, Size = 1 });
+        }
+        items.all_weapon[6].WeaponDonate = 1;
+        items.array_all_npc = new[] { new Global_npc_class { Name = "Trader" } };
+        return items;
+    }
+
+    // The arena scene with the local player "p0" and three others in the room. started: every player has sent its
+    // data and the player has closed the all-loaded panel, so the match runs.
+    arena_go Match(bool started = true)
+    {
+        PlayerPrefs.SetInt("icmp", 1);
+        PlayerPrefs.SetInt("mymmrt", 2500);
+        PlayerPrefs.SetString("mmnst", "Wolf");
+        arena_listener.CreateQuickGame();
+        for (int i = 1; i < 4; i++) Client.Room.Add(new Participant { ParticipantId = "p" + i, DisplayName = "Rival" + i });
+
+        var clip = new AudioClip();
+        var go = Build<arena_go>("GO");
+        go.arena_event_lang = new[] { new TextAsset(Lang()) };
+        go.asource = Make<AudioSource>("Audio");
+        go.back_music = go.ac_whine = new[] { clip };
+        go.prefab_items = ItemTables().gameObject;
+        var icons = Make<Panel_Select_Icons>("Icons");
+        icons.array_mp_npc = Enumerable.Range(0, 2).Select(i => new Panel_Select_Icons.player_npc { Icon = new Sprite(), Visual = new Sprite() }).ToArray();
+        go.pref_icons_players = icons.gameObject;
+        var voice = Make<VoicePref_Scripts>("Voice");
+        voice.ArrayGroup_voice = new[] { new VoicePref_Scripts.GroupVoice { Attack = new[] { clip }, Move = new[] { clip }, Death = new[] { clip } } };
+        go.pref_voice = voice.gameObject;
+        go.rank_icon_array = Enumerable.Range(0, 11).Select(i => new Sprite()).ToArray();
+        go.Players = new arena_go.Player[4];
+        go.PlayerWarriors = Enumerable.Range(0, 4).Select(i =>
+        {
+            var w = Build<mp_warrior_scripts>("Warrior" + i, typeof(Image));
+            w.Inventory = Enumerable.Range(0, 6).Select(s => new InventItem_Class()).ToArray();
+            return w.gameObject;
+        }).ToArray();
+        go.m_shooter_targeter = Make<Animator>("Targeter").transform;
+        go.m_ui_canvas = go.m_ui_canvas_messages = new GameObject("Canvas").transform;
+        go.safezoneobj = new GameObject("SafeZone");
+        go.safezoneobj.SetActive(false);
+        var blow = Build<arena_blowout_scripts>("Blowout");
+        blow.OcjrctParticle = new GameObject("Particle");
+        blow.clips_thunder = new[] { clip };
+        go.blow_preab = blow.gameObject;
+        go.Joystick = Build<LeftJoystick>("Joystick").gameObject;
+        var camera = Make<Camera>("Camera");
+        camera.gameObject.tag = "MainCamera";
+        camera.gameObject.AddComponent<mpCamera_Scroll_scr>().Inertia = 5;
+        camera.gameObject.AddComponent<Camera2DFollow>();
+
+        go.prefab_waithng_room = Prefab<arena_waith_room_panel_scripts>(typeof(Animator)).gameObject;
+        var loaded = Prefab<arena_all_loadedpanel_scripts>();
+        loaded.playersarray = Enumerable.Range(0, 4).Select(i => new arena_all_loadedpanel_scripts.clsplayer
+        {
+            mgo = Child<Transform>(loaded).gameObject, t_name_player = Child<Text>(loaded), ic_visual = Child<Image>(loaded), ic_rank = Child<Image>(loaded)
+        }).ToArray();
+        go.prefab_all_loaded = loaded.gameObject;
+        var hud = Prefab<arena_players_ui_scripts>();
+        hud.nowtrader = null;
+        hud.other_data_player = Enumerable.Range(0, 3).Select(i => new arena_players_ui_scripts.playerdata
+        {
+            icon_player = Child<Image>(hud), death_object = Child<Transform>(hud).gameObject, Player_object = Child<Transform>(hud).gameObject
+        }).ToArray();
+        hud.pref_heal = Prefab<arena_healpfb_scripts>().gameObject;
+        hud.pref_pause = Prefab<arena_pause_scripts>().gameObject;
+        go.prefab_player_interface = hud.gameObject;
+        go.prefab_small_message = go.prefab_panel_message = go.pref_mes_i_leave = Prefab<Message_Scripts>().gameObject;
+        go.Prefab_LoadScene = Prefab<SceneReloader_Scripts>().gameObject;
+        go.prefab_arena_gameover = Prefab<arena_game_over_scripts>().gameObject;
+        go.pref_learn = Prefab<arena_panellearn_scripts>().gameObject;
+        go.gameObject.SetActive(true);
+        if (!started) return go;
+
+        for (int i = 1; i < 4; i++)
+        {
+            Client.Receive("p" + i, "stn&" + i + "&Stalker" + i);
+            Client.Receive("p" + i, "rtg&" + i + "&0&1200");
+        }
+        Frames.Run();
+        Frames.Send(Clone("arena_all_loadedpanel_scripts"), "Delete_panal");
+        Frames.Run();
+        return go;
+    }
+
+    static GameObject Clone(string prefab) { return GameObject.Find(prefab + "(Clone)"); }
+
+    [Fact]
+    public void MatchStartsOnceEveryPlayerHasSentItsData()
+    {
+        var go = Match(false);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(go.server);
+        Assert.Equal(new[] { "stn&0&Wolf" }, Sent("stn"));
+        Assert.Equal(new[] { "rtg&0&1&2500" }, Sent("rtg"));
+        Frames.Run(60);
+        var wait = Clone("arena_waith_room_panel_scripts").GetComponent<arena_waith_room_panel_scripts>();
+        Assert.Equal("WAITING FOR THE OTHER PLAYERS", wait.t_wait_label.text);
+        Assert.Equal("13", wait.t_timer.text);
+        Assert.Equal(3, Sent("rtg").Length);
+        Assert.Null(Clone("arena_all_loadedpanel_scripts"));
+
+        for (int i = 1; i < 4; i++) Client.Receive("p" + i, "stn&" + i + "&Stalker" + i);
+        for (int i = 1; i < 4; i++) Client.Receive("p" + i, "rtg&" + i + "&0&" + (i * 1000 + 500));
+        Assert.Contains("loaded", wait.GetComponent<Animator>().Triggers);
+        Frames.Run();
+        var loaded = Clone("arena_all_loadedpanel_scripts").GetComponent<arena_all_loadedpanel_scripts>();
+        Assert.Equal("<SIZE=8><COLOR=GREY>RIVAL3</COLOR></SIZE>\nSTALKER3", loaded.playersarray[3].t_name_player.text);
+        Assert.Same(go.rank_icon_array[3], loaded.playersarray[3].ic_rank.sprite);
+        Assert.Same(go.rank_icon_array[2], loaded.playersarray[0].ic_rank.sprite);
+
+        loaded.Delete_panal();
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(go.Joystick.activeSelf);
+        Assert.Same(go.PlayerWarriors[0].transform, go.Joystick.GetComponent<LeftJoystick>().player);
+        Assert.True(go.PlayerWarriors[0].GetComponent<mp_warrior_scripts>().MySquade);
+        Assert.NotNull(Clone("arena_panellearn_scripts"));
+        Frames.Run();
+        Assert.Equal("MOVE WITH THE JOYSTICK", Clone("arena_panellearn_scripts").GetComponent<arena_panellearn_scripts>().t_joystick.text);
+        Assert.Same(go.Players[0].actor.transform, Camera.main.GetComponent<Camera2DFollow>().look_target);
+    }
+}
