@@ -190,4 +190,147 @@ public class ArenaTests : Scene
         Assert.Equal("MOVE WITH THE JOYSTICK", Clone("arena_panellearn_scripts").GetComponent<arena_panellearn_scripts>().t_joystick.text);
         Assert.Same(go.Players[0].actor.transform, Camera.main.GetComponent<Camera2DFollow>().look_target);
     }
+
+    // The arena lobby of the main menu; the service knows the player "p0" (rating 1500) and two others.
+    mm_arena_scripts Lobby()
+    {
+        var menu = Build<mm_main_scripts>("MainMenu");
+        menu.EventText = Enumerable.Range(0, 200).Select(i => "e" + i).ToArray();
+        menu.MainAsource = Make<AudioSource>("MenuAudio");
+        menu.Prefab_loadScene = Prefab<SceneReloader_Scripts>().gameObject;
+        mm_main_scripts.MainMenuClass = menu;
+        PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online] = new System.Collections.Generic.Dictionary<string, long> { { "p1", 3000 }, { "p0", 1500 }, { "p2", 900 } };
+        PlayGamesPlatform.Instance.Users["p1"] = "Ace";
+        PlayGamesPlatform.Instance.Users["p2"] = "Bob";
+
+        var lobby = Build<mm_arena_scripts>("Arena");
+        var icons = Make<Panel_Select_Icons>("Icons");
+        icons.array_mp_npc = Enumerable.Range(0, 3).Select(i => new Panel_Select_Icons.player_npc { Visual = new Sprite() }).ToArray();
+        lobby.prefab_icons = icons.gameObject;
+        lobby.rank_icon_array = Enumerable.Range(0, 11).Select(i => new Sprite()).ToArray();
+        lobby.player_npc_array = new[] { new mm_arena_scripts.class_npc(), new mm_arena_scripts.class_npc { price = 100 }, new mm_arena_scripts.class_npc { only_wc = true } };
+        foreach (var npc in lobby.player_npc_array) npc.blockmes = new GameObject("Lock");
+        lobby.prefab_leader_player = Ui(Build<mm_arena_leader_prefab_scripts>("Leader")).gameObject;
+        lobby.prefab_leader_player.transform.SetParent(new GameObject("Leaders").transform);
+        var invite = Build<mm_arena_invite_prefab_scripts>("Invite");
+        invite.pref_accept_invite = Prefab<mm_arena_invite_accept_panel_scripts>().gameObject;
+        lobby.prefab_invites = Ui(invite).gameObject;
+        lobby.prefab_invites.transform.SetParent(new GameObject("Invites").transform);
+        lobby.prefab_game_accept = Prefab<mm_arena_game_accept_scripts>().gameObject;
+        Ui(lobby, "now_gameaccept_panel");
+        lobby.panl_shop_buy_icon.SetActive(false);
+        lobby.panel_invites.SetActive(false);
+        lobby.findinggame_panel.SetActive(false);
+        lobby.gameObject.SetActive(true);
+        Frames.Run(3);
+        return lobby;
+    }
+
+    static T[] Rows<T>(GameObject template) where T : Component
+    {
+        return template.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<T>()).ToArray();
+    }
+
+    [Fact]
+    public void LobbySignsInListsLeadersShowsRatingRankAndShop()
+    {
+        var lobby = Lobby();
+        Assert.True(lobby.panel_play.activeSelf);
+        Assert.False(lobby.preload_panel.activeSelf);
+        Assert.Equal("Player", lobby.t_name_google.text);
+        var rows = Rows<mm_arena_leader_prefab_scripts>(lobby.prefab_leader_player);
+        Assert.Equal(new[] { "1.   Ace", "2.   Player", "3.   Bob" }, rows.Select(r => r.t_name_leader.text));
+        Assert.Equal("3000", rows[0].t_nrate_leader.text);
+        Assert.Equal(Color.yellow, rows[1].t_name_leader.color);
+        Assert.NotEqual(Color.yellow, rows[0].t_name_leader.color);
+        Assert.Equal("E139 <COLOR=SILVER>1500</COLOR>", lobby.t_my_rating.text);
+        Assert.Same(lobby.rank_icon_array[1], lobby.ic_my_rank.sprite);
+        Assert.Equal("e11", lobby.t_name_stalker.text);
+
+        lobby.press_go_shop();
+        Assert.Equal(new[] { false, true, true }, lobby.player_npc_array.Select(n => n.blockmes.activeSelf));
+        lobby.press_to_icon_on_shop(2);
+        Assert.False(lobby.panl_shop_buy_icon.activeSelf);
+        lobby.press_to_icon_on_shop(1);
+        Assert.True(lobby.panl_shop_buy_icon.activeSelf);
+        Assert.Equal("E27 100 <COLOR=ORANGE>RUB</COLOR>", lobby.t_shop_price.text);
+        lobby.press_to_icon_on_shop(0);
+        Assert.Same(lobby.prefab_icons.GetComponent<Panel_Select_Icons>().array_mp_npc[0].Visual, lobby.ic_my_face.sprite);
+        lobby.ipf_name_stalker.text = "Fox";
+        lobby.press_close_shop();
+        Assert.Equal("Fox", PlayerPrefs.GetString("mmnst"));
+        Frames.Run(3);
+        Assert.Equal(3, Rows<mm_arena_leader_prefab_scripts>(lobby.prefab_leader_player).Length);
+    }
+
+    [Fact]
+    public void LobbyWithoutNetworkShowsTheErrorAndConnectsOnRetry()
+    {
+        Application.internetReachability = NetworkReachability.NotReachable;
+        var lobby = Lobby();
+        Assert.True(lobby.panel_error_no_connect.activeSelf);
+        Assert.False(lobby.panel_play.activeSelf);
+        Assert.True(lobby.preload_panel.activeSelf);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        lobby.try_connecting();
+        Assert.True(lobby.panel_connected_process.activeSelf);
+        Frames.Run(3);
+        Assert.True(lobby.panel_play.activeSelf);
+        Assert.False(lobby.preload_panel.activeSelf);
+    }
+
+    [Fact]
+    public void FindingAMatchOffersItAndAsksForTheArenaScene()
+    {
+        var lobby = Lobby();
+        lobby.press_find_game();
+        Assert.Equal("quick", Client.Asked.Last());
+        Assert.True(lobby.findinggame_panel.activeSelf);
+        Assert.False(lobby.btn_back.activeSelf);
+        for (int i = 1; i < 4; i++) Client.Join(new Participant { ParticipantId = "p" + i, DisplayName = "Rival" + i });
+        Assert.False(lobby.findinggame_panel.activeSelf);
+        Assert.Equal(1500, PlayerPrefs.GetInt("mymmrt"));
+        var offer = lobby.now_gameaccept_panel.GetComponent<mm_arena_game_accept_scripts>();
+        Assert.Equal("E145", offer.t_label_ready.text);
+        offer.StartLoadGame();
+        Assert.Equal(3, PlayerPrefs.GetInt("IdGame"));
+        var loader = Clone("SceneReloader_Scripts").GetComponent<SceneReloader_Scripts>();
+        loader.LoadScene();
+        Assert.Equal(19, UnityEngine.SceneManagement.SceneManager.Requested);
+
+        lobby.press_call_frend();
+        Assert.Equal("invite", Client.Asked.Last());
+        Client.Invite(new Invitation { InvitationId = "inv1", Inviter = new Participant { DisplayName = "Ace" }, Variant = (int)Invitation.InvType.TurnBased });
+        Assert.True(lobby.mes_has_invite.activeSelf);
+        lobby.press_show_invites();
+        Frames.Run();
+        var row = Rows<mm_arena_invite_prefab_scripts>(lobby.prefab_invites).Single();
+        Assert.Equal("E137 \n<COLOR=ORANGE>ACE</COLOR>", row.t_invite_text.text);
+        row.press_accept_invite();
+        var ask = Clone("mm_arena_invite_accept_panel_scripts").GetComponent<mm_arena_invite_accept_panel_scripts>();
+        Assert.Equal("ACE E142", ask.label_panel.text);
+        ask.press_decline();
+        Assert.Equal("decline inv1", Client.Asked.Last());
+        Frames.Run();
+        Assert.Empty(Rows<mm_arena_invite_prefab_scripts>(lobby.prefab_invites));
+        Client.Invite(new Invitation { InvitationId = "inv2", Inviter = new Participant { DisplayName = "Bob" }, Variant = (int)Invitation.InvType.TurnBased });
+        lobby.press_show_invites();
+        Frames.Run();
+        Rows<mm_arena_invite_prefab_scripts>(lobby.prefab_invites).Single().press_accept_invite();
+        Clone("mm_arena_invite_accept_panel_scripts").GetComponent<mm_arena_invite_accept_panel_scripts>().press_accept();
+        Assert.Equal("accept inv2", Client.Asked.Last());
+    }
+
+    [Fact]
+    public void AnOfferIsDroppedWhenAPlayerLeavesBeforeTheMatch()
+    {
+        var lobby = Lobby();
+        lobby.press_find_game();
+        for (int i = 1; i < 4; i++) Client.Join(new Participant { ParticipantId = "p" + i, DisplayName = "Rival" + i });
+        var offer = lobby.now_gameaccept_panel;
+        Client.Leave("p2");
+        Assert.False(offer);
+        Assert.Equal("leave", Client.Asked.Last());
+        Assert.True(lobby.btn_back.activeSelf);
+    }
 }
