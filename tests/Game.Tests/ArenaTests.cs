@@ -117,7 +117,10 @@ public class ArenaTests : Scene
         go.Joystick = Build<LeftJoystick>("Joystick").gameObject;
         var camera = Make<Camera>("Camera");
         camera.gameObject.tag = "MainCamera";
-        camera.gameObject.AddComponent<mpCamera_Scroll_scr>().Inertia = 5;
+        var scroll = camera.gameObject.AddComponent<mpCamera_Scroll_scr>();
+        scroll.Inertia = 5;
+        scroll.x_min = scroll.y_min = -50;
+        scroll.x_max = scroll.y_max = 50;
         camera.gameObject.AddComponent<Camera2DFollow>();
 
         go.prefab_waithng_room = Prefab<arena_waith_room_panel_scripts>(typeof(Animator)).gameObject;
@@ -332,5 +335,130 @@ public class ArenaTests : Scene
         Assert.False(offer);
         Assert.Equal("leave", Client.Asked.Last());
         Assert.True(lobby.btn_back.activeSelf);
+    }
+
+    static arena_players_ui_scripts Hud(arena_go go) { return go.ui_player_interface.GetComponent<arena_players_ui_scripts>(); }
+    static mp_warrior_scripts Fighter(arena_go go, int id) { return go.PlayerWarriors[id].GetComponent<mp_warrior_scripts>(); }
+
+    [Fact]
+    public void NetworkMessagesDriveTheOtherPlayersAndTheGameSendsItsOwn()
+    {
+        var go = Match();
+        var rival = Fighter(go, 1);
+        Hud(go).chatpanel.SetActive(false);
+        foreach (var m in new[] { "stn&1&Bear", "mhp&1&250", "sap&1&10&20", "ar&1&5", "wn&1&3", "chgtrg&1&2", "chat&1&hello" })
+            Client.Receive("p1", m);
+        Assert.Equal("Bear", go.Players[1].name_stalker);
+        Assert.Equal(250, rival.health);
+        Assert.Equal(new Vector2(10, 20), rival.GetComponent<RectTransform>().anchoredPosition);
+        Assert.Equal(new[] { 5, 3 }, new[] { rival.Index_Armore, rival.Index_Weapon });
+        Assert.Same(go.PlayerWarriors[2].transform, rival.attack_target);
+        Assert.Contains("<color=orange>Bear</color> <color=grey>(Rival1):</color> hello", Hud(go).t_text_chat.text);
+        Assert.Equal("1", Hud(go).t_countmes.text);
+
+        Client.Receive("p1", "wrm&1&1&0");
+        Frames.Run(10);
+        Client.Receive("p1", "wrs&1");
+        Frames.Run(10);
+        Assert.Equal(18, rival.GetComponent<RectTransform>().anchoredPosition.x, 3);
+        Client.Receive("p1", "wastr&1");
+        Assert.True(rival.attack);
+        Client.Receive("p1", "wastp&1");
+        Assert.False(rival.attack);
+
+        Client.Receive("p2", "pdth&2");
+        Assert.True(go.Players[2].lose);
+        Assert.False(go.Players[2].actor);
+        Client.Receive("p3", "blow&start");
+        Assert.True(go.blow);
+        Assert.True(go.blow_preab.activeSelf);
+
+        arena_listener.send_message("chat&0&hi", false);
+        Assert.Equal((false, "chat&0&hi"), Client.Sent.Last());
+    }
+
+    [Fact]
+    public void PlayersWhoLeaveAreOutAndTheLastOneStandingWins()
+    {
+        var go = Match();
+        Client.Leave("p2");
+        Assert.True(go.Players[2].lose);
+        Assert.Equal("<color=orange>Arena</color>\nRival2 left the match", Clone("Message_Scripts").GetComponent<Message_Scripts>().t_message.text);
+        Assert.True(Hud(go).other_data_player[1].death_object.activeSelf);
+        Assert.False(go.gameover);
+        Client.Leave("p1");
+        Client.Leave("p3");
+        Assert.True(go.gameover);
+        Assert.Equal("leave", Client.Asked.Last());
+        Assert.Contains("SURVIVED: VICTORY", Clone("arena_game_over_scripts").GetComponent<arena_game_over_scripts>().t_first_end_status.text);
+    }
+
+    [Fact]
+    public void HudHealsAttacksChatsAndPauses()
+    {
+        var go = Match();
+        var me = Fighter(go, 0);
+        var hud = Hud(go);
+        Assert.Equal("Wolf", hud.t_my_name.text);
+        Assert.Equal(new[] { 1, 2, 3 }, hud.other_data_player.Select(d => d.idplayerid));
+
+        me.health = 200;
+        me.Inventory[0] = new InventItem_Class { TagItem = "Equip", Id = 1, CountItems = 1 };
+        hud.press_heal();
+        Assert.Equal("", me.Inventory[0].TagItem);
+        Frames.Run();
+        var heal = go.now_healer.GetComponent<arena_healpfb_scripts>();
+        Assert.Equal("HEALING", heal.t_label.text);
+        heal.endheal();
+        Assert.Equal(500, me.health);
+        Assert.Equal("mhp&0&500", Client.Sent.Last().text);
+        Assert.Equal(500, hud.hp_slider.value);
+
+        hud.press_attack_start();
+        Assert.False(me.attack);
+        Assert.Same(go.PlayerWarriors[1].transform, me.attack_target);
+        Assert.Same(go.PlayerWarriors[1].transform, go.m_shooter_targeter.parent);
+        Assert.Equal("chgtrg&0&1", Client.Sent.Last().text);
+        hud.change_target();
+        Assert.Same(go.PlayerWarriors[2].transform, me.attack_target);
+        hud.press_attack_start();
+        Assert.True(me.attack);
+        Assert.Equal(2, Sent("wastr").Length);
+        Assert.StartsWith("sap&0&", Client.Sent.Last().text);
+        hud.press_attack_stop();
+        Assert.False(me.attack);
+
+        hud.chatpanel.SetActive(false);
+        hud.if_chat.text = "hi";
+        hud.press_send_message();
+        Assert.Equal("chat&0&hi", Sent("chat").Single());
+        Assert.Equal("", hud.t_countmes.text);
+        Client.Receive("p1", "chat&1&yo");
+        Assert.Equal("1", hud.t_countmes.text);
+        hud.press_chat();
+        Assert.False(hud.newmes.activeSelf);
+        hud.chatpanel.SetActive(false);
+        hud.tgl_mute.isOn = true;
+        hud.mute_change();
+        Client.Receive("p1", "chat&1&yo");
+        Assert.False(hud.newmes.activeSelf);
+
+        go.PlayerWarriors[1].transform.position = new Vector3(3, 2, 0);
+        hud.pdn(0);
+        Frames.Run(100);
+        Assert.Equal(3, Camera.main.transform.position.x, 2);
+        Assert.Null(Camera.main.GetComponent<Camera2DFollow>().look_target);
+        hud.pup();
+        Assert.Same(me.transform, Camera.main.GetComponent<Camera2DFollow>().look_target);
+
+        hud.press_pause();
+        Frames.Run();
+        var pause = Clone("arena_pause_scripts").GetComponent<arena_pause_scripts>();
+        Assert.Equal("LEAVE THE MATCH?", pause.t_sure_exit.text);
+        pause.press_exit_yes();
+        Assert.Equal("leave", Client.Asked.Last());
+        Assert.Equal(0, Clone("SceneReloader_Scripts").GetComponent<SceneReloader_Scripts>().IdSceneLoad);
+        Frames.Run();
+        Assert.Null(arena_go.argo);
     }
 }
