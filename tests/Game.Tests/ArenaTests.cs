@@ -56,9 +56,9 @@ public class ArenaTests : Scene
 
     static T Child<T>(Component parent) where T : Component
     {
-        var c = Make<T>(typeof(T).Name);
-        c.transform.SetParent(parent.transform);
-        return c;
+        var go = new GameObject(typeof(T).Name);
+        go.transform.SetParent(parent.transform);
+        return go.transform as T ?? go.AddComponent<T>();
     }
 
     static Items ItemTables()
@@ -460,5 +460,141 @@ public class ArenaTests : Scene
         Assert.Equal(0, Clone("SceneReloader_Scripts").GetComponent<SceneReloader_Scripts>().IdSceneLoad);
         Frames.Run();
         Assert.Null(arena_go.argo);
+    }
+
+    // A list's row template, inactive in its list, pointing at its panel.
+    static GameObject Template<T>(Transform list, GameObject panel) where T : MonoBehaviour
+    {
+        var item = Build<T>("Item");
+        typeof(T).GetField("MainPanel").SetValue(item, panel);
+        item.transform.SetParent(list);
+        return Ui(item).gameObject;
+    }
+
+    static InventItem_Class Item(string tag, int id, int count = 1) { return new InventItem_Class { TagItem = tag, Id = id, CountItems = count }; }
+
+    static GameObject Spot<T>(string tag) where T : MonoBehaviour
+    {
+        var spot = Make<T>(tag).gameObject;
+        spot.tag = tag;
+        spot.AddComponent<CircleCollider2D>();
+        return spot;
+    }
+
+    static void DoubleClick(Component row)
+    {
+        Frames.Send(row.gameObject, "OnPointerClick", (object)null);
+        Frames.Send(row.gameObject, "OnPointerClick", (object)null);
+    }
+
+    // The match with the inventory, trade, stash and search panels that the HUD opens, and the local player's
+    // fighter with gun 1, some seconds into the match.
+    mp_warrior_scripts Gear(arena_go go)
+    {
+        var inv = Prefab<arena_inventory_scripts>();
+        inv.Pf_cont = Template<arena_inventory_item_scripts>(inv.InventRc, inv.gameObject);
+        inv.DescriptionPanel.gameObject.AddComponent<Animator>();
+        go.prefab_invent = inv.gameObject;
+        var trade = Prefab<arena_tradepanel_scripts>();
+        trade.Pref_my_item = Template<arena_tradepanel_item_scripts>(trade.MyInvRc, trade.gameObject);
+        trade.Pref_trad_item = Template<arena_tradepanel_item_scripts>(trade.TrInvRc, trade.gameObject);
+        trade.panel_buy_sell.SetActive(false);
+        Hud(go).prefab_trade_panel = trade.gameObject;
+        var stash = Prefab<arena_secret_getpanel_scripts>(typeof(Animator));
+        stash.pref_item = Template<arena_inventory_item_scripts>(Child<Transform>(stash), stash.gameObject);
+        Hud(go).prefab_secretpanel = stash.gameObject;
+        Hud(go).pref_artfind = Prefab<arena_artfindindpref_scripts>().gameObject;
+        Frames.Run(30);
+        var me = Fighter(go, 0);
+        me.Index_Weapon = 1;
+        return me;
+    }
+
+    [Fact]
+    public void InventoryEquipsAndUsesItemsAndTheTraderBuysAndSellsButNotPaidWeapons()
+    {
+        var go = Match();
+        var me = Gear(go);
+        me.Inventory[0] = Item("Weapon", 2);
+        me.Inventory[1] = Item("Equip", 0);
+        Hud(go).press_inventory();
+        Frames.Run();
+        var inv = Clone("arena_inventory_scripts").GetComponent<arena_inventory_scripts>();
+        Assert.Equal("WEAPON: GUN1", inv.t_wpn_label.text);
+        var rows = Rows<arena_inventory_item_scripts>(inv.Pf_cont);
+        Assert.Equal(new[] { "Weapon", "Equip" }, rows.Select(r => r.TagItem));
+        DoubleClick(rows[0]);
+        Assert.Equal(2, me.Index_Weapon);
+        Assert.Equal(1, me.Inventory[0].Id);
+        Assert.Equal("wn&0&2", Client.Sent.Last().text);
+        Assert.Equal("WEAPON: GUN2", inv.t_wpn_label.text);
+        DoubleClick(Rows<arena_inventory_item_scripts>(inv.Pf_cont).Single(r => r.TagItem == "Equip"));
+        Assert.Equal(150, go.now_healer.GetComponent<arena_healpfb_scripts>().health_added);
+        Assert.Equal("", me.Inventory[1].TagItem);
+        Assert.False(inv);
+
+        go.Money = 1500;
+        var trader = Spot<Trader_Scripts>("trader");
+        trader.GetComponent<Trader_Scripts>().ArrayItems = new[] { Item("Weapon", 3), Item("Weapon", 6), Item("Armore", 5) };
+        Frames.Send(me.gameObject, "OnTriggerEnter2D", trader.GetComponent<Collider2D>());
+        Assert.True(Hud(go).btn_trade.activeSelf);
+        Hud(go).press_trade();
+        Frames.Run();
+        var trade = Clone("arena_tradepanel_scripts").GetComponent<arena_tradepanel_scripts>();
+        Assert.Equal("Wolf\n1500 RUB", trade.t_my_name.text);
+        var offers = Rows<arena_tradepanel_item_scripts>(trade.Pref_trad_item);
+        Assert.Equal(new[] { 3, 6, 5 }, offers.Select(r => r.Id));
+        DoubleClick(offers[1]);
+        Assert.False(trade.panel_buy_sell.activeSelf);
+        Assert.EndsWith("This weapon needs the full version", Clone("Message_Scripts").GetComponent<Message_Scripts>().t_message.text);
+        DoubleClick(offers[0]);
+        Assert.Equal("1000 RUB", trade.t_sbp_price_item.text);
+        trade.press_buy_now();
+        Assert.Equal(500, go.Money);
+        Assert.Contains(me.Inventory, i => i.TagItem == "Weapon" && i.Id == 3);
+        DoubleClick(Rows<arena_tradepanel_item_scripts>(trade.Pref_my_item).Single(r => r.Id == 3));
+        trade.press_sel_now();
+        Assert.Equal(1000, go.Money);
+        Assert.DoesNotContain(me.Inventory, i => i.TagItem == "Weapon" && i.Id == 3);
+        trade.press_buy_now();
+        trade.press_buy_now();
+        Assert.Equal(0, go.Money);
+        Assert.Equal("Wolf\n0 RUB", trade.t_my_name.text);
+        Frames.Send(me.gameObject, "OnTriggerExit2D", trader.GetComponent<Collider2D>());
+        Assert.Null(Hud(go).nowtrader);
+    }
+
+    [Fact]
+    public void StashesGiveTheirLootAndAnomaliesTheirArtifacts()
+    {
+        var go = Match();
+        var me = Gear(go);
+        var stash = Spot<Trader_Scripts>("secret");
+        stash.GetComponent<Trader_Scripts>().ArrayItems = new[] { Item("Equip", 1, 2) };
+        Frames.Send(me.gameObject, "OnTriggerEnter2D", stash.GetComponent<Collider2D>());
+        Hud(go).press_trade();
+        Frames.Run();
+        var panel = Clone("arena_secret_getpanel_scripts").GetComponent<arena_secret_getpanel_scripts>();
+        Assert.Equal("KIT1 (2)", Rows<arena_inventory_item_scripts>(panel.pref_item).Single().t_count.text);
+        Rows<arena_inventory_item_scripts>(panel.pref_item).Single().use_arena();
+        Rows<arena_inventory_item_scripts>(panel.pref_item).Single().use_arena();
+        Assert.Equal(2, me.Inventory.Single(i => i.TagItem == "Equip").CountItems);
+        Assert.False(stash.activeSelf);
+        Assert.Contains("close", panel.GetComponent<Animator>().Triggers);
+
+        var anomaly = Spot<Anomalies_Scripts>("anomaly");
+        anomaly.GetComponent<Anomalies_Scripts>().ArtHave = 3;
+        anomaly.GetComponent<Anomalies_Scripts>().ArtArrayId = new[] { 7 };
+        Frames.Send(me.gameObject, "OnTriggerEnter2D", anomaly.GetComponent<Collider2D>());
+        Hud(go).press_art_finding();
+        var finder = me.nowartfinding;
+        Hud(go).press_art_finding();
+        Assert.Same(finder, me.nowartfinding);
+        Frames.Run();
+        int tries = 0;
+        for (; me.nowartfinding; tries++) finder.GetComponent<arena_artfindindpref_scripts>().check_to_find();
+        Assert.InRange(tries, 5, 9);
+        int found = me.Inventory.Where(i => i.TagItem == "Art" && i.Id == 7).Sum(i => i.CountItems);
+        Assert.Equal(3 - found, anomaly.GetComponent<Anomalies_Scripts>().ArtHave);
     }
 }
