@@ -597,4 +597,85 @@ public class ArenaTests : Scene
         int found = me.Inventory.Where(i => i.TagItem == "Art" && i.Id == 7).Sum(i => i.CountItems);
         Assert.Equal(3 - found, anomaly.GetComponent<Anomalies_Scripts>().ArtHave);
     }
+
+    static arena_game_over_scripts GameOverScreen() { return Clone("arena_game_over_scripts").GetComponent<arena_game_over_scripts>(); }
+
+    [Fact]
+    public void TheStormComesKillsThoseOutsideTheSafeZoneAndTheSurvivorWinsAndIsRewarded()
+    {
+        PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online] = new System.Collections.Generic.Dictionary<string, long> { { "p0", 2500 } };
+        var go = Match();
+        var hud = Hud(go);
+        hud.blow_message.SetActive(false);
+        go.TimGameMin = 0.1f;
+        go.mm_toblow = 41;
+        Frames.Run(6);
+        Assert.Equal("STORM IN 40 MINUTES", hud.t_blow_mes_timer.text);
+        Assert.True(hud.blow_message.activeSelf);
+        go.safezoneobj.tag = "safezone";
+        Frames.Send(go.PlayerWarriors[0], "OnTriggerEnter2D", go.safezoneobj.AddComponent<CircleCollider2D>());
+        Assert.Equal("YOU ARE IN THE SAFE ZONE", hud.t_blow_mis_label.text);
+        go.mm_toblow = 1;
+        Frames.Run(6);
+        Assert.Equal("blow&start", Sent("blow").Single());
+        Assert.True(go.blow_preab.activeSelf);
+
+        Frames.Send(go.blow_preab, "kills_warriors");
+        Assert.Equal(new[] { false, true, true, true }, go.Players.Select(p => p.lose));
+        Assert.Equal(9999, go.Players[3].id_killerme);
+        Assert.False(go.Players[3].actor);
+        Assert.False(go.gameover);
+        go.blow_preab.GetComponent<arena_blowout_scripts>().end_game();
+        Frames.Run();
+        Assert.Contains("SURVIVED: VICTORY", GameOverScreen().t_first_end_status.text);
+        Assert.Equal("MONEY\n+500", GameOverScreen().t_money.text);
+        Assert.Equal(500, PlayerPrefs.GetInt("pfmn"));
+        Assert.Equal(5, PlayerPrefs.GetInt("pfexp"));
+        Assert.Equal(2505, PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online]["p0"]);
+        Assert.Equal("leave", Client.Asked.Last());
+    }
+
+    [Fact]
+    public void TheStormKillsThePlayerOutsideTheSafeZoneWithoutLeavingTheRoom()
+    {
+        var go = Match();
+        go.start_blow();
+        Frames.Send(go.blow_preab, "kills_warriors");
+        Assert.Contains("KILLED BY THE STORM", GameOverScreen().t_secont_end_status.text);
+        Assert.Equal("quick", Client.Asked.Last());
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void ShotsWoundAndKillTheTargetAndTheKilledPlayerLoses()
+    {
+        var go = Match();
+        go.prefab_items.GetComponent<Items>().all_weapon[0].Bullet = Prefab<arena_bullet_scripts>().gameObject;
+        var me = Fighter(go, 0);
+        var rival = Fighter(go, 1);
+        me.Refresh_Weapon();
+        rival.GetComponent<RectTransform>().anchoredPosition = new Vector2(30, 0);
+        Hud(go).press_attack_start();
+        Hud(go).press_attack_start();
+        Frames.Run();
+        Assert.Equal(420, rival.health);
+        var bullet = Clone("arena_bullet_scripts");
+        Assert.True(bullet);
+        Frames.Send(bullet, "OnTriggerEnter2D", Spot<Image>("Block").AddComponent<CircleCollider2D>());
+        Assert.False(bullet);
+
+        Frames.Run(350);
+        Assert.True(go.Players[1].lose);
+        Assert.False(go.Players[1].actor);
+        Assert.Equal(1, go.Players[0].killed_stalker);
+        Assert.True(Hud(go).other_data_player[0].death_object.activeSelf);
+        Assert.False(go.gameover);
+
+        me.GetDamage(1000, 2);
+        Assert.Equal(new[] { "pdth&0" }, Sent("pdth"));
+        Assert.True(go.gameover);
+        Assert.Equal("KILLED BY\n<SIZE=9>STALKER2</SIZE>", GameOverScreen().t_secont_end_status.text);
+        Assert.Same(go.Players[2].icon_player, GameOverScreen().ic_killer.sprite);
+        Assert.Equal("leave", Client.Asked.Last());
+    }
 }
