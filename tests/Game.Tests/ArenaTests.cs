@@ -140,6 +140,7 @@ public class ArenaTests : Scene
         hud.pref_pause = Prefab<arena_pause_scripts>().gameObject;
         go.prefab_player_interface = hud.gameObject;
         go.prefab_small_message = go.prefab_panel_message = go.pref_mes_i_leave = Prefab<Message_Scripts>().gameObject;
+        go.prefab_small_message.SetActive(false);
         go.Prefab_LoadScene = Prefab<SceneReloader_Scripts>().gameObject;
         go.prefab_arena_gameover = Prefab<arena_game_over_scripts>().gameObject;
         go.pref_learn = Prefab<arena_panellearn_scripts>().gameObject;
@@ -232,6 +233,16 @@ public class ArenaTests : Scene
     static T[] Rows<T>(GameObject template) where T : Component
     {
         return template.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<T>()).ToArray();
+    }
+
+    [Fact]
+    public void WithoutEveryPlayerWithinFifteenSecondsTheRoomIsLeftForTheMenu()
+    {
+        var go = Match(false);
+        Frames.Run(800);
+        Assert.True(go.gameover);
+        Assert.Equal("leave", Client.Asked.Last());
+        Assert.Equal(0, Clone("SceneReloader_Scripts").GetComponent<SceneReloader_Scripts>().IdSceneLoad);
     }
 
     [Fact]
@@ -386,7 +397,12 @@ public class ArenaTests : Scene
         Assert.Equal("<color=orange>Arena</color>\nRival2 left the match", Clone("Message_Scripts").GetComponent<Message_Scripts>().t_message.text);
         Assert.True(Hud(go).other_data_player[1].death_object.activeSelf);
         Assert.False(go.gameover);
+        var first = Clone("Message_Scripts").GetComponent<Message_Scripts>();
         Client.Leave("p1");
+        var next = first.NextMessage;
+        Assert.False(next.activeSelf);
+        first.close_message();
+        Assert.True(next.activeSelf);
         Client.Leave("p3");
         Assert.True(go.gameover);
         Assert.Equal("leave", Client.Asked.Last());
@@ -427,6 +443,14 @@ public class ArenaTests : Scene
         Assert.StartsWith("sap&0&", Client.Sent.Last().text);
         hud.press_attack_stop();
         Assert.False(me.attack);
+
+        Input.mousePosition = new Vector3(10, 0, 0);
+        Frames.Send(go.Joystick, "OnDrag", (object)null);
+        Assert.Equal("wrm&0&1&0", Client.Sent.Last().text);
+        Frames.Run(10);
+        Frames.Send(go.Joystick, "OnEndDrag", (object)null);
+        Input.mousePosition = default;
+        Assert.Equal(new[] { "wrs&0", "sap&0&8&0" }, Client.Sent.TakeLast(2).Select(m => m.text));
 
         hud.chatpanel.SetActive(false);
         hud.if_chat.text = "hi";
