@@ -8,6 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class mp_warrior_scripts : MonoBehaviour
 {
+	// Full health: the HUD offers a medkit below 500.
 	public float health = 500;
 	public bool attack;
 	public Transform attack_target;
@@ -20,6 +21,7 @@ public class mp_warrior_scripts : MonoBehaviour
 	public int me_killer_id = 999;
 	public int my_pl_id;
 	public GameObject nowartfinding;
+	// Set by the fighter's prefab: move speed in canvas units a second, and the speed of its bullets.
 	public float mspeed_def = 40f;
 	public int speed_bullet = 300;
 
