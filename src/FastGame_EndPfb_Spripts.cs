@@ -1,12 +1,25 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
+/// <summary>
+/// End card of the survival, operation and team-fight modes: pays AddBaks into the profile's money
+/// and leads back to the main menu.
+/// </summary>
 public class FastGame_EndPfb_Spripts : MonoBehaviour
 {
-	public int AddBaks; //SCAFFOLD issue 5
-	public void Rstart() { } //SCAFFOLD issue 5
-	public Text t_resinfo; //SCAFFOLD issue 5
-	public Text t_title_endgame; //SCAFFOLD issue 5
+	public int AddBaks;
+	public Text t_resinfo, t_title_endgame;
+
+	public void Rstart()
+	{
+		PlayerPrefs.SetInt("pfmn", PlayerPrefs.GetInt("pfmn") + AddBaks);
+		t_resinfo.text = t_resinfo.text + "\n+" + AddBaks + " RUB";
+	}
+
+	public void Press_ToMenu()
+	{
+		Time.timeScale = 1;
+		SceneManager.LoadScene(0);
+	}
 }

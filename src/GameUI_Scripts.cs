@@ -1,11 +1,22 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
+/// <summary>
+/// The sector's interface: the panel of the clicked local or squad (Informer) and the squad
+/// informer shown while a warrior is held.
+/// </summary>
 public class GameUI_Scripts : MonoBehaviour
 {
-	public GameObject Informer; //SCAFFOLD issue 5
-	public void Press_Open_Panel() { } //SCAFFOLD issue 5
-	public GameObject SquadeInformer; //SCAFFOLD issue 5
+	public GameObject Informer, SquadeInformer, LocalPanel, SquadePanel;
+
+	public void Press_Open_Panel()
+	{
+		if (Informer.GetComponent<Local_Scripts>())
+		{
+			LocalPanel.SetActive(true);
+		}
+		else
+		{
+			SquadePanel.SetActive(true);
+		}
+	}
 }

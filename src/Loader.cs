@@ -1,12 +1,23 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
-public static class Loader
+/// <summary>
+/// The sector scene's loader object: when it starts it sets the shared controllers that the
+/// sector's scripts read. MainScript and Language_Scripts sit on this object.
+/// </summary>
+public class Loader : MonoBehaviour
 {
-	public static VoicePref_Scripts Voice; //SCAFFOLD issue 5
-	public static Items itmc; //SCAFFOLD issue 5
-	public static Language_Scripts lngc; //SCAFFOLD issue 5
-	public static MainScript msc; //SCAFFOLD issue 5
+	public static MainScript msc;
+	public static Language_Scripts lngc;
+	public static Items itmc;
+	public static VoicePref_Scripts Voice;
+
+	public GameObject pref_voice;
+
+	void Awake()
+	{
+		lngc = GetComponent<Language_Scripts>();
+		msc = GetComponent<MainScript>();
+		itmc = lngc.Items_Prefab.GetComponent<Items>();
+		Voice = pref_voice.GetComponent<VoicePref_Scripts>();
+	}
 }

@@ -35,16 +35,14 @@ public class MainMethods_Scripts
                 Price_Money = Loader.itmc.all_equip[needitemid].Price * needitemcount;
                 break;
             case 1:
-                // Capacity is the list's allocated size, which can exceed its Count; an index at
-                // or past Count throws.
-                needitemid = UnityEngine.Random.Range(0, Loader.itmc.all_artifact.Capacity);
+                needitemid = UnityEngine.Random.Range(0, Loader.itmc.all_artifact.Count);
                 needitemtag = "Art";
                 needitemcount = UnityEngine.Random.Range(1, 5);
                 // Artifacts add a flat 2500, e.g. price 300 and count 3 gives 2500 + 900 = 3400.
                 Price_Money = 2500 + Loader.itmc.all_artifact[needitemid].Price * needitemcount;
                 break;
             case 2:
-                needitemid = UnityEngine.Random.Range(0, Loader.itmc.all_artifact.Capacity);
+                needitemid = UnityEngine.Random.Range(0, Loader.itmc.all_artifact.Count);
                 needitemtag = "Art";
                 needitemcount = UnityEngine.Random.Range(1, 5);
                 Price_Money = 2500 + Loader.itmc.all_artifact[needitemid].Price * needitemcount;

@@ -1,11 +1,13 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// A mutant kind of Items.array_all_mutant, indexed by Monster_Scripts.IdMonster: its sounds.
+/// </summary>
 [System.Serializable]
 public class Monster
 {
-	public AudioClip[] AttackSound; //SCAFFOLD issue 5
-	public AudioClip[] DeathSound; //SCAFFOLD issue 5
+	public AudioClip[] AttackSound;
+	public AudioClip[] DeathSound;
 }

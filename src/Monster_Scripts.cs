@@ -1,17 +1,62 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
+using UnityEngine.AI;
 
+/// <summary>
+/// A mutant on the map: walks to its target, bites the warrior that engaged it when close, and dies
+/// at zero health.
+/// </summary>
 public class Monster_Scripts : MonoBehaviour
 {
-	public void Activate() { } //SCAFFOLD issue 5
-	public int Armore; //SCAFFOLD issue 5
-	public void AttackStart(GameObject p0) { } //SCAFFOLD issue 5
-	public void CheckHealth(int p0, int p1) { } //SCAFFOLD issue 5
-	public int Damage; //SCAFFOLD issue 5
-	public int Health; //SCAFFOLD issue 5
-	public int IdMonster; //SCAFFOLD issue 5
-	public Vector3 MovePosition; //SCAFFOLD issue 5
-	public Transform TargetMove; //SCAFFOLD issue 5
+	public int IdMonster, Damage, Armore, Health = 100;
+	public float SpeedAttack = 1.5f, RangeAttack = 0.3f;
+	public Vector3 MovePosition;
+	public Transform TargetMove;
+
+	private Transform AttackTarget;
+	private NavMeshAgent my_agent;
+	private float nextAttack;
+
+	public void Activate()
+	{
+		Loader.msc.AddedNavMesh(gameObject);
+		my_agent = GetComponent<NavMeshAgent>();
+		gameObject.SetActive(true);
+	}
+
+	public void AttackStart(GameObject Target)
+	{
+		if (!AttackTarget) { AttackTarget = Target.transform; }
+	}
+
+	/// <summary>
+	/// Armore is a percentage of the hit, as for warriors.
+	/// </summary>
+	public void CheckHealth(int DamageInpt, int IdGpAttacker)
+	{
+		Health -= DamageInpt - Armore * DamageInpt / 100;
+		if (Health < 1)
+		{
+			MainMethods_Scripts.MutantDead(IdMonster);
+			Destroy(gameObject);
+		}
+	}
+
+	void Update()
+	{
+		if (AttackTarget)
+		{
+			MovePosition = AttackTarget.position;
+			if (Time.time > nextAttack && Vector3.Distance(transform.position, AttackTarget.position) <= RangeAttack)
+			{
+				nextAttack = Time.time + SpeedAttack;
+				MainMethods_Scripts.MutantAttack(IdMonster);
+				AttackTarget.GetComponent<Warrior_Scripts>().GetDamage_mutant(Damage);
+			}
+		}
+		else if (TargetMove)
+		{
+			MovePosition = TargetMove.position;
+		}
+		if (my_agent) { my_agent.SetDestination(MovePosition); }
+	}
 }

@@ -1,15 +1,17 @@
-// SCAFFOLD issue 5: declared from its callers so that the build compiles; to be written from them.
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
+/// <summary>
+/// A quest from GetNewTask: the item wanted (tag, id, count), the reward and the local to return to.
+/// </summary>
 [System.Serializable]
 public class Task_Svcls
 {
-	public int CountNeedItem; //SCAFFOLD issue 5
-	public int IdNeedItem; //SCAFFOLD issue 5
-	public int MoneyReward; //SCAFFOLD issue 5
-	public int NpcReturnId; //SCAFFOLD issue 5
-	public string TagNeedItem; //SCAFFOLD issue 5
-	public int clsTask; //SCAFFOLD issue 5
+	public int CountNeedItem;
+	public int IdNeedItem;
+	public int MoneyReward;
+	public int NpcReturnId;
+	public string TagNeedItem;
+	public int clsTask;
 }

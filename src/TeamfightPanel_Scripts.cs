@@ -84,10 +84,10 @@ public class TeamfightPanel_Scripts : MonoBehaviour {
         else{  endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_title_endgame.text = "" + Loader.lngc.EventsText[110];
         }
         endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_title_endgame.text = endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_title_endgame.text.ToUpper();
-        int Reward = 750 * Loader.lngc.MGC.GetComponent<Groups_Scripts>().LevelGroup;
+        int Reward = 750 * Loader.msc.MGC.GetComponent<Groups_Scripts>().LevelGroup;
         // Battles that end within 10 seconds of the level loading pay only 5.
         if (Time.timeSinceLevelLoad < 10) { Reward = 5; }
-        endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_resinfo.text = Loader.lngc.EventsText[101] + " " + Loader.lngc.MGC.GetComponent<Groups_Scripts>().LevelGroup;
+        endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_resinfo.text = Loader.lngc.EventsText[101] + " " + Loader.msc.MGC.GetComponent<Groups_Scripts>().LevelGroup;
         endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_resinfo.text = endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().t_resinfo.text.ToUpper();
 
         endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().AddBaks = Reward;

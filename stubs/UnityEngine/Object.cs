@@ -280,7 +280,7 @@ namespace UnityEngine
 
         static IEnumerable<FieldInfo> Fields(Type type, bool all)
         {
-            for (Type t = type; t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (all ? !f.IsInitOnly : Serialized(f)) yield return f;
         }

@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The Loader generation's sector game (issue 5): a sector scene with its loader object, two groups at war
+// (0 the player's, 1 a bot) each holding one local, and the prefabs that the scene gives MainScript.
+public class SectorTests : Scene
+{
+    MainScript msc;
+    Language_Scripts lngc;
+    Items items;
+    Local_Scripts[] locals;
+    Groups_Scripts[] gcs;
+    GameUI_Scripts ui;
+    GameObject prefabs;
+
+    static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
+
+    static string Texts()
+    {
+        string d = AppContext.BaseDirectory;
+        while (!Directory.Exists(Path.Combine(d, "src", "Resources"))) d = Path.GetDirectoryName(d);
+        return File.ReadAllText(Path.Combine(d, "src", "Resources", "sector_event_lang.txt"));
+    }
+
+    // A prefab: kept under an inactive holder, so that it is out of play and its copies start active.
+    GameObject Prefab(string name, string tag = "Untagged") { var go = new GameObject(name) { tag = tag }; go.transform.SetParent(prefabs.transform); return go; }
+
+    T UI<T>(string name) where T : Component { return Make<T>(name); }
+
+    void Sector(int mode = 1)
+    {
+        PlayerPrefs.SetInt("IdGroup", 0);
+        PlayerPrefs.SetInt("IdGame", mode);
+        prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        items = Make<Items>("Items");
+        items.all_weapon.Add(new Weapon_Class { Name = "Pistol", Damage = 40, Range = 1, Speed = 1, Bullet = Prefab("Bullet").AddComponent<BulletScripts>().gameObject });
+        items.all_armore.Add(new Armore_Class { Name = "Jacket", Armore = 50, RadResist = 50 });
+        items.all_artifact.Add(new Artifact_Class { Name = "Stone", Price = 300 });
+        for (int i = 0; i < 31; i++) items.all_equip.Add(new Equip_Class { Name = "Bread", Price = 10 });
+        items.array_all_mutant = new[] { new Monster { AttackSound = Clips(), DeathSound = Clips() } };
+        var voice = Make<VoicePref_Scripts>("Voice");
+        voice.ArrayGroup_voice = new[] { new VoicePref_Scripts.GroupVoice { Attack = Clips(), Move = Clips(), Spawn = Clips(), Kill = Clips(), Death = Clips(), CapturePoint = Clips() } };
+        voice.ambientDay = voice.ambientNight = voice.ShootDistanceArray = Clips();
+        voice.BlowMes_Phase_1 = voice.BlowMes_Phase_2 = voice.BlowMes_Phase_3 = Clips(3);
+
+        var cam = Make<Camera>("Camera");
+        cam.tag = "MainCamera";
+        cam.orthographicSize = 3;
+        cam.gameObject.AddComponent<Camera_Scroll_Scr>();
+        ui = Make<GameUI_Scripts>("GameUI");
+        ui.LocalPanel = new GameObject("LocalPanel");
+        ui.SquadePanel = new GameObject("SquadePanel");
+        ui.SquadeInformer = new GameObject("SquadeInformer");
+        ui.LocalPanel.SetActive(false); ui.SquadePanel.SetActive(false); ui.SquadeInformer.SetActive(false);
+        ui.SquadeInformer.AddComponent<SquadeInformerPanelScripts>();
+
+        gcs = new Groups_Scripts[2];
+        locals = new Local_Scripts[2];
+        for (int g = 0; g < 2; g++)
+        {
+            locals[g] = Make<Local_Scripts>("Local" + g);
+            locals[g].gameObject.AddComponent<Image>();
+            locals[g].gameObject.AddComponent<SphereCollider>();
+            locals[g].LocalId = g;
+            locals[g].IdGpCapture = g;
+            locals[g].NameLocal = "Local " + g;
+            locals[g].transform.position = new Vector3(4 * g, 0, 0);
+            gcs[g] = Build<Groups_Scripts>("Group" + g);
+            gcs[g].IdGroup = g;
+            gcs[g].Name_Groups = "Group " + g;
+            gcs[g].Relative = new[] { 0, 0 };
+            gcs[g].Relative[1 - g] = -5000;
+            gcs[g].BaseLocal = locals[g].gameObject;
+            gcs[g].LocalCapture = 1;
+            gcs[g].ArrayWarrior = new[] { new SquadeGroup_Class { Name = "Rookie", ArrayIcon = new[] { new Sprite() } } };
+        }
+
+        var go = new GameObject("Loader");
+        go.SetActive(false);
+        go.AddComponent<Loader>().pref_voice = voice.gameObject;
+        lngc = go.AddComponent<Language_Scripts>();
+        lngc.sector_event_lang = new[] { new TextAsset(Texts()) };
+        lngc.Items_Prefab = items.gameObject;
+        lngc.GameUI = ui.gameObject;
+        lngc.MapCnvs = new GameObject("Map").transform;
+        lngc.LocalsArray = locals.Select(l => l.gameObject).ToArray();
+        msc = go.AddComponent<MainScript>();
+        msc.AS_Ambient = msc.AS_Fight = msc.AS_Interface = msc.AS_Replic = msc.AS_Music = go.AddComponent<AudioSource>();
+        msc.back_music = Clips();
+        msc.cl_my = Color.green; msc.cl_enemy = Color.red; msc.cl_neutral = Color.yellow;
+        msc.AllGC = gcs.Select(g => g.gameObject).ToArray();
+
+        var sq = Prefab("Squade", "squade").AddComponent<Squade_Scripts>();
+        sq.Inventory = Enumerable.Range(0, 3).Select(i => new InventItem_Class()).ToArray();
+        msc.Prefab_Squade = sq.gameObject;
+        var w = Prefab("Warrior", "wrc");
+        w.SetActive(false);
+        w.AddComponent<SphereCollider>();
+        w.AddComponent<Warrior_Scripts>().Health = 100;
+        var body = new GameObject("Body") { tag = "warrior" };
+        body.AddComponent<SphereCollider>();
+        body.transform.SetParent(w.transform);
+        msc.Prefab_Warrior = w;
+        msc.Prefab_CapturePoint = Prefab("CapturePoint");
+        msc.Prefab_CapturePoint.SetActive(false);
+        msc.Prefab_CapturePoint.AddComponent<Image>();
+        msc.Prefab_CapturePoint.AddComponent<CapturePoint_Scripts>();
+        msc.Prefab_Flag = Prefab("Flag");
+        msc.Prefab_DeathCorpse = Prefab("Corpse");
+        msc.Prefab_DeathCorpse.AddComponent<Trader_Scripts>();
+        msc.prefab_panel_message = Prefab("PanelMessage");
+        msc.prefab_panel_message.AddComponent<Message_Scripts>();
+        msc.prefab_small_message = Prefab("FastMessage");
+        msc.prefab_small_message.SetActive(false);
+        msc.prefab_small_message.AddComponent<Message_Scripts>().t_message = UI<Text>("t_message");
+        msc.LineRender = new GameObject("Line");
+        msc.LineRender.AddComponent<LineRenderer>();
+        msc.LineRender.AddComponent<MoveLiner_Scripts>();
+        msc.LineRender.SetActive(false);
+        msc.m_circle_distane_attack = new GameObject("Circle");
+        go.SetActive(true);
+        foreach (var g in gcs) g.gameObject.SetActive(true);
+        Frames.Run();
+    }
+
+    GameObject Squad(int group, Vector3 at, int warriors = 1)
+    {
+        var newsq = new CreaterSqClass { NameSq = "Sq" + group, Warrior_Array_idsrank = new[] { 0, warriors > 1 ? 0 : 999, 999, 999 } };
+        return msc.create_new_squade(newsq, group, new Vector2(0, 0), at);
+    }
+
+    static Warrior_Scripts First(GameObject squad) { return squad.GetComponent<Squade_Scripts>().Warriors[0].GetComponent<Warrior_Scripts>(); }
+    static SphereCollider Body(Warrior_Scripts w) { return w.transform.GetChild(0).GetComponent<SphereCollider>(); }
+
+    [Fact]
+    public void SectorStartSetsTheLoaderAndAWarriorCapturesAZoneAndOpensItsWay()
+    {
+        Sector();
+        Assert.Same(msc, Loader.msc);
+        Assert.Same(lngc, Loader.lngc);
+        Assert.Same(items, Loader.itmc);
+        Assert.NotNull(Loader.Voice);
+        Assert.Equal("Squad", lngc.EventsText[6]);
+        Assert.Same(gcs[0].gameObject, msc.MGC);
+        Assert.Equal(Color.red, locals[1].GetComponent<Image>().color);
+
+        locals[1].OnPointerClick(null);
+        Assert.Same(locals[1].gameObject, ui.Informer);
+        Assert.True(ui.LocalPanel.activeSelf);
+
+        var wayPanel = Prefab("WayPanel").AddComponent<WayPanel_Scripts>();
+        wayPanel.t_name_local = UI<Text>("t_name_local");
+        wayPanel.ic_local = UI<Image>("ic_local");
+        lngc.Prefab_WayPanel = wayPanel.gameObject;
+        locals[1].Way = new GameObject("Way");
+        locals[1].Way.AddComponent<Way_Scripts>().IdNextLocal = 0;
+        locals[1].Way.SetActive(false);
+
+        var squad = Squad(0, locals[1].transform.position);
+        Frames.Send(locals[1].gameObject, "OnTriggerEnter", Body(First(squad)));
+        Assert.False(locals[1].GetComponent<SphereCollider>().enabled);
+        Assert.True(locals[1].Way.activeSelf);
+        Assert.Equal("LOCAL 0", wayPanel.t_name_local.text);
+        Assert.Equal(0, Time.timeScale);
+
+        GameObject.Find("WayPanel(Clone)").GetComponent<WayPanel_Scripts>().press_close_panel();
+        Assert.Equal(1, Time.timeScale);
+        Frames.Run(25, 1f);
+        Assert.Equal(0, locals[1].IdGpCapture);
+        Assert.Equal(Color.green, locals[1].GetComponent<Image>().color);
+        Assert.Equal(2, gcs[0].LocalCapture);
+        Assert.Equal(0, gcs[1].LocalCapture);
+        Assert.Null(gcs[1].BaseLocal);
+        Assert.True(locals[1].GetComponent<SphereCollider>().enabled);
+
+        locals[1].Way.GetComponent<Way_Scripts>().OnPointerClick(null);
+        Assert.Equal(new Vector3(0, 10, 0), Camera.main.GetComponent<Camera_Scroll_Scr>().PositionFollow);
+    }
+}
