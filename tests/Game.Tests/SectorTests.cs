@@ -31,7 +31,7 @@ public class SectorTests : Scene
 
     T UI<T>(string name) where T : Component { return Make<T>(name); }
 
-    void Sector(int mode = 1)
+    void Sector(int mode = 1, bool bot = false)
     {
         PlayerPrefs.SetInt("IdGroup", 0);
         PlayerPrefs.SetInt("IdGame", mode);
@@ -123,6 +123,7 @@ public class SectorTests : Scene
         msc.LineRender.AddComponent<MoveLiner_Scripts>();
         msc.LineRender.SetActive(false);
         msc.m_circle_distane_attack = new GameObject("Circle");
+        if (bot) gcs[1].gameObject.AddComponent<Bot_gc_Scripts>();
         go.SetActive(true);
         foreach (var g in gcs) g.gameObject.SetActive(true);
         Frames.Run();
@@ -180,5 +181,86 @@ public class SectorTests : Scene
 
         locals[1].Way.GetComponent<Way_Scripts>().OnPointerClick(null);
         Assert.Equal(new Vector3(0, 10, 0), Camera.main.GetComponent<Camera_Scroll_Scr>().PositionFollow);
+    }
+
+    [Fact]
+    public void WarriorIsTappedDraggedAndKillsAnEnemyWhoseSquadGoes()
+    {
+        Sector();
+        var mine = Squad(0, new Vector3(0, 0, 0), 2);
+        var enemy = Squad(1, new Vector3(0.5f, 0, 0));
+        var w = First(mine);
+        Assert.Equal(2, gcs[0].WarriorInSector);
+
+        w.OnPointerDown(null);
+        Assert.True(ui.SquadeInformer.activeSelf);
+        Assert.Same(w.gameObject, ui.SquadeInformer.GetComponent<SquadeInformerPanelScripts>().Informer);
+        Assert.True(msc.LineRender.activeSelf);
+        w.OnBeginDrag(null);
+        Input.mousePosition = new Vector3(2, 0, 3);
+        w.OnDrag(null);
+        w.OnEndDrag(null);
+        foreach (var m in mine.GetComponent<Squade_Scripts>().Warriors)
+            Assert.True(Vector3.Distance(new Vector3(2, 0, 3), m.GetComponent<Warrior_Scripts>().MovePosition) < 0.2f);
+        Assert.Equal(w.mspeed_def, w.my_agent.speed);
+        w.OnPointerUp(null);
+        Assert.False(ui.SquadeInformer.activeSelf);
+
+        var foe = First(enemy);
+        Frames.Send(w.gameObject, "OnTriggerEnter", Body(foe));
+        Assert.True(w.Attack);
+        Assert.Equal(0, w.my_agent.speed);
+        Assert.Equal(w.transform.position, foe.MovePosition);
+        Frames.Run(12, 1f);
+        Assert.False(enemy);
+        Assert.Equal(0, gcs[1].WarriorInSector);
+        Assert.Equal(msc.reward_stkkil, gcs[0].money);
+        Assert.InRange(gcs[0].Exp, 15, 24);
+        Assert.False(w.Attack);
+        Assert.Equal(w.mspeed_def, w.my_agent.speed);
+    }
+
+    [Fact]
+    public void WarriorAndMutantFightUntilOneDies()
+    {
+        Sector();
+        var w = First(Squad(0, new Vector3(0, 0, 0)));
+        var mutant = Build<Monster_Scripts>("Mutant");
+        mutant.tag = "monster";
+        mutant.Damage = 10;
+        mutant.Armore = 50;
+        mutant.TargetMove = w.transform;
+        mutant.transform.position = new Vector3(0.2f, 0, 0);
+        mutant.Activate();
+        Frames.Send(w.gameObject, "OnTriggerEnter", mutant.gameObject.AddComponent<SphereCollider>());
+        Assert.Same(mutant.transform, w.AttackTarget);
+        Frames.Run(1, 1f);
+        Assert.Equal(90, w.Health);
+        Assert.Equal(80, mutant.Health);
+        Frames.Run(11, 1f);
+        Assert.False(mutant);
+        Assert.Equal(60, w.Health);
+    }
+
+    [Fact]
+    public void BotTrainsASquadSendsItAtTheEnemyZoneAndCallsItHomeWhenTheBaseFalls()
+    {
+        Sector(bot: true);
+        gcs[1].money = 5000;
+        Frames.Run(21, 1f);
+        var squads = GameObject.FindGameObjectsWithTag("squade");
+        Assert.Single(squads);
+        var sq = squads[0].GetComponent<Squade_Scripts>();
+        Assert.Equal(1, sq.GroupId);
+        Assert.Equal(sq.Warriors.Length, gcs[1].WarriorInSector);
+        Assert.InRange(gcs[1].money, 3000, 3500);
+        foreach (var w in sq.Warriors)
+            Assert.True(Vector3.Distance(locals[0].transform.position, w.GetComponent<Warrior_Scripts>().MovePosition) < 0.4f);
+
+        locals[1].IdGpCapture = 0;
+        gcs[1].BaseLocal = null;
+        gcs[1].CheckOtherLocalForBase();
+        foreach (var w in sq.Warriors)
+            Assert.True(Vector3.Distance(locals[1].transform.position, w.GetComponent<Warrior_Scripts>().MovePosition) < 0.4f);
     }
 }
