@@ -37,7 +37,9 @@ public class MainScript : MonoBehaviour
 	{
 		MGC = AllGC[Loader.lngc.IdGroup];
 		difficulty = PlayerPrefs.GetInt("dfc");
+		Hour = PlayerPrefs.GetInt("wgngtime");
 		timeHour = SecondsInHour;
+		SetDayStatus();
 		for (int i = 0; i < Loader.lngc.LocalsArray.Length; i++)
 		{
 			Loader.lngc.LocalsArray[i].GetComponent<Local_Scripts>().GetColor();
@@ -71,6 +73,12 @@ public class MainScript : MonoBehaviour
 		{
 			Instantiate(Prefab_BlowOut);
 		}
+		SetDayStatus();
+		MainMethods_Scripts.ambientPlay();
+	}
+
+	void SetDayStatus()
+	{
 		int ds = 0;
 		if (Hour >= 18 || Hour < 6) { ds = 1; }
 		if (Hour >= 22 || Hour < 6) { ds = 2; }
@@ -79,7 +87,6 @@ public class MainScript : MonoBehaviour
 			DayStatus = ds;
 			gameObject.AddComponent<DayStatusChange_Scripts>().Enbl(ds);
 		}
-		MainMethods_Scripts.ambientPlay();
 	}
 
 	//--------------- Groups ------------------------------

@@ -71,7 +71,7 @@ public class Squade_Scripts : MonoBehaviour
 		Destroy(Warrior);
 		foreach (GameObject w in Warriors)
 		{
-			if (w) { return; }
+			if (w && w != Warrior) { return; }
 		}
 		Destroy(gameObject);
 	}

@@ -51,6 +51,7 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (!obj) return;
+            if (Frames.doomed != null) { Frames.doomed.Add(obj); return; }
             if (obj is GameObject go) go.DestroyTree();
             else if (obj is Component c && !(c is Transform)) c.gameObject.RemoveComponent(c);
             else obj.destroyed = true;

@@ -52,6 +52,7 @@ public class SectorTests : Scene
         cam.tag = "MainCamera";
         cam.orthographicSize = 3;
         cam.gameObject.AddComponent<Camera_Scroll_Scr>();
+        Make<Image>("MapTexture").tag = "Maptextures";
         ui = Make<GameUI_Scripts>("GameUI");
         ui.LocalPanel = new GameObject("LocalPanel");
         ui.SquadePanel = new GameObject("SquadePanel");
@@ -262,5 +263,75 @@ public class SectorTests : Scene
         gcs[1].CheckOtherLocalForBase();
         foreach (var w in sq.Warriors)
             Assert.True(Vector3.Distance(locals[1].transform.position, w.GetComponent<Warrior_Scripts>().MovePosition) < 0.4f);
+    }
+
+    [Fact]
+    public void HoursBringTheBlowoutWhichKillsTheUnshelteredAndRefillsAnomalies()
+    {
+        Sector();
+        var blow = Prefab("BlowOut").AddComponent<BlowOut_Script>();
+        blow.clips_thunder = Clips();
+        msc.Prefab_BlowOut = blow.gameObject;
+        msc.HourToBlow = 2;
+        msc.SecondsInHour = 1;
+        var anomaly = Make<Anomalies_Scripts>("Anomaly");
+        anomaly.tag = "anomal";
+        var exposed = First(Squad(0, new Vector3(0, 0, 0)));
+        var sheltered = First(Squad(0, new Vector3(0, 0, 0)));
+        sheltered.blowSafe = 1;
+
+        Frames.Run(1, 60f);
+        Assert.Equal(1, msc.Hour);
+        Assert.Null(GameObject.Find("BlowOut(Clone)"));
+        Frames.Run(2, 1f);
+        var b = GameObject.Find("BlowOut(Clone)");
+        Assert.Contains("Blowout!", msc.History);
+        Frames.Send(b, "start_blow");
+        Frames.Send(b, "kills_warriors");
+        Frames.Send(b, "ends_blow");
+        Frames.Send(b, "destroy_blow");
+        Assert.False(exposed);
+        Assert.True(sheltered);
+        Assert.Equal(0, sheltered.blowSafe);
+        Assert.Contains("Rookie: killed by the blowout", msc.History);
+        Assert.Equal("The blowout is over", msc.History.Last());
+        Assert.InRange(msc.HourToBlow, 6, 9);
+        Assert.InRange(anomaly.ArtHave, 1, 3);
+        Assert.False(b);
+    }
+
+    [Fact]
+    public void DetectorFindsAnArtifactRadiationHurtsAndAnArtifactCures()
+    {
+        Sector();
+        var squad = Squad(0, new Vector3(0, 0, 0), 2);
+        var sq = squad.GetComponent<Squade_Scripts>();
+        var anomaly = Make<Anomalies_Scripts>("Anomaly");
+        anomaly.tag = "anomal";
+        anomaly.ArtHave = 2;
+        anomaly.RadiationAdded = 20;
+        anomaly.ArtArrayId = new[] { 0 };
+        var finder = Make<FindArt_Scripts>("Finder");
+        finder.gameObject.AddComponent<Animator>();
+        finder.SquadeFinder = squad;
+        finder.ArtMaxPrice = 1000;
+        finder.rStart();
+        Frames.Run(9, 1f);
+        Assert.Equal(1, anomaly.ArtHave);
+        Assert.Equal(("Art", 0, 1), (sq.Inventory[0].TagItem, sq.Inventory[0].Id, sq.Inventory[0].CountItems));
+        Assert.Equal("Artifact found: Stone", GameObject.Find("FastMessage(Clone)").GetComponent<Message_Scripts>().t_message.text);
+        Assert.Equal(20, sq.Radiation);
+        finder.Destroyedfinder();
+
+        var w = First(squad);
+        Frames.Run(1, 1f);
+        Assert.Equal(90, w.Health);
+        var art = squad.AddComponent<Artifact_EffectSquade_Scripts>();
+        art.Rad_added_removed = -20;
+        art.Hel_added = 5;
+        Frames.Run(6, 1f);
+        Assert.Equal(0, sq.Radiation);
+        Assert.Null(squad.GetComponent<Rdiation_effect_scripts>());
+        Assert.Equal(85, w.Health);
     }
 }
