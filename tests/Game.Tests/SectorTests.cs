@@ -334,4 +334,104 @@ public class SectorTests : Scene
         Assert.Null(squad.GetComponent<Rdiation_effect_scripts>());
         Assert.Equal(85, w.Health);
     }
+
+    [Fact]
+    public void PerksAreBoughtWithMoneyOrPointsUpToTheirLastLevel()
+    {
+        Sector();
+        var up = Build<upgrade_panel_scripts>("UpgradePanel");
+        up.t_label_money = UI<Text>("money"); up.t_label_point = UI<Text>("point");
+        up.t_lb_panel_up = UI<Text>("panel"); up.t_lb_money = UI<Text>("price"); up.t_lb_point = UI<Text>("points");
+        up.Panel_up = new GameObject("Panel_up");
+        var perks = new[] { up.up_perk_capturing, up.up_sale_prices_perc, up.up_art_stalk, up.up_lootchence, up.up_deftactic, up.up_assaulttactic, up.up_arthunter, up.up_muthunter };
+        for (int i = 0; i < perks.Length; i++)
+        {
+            perks[i].idperc = i;
+            perks[i].t_label_tx = UI<Text>("tx"); perks[i].t_lb_up_btn = UI<Text>("btn");
+            perks[i].slr_value = UI<Slider>("slider"); perks[i].btn_up = UI<Button>("button");
+            perks[i].bonus_fo_level = new[] { 20, 15, 10 };
+            perks[i].MaxLevel = 2;
+            perks[i].price_money = 500;
+            perks[i].price_point = 1;
+        }
+        gcs[0].money = 700;
+        msc.upPoint = 1;
+        up.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("700 <color=orange>RUB</color>", up.t_label_money.text);
+
+        up.press_up_capturing();
+        Assert.Equal("500 RUB", up.t_lb_money.text);
+        up.press_up_money();
+        Assert.Equal((200, 15, 1f), (gcs[0].money, msc.up_capturing, up.up_perk_capturing.slr_value.value));
+        up.press_up_capturing();
+        up.press_up_point();
+        Assert.Equal((0, 10), (msc.upPoint, msc.up_capturing));
+        Assert.False(up.up_perk_capturing.btn_up.interactable);
+        Assert.Equal("MAXIMUM LEVEL", up.up_perk_capturing.t_lb_up_btn.text);
+
+        up.press_up_assault_tactic();
+        up.press_up_money();
+        up.press_up_assault_tactic();
+        up.press_up_point();
+        Assert.Equal((200, 0, 0), (gcs[0].money, msc.upPoint, msc.up_attacking));
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "PanelMessage(Clone)"));
+        Assert.False(up.Panel_up.activeSelf);
+        up.Press_closePanl();
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void ItemsPassBetweenTwoSquadsOneAtATime()
+    {
+        Sector();
+        var one = Squad(0, new Vector3(0, 0, 0));
+        var two = Squad(0, new Vector3(0, 0, 0));
+        msc.addItemToSquade(one, "Weapon", 0, 2);
+        msc.addItemToSquade(one, "Art", 0, 1);
+        var panel = Make<exchange_panel_scripts>("ExchangePanel");
+        panel.sqi_1 = one; panel.sqi_2 = two;
+        panel.Sq_inf_1 = one.GetComponent<Squade_Scripts>(); panel.Sq_inf_2 = two.GetComponent<Squade_Scripts>();
+        panel.t_1_label = UI<Text>("t1"); panel.t_2_label = UI<Text>("t2"); panel.t_descr_label = UI<Text>("descr");
+        panel.rct_1 = Make<RectTransform>("rct1"); panel.rct_2 = Make<RectTransform>("rct2");
+        panel.Cont_1 = new GameObject("Cont_1"); panel.Cont_2 = new GameObject("Cont_2");
+        foreach (var (cont, side) in new[] { (panel.Cont_1, 1), (panel.Cont_2, 2) })
+        {
+            var item = new GameObject("Item");
+            item.SetActive(false);
+            item.transform.SetParent(cont.transform);
+            var it = item.AddComponent<exchange_panel_item_scripts>();
+            it.MainPanel = panel.gameObject;
+            it.t_label_item = item.AddComponent<Text>();
+            it.ic_item = item.AddComponent<Image>();
+            it.SpritClassItem = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+            if (side == 1) panel.Pref_1_item = item; else panel.Pref_2_item = item;
+        }
+        panel.rStart();
+        Assert.Equal("SQ0", panel.t_1_label.text);
+        Assert.Equal(2, panel.Cont_1.transform.childCount - 1);
+        Assert.Equal(0, panel.Cont_2.transform.childCount - 1);
+        Assert.Equal(75, panel.rct_1.sizeDelta.y);
+
+        var pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
+        Assert.Equal("PISTOL  <COLOR=GREY>(2)</COLOR>", pistol.t_label_item.text);
+        pistol.OnPointerClick(null);
+        var inv1 = one.GetComponent<Squade_Scripts>().Inventory;
+        var inv2 = two.GetComponent<Squade_Scripts>().Inventory;
+        Assert.Equal(("Weapon", 1), (inv1[0].TagItem, inv1[0].CountItems));
+        Assert.Equal(("Weapon", 1), (inv2[0].TagItem, inv2[0].CountItems));
+        panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>().OnPointerClick(null);
+        Assert.Equal("", inv1[0].TagItem);
+        Assert.Equal(2, inv2[0].CountItems);
+        Assert.Equal(1, panel.Cont_2.transform.childCount - 1);
+
+        Time.timeScale = 0;
+        UnityEngine.Object.Destroy(two);
+        pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
+        pistol.OnPointerClick(null);
+        Assert.Equal(1, inv1.Count(i => i.TagItem == "Art"));
+        Assert.False(panel);
+        Assert.Equal(1, Time.timeScale);
+    }
 }
