@@ -42,7 +42,7 @@ public class SectorTests : Scene
         items.all_armore.Add(new Armore_Class { Name = "Jacket", Armore = 50, RadResist = 50 });
         items.all_artifact.Add(new Artifact_Class { Name = "Stone", Price = 300 });
         for (int i = 0; i < 31; i++) items.all_equip.Add(new Equip_Class { Name = "Bread", Price = 10 });
-        items.array_all_mutant = new[] { new Monster { AttackSound = Clips(), DeathSound = Clips() } };
+        items.array_all_mutant = Enumerable.Range(0, 3).Select(i => new Monster { AttackSound = Clips(), DeathSound = Clips() }).ToArray();
         var voice = Make<VoicePref_Scripts>("Voice");
         voice.ArrayGroup_voice = new[] { new VoicePref_Scripts.GroupVoice { Attack = Clips(), Move = Clips(), Spawn = Clips(), Kill = Clips(), Death = Clips(), CapturePoint = Clips() } };
         voice.ambientDay = voice.ambientNight = voice.ShootDistanceArray = Clips();
@@ -128,6 +128,14 @@ public class SectorTests : Scene
         go.SetActive(true);
         foreach (var g in gcs) g.gameObject.SetActive(true);
         Frames.Run();
+    }
+
+    FastGame_EndPfb_Spripts EndCard()
+    {
+        var card = Prefab("EndCard").AddComponent<FastGame_EndPfb_Spripts>();
+        card.t_title_endgame = UI<Text>("t_title_endgame");
+        card.t_resinfo = UI<Text>("t_resinfo");
+        return card;
     }
 
     GameObject Squad(int group, Vector3 at, int warriors = 1)
@@ -433,5 +441,102 @@ public class SectorTests : Scene
         Assert.Equal(1, inv1.Count(i => i.TagItem == "Art"));
         Assert.False(panel);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void SurvivalWaveComesOnSkipPaysEveryGroupAndTheGameEndsWithTheLastWarrior()
+    {
+        Sector(mode: 2);
+        var mine = First(Squad(0, new Vector3(0, 0, 0)));
+        var surv = Build<Survive_Scripts>("SurvivePanel", typeof(Animator));
+        surv.t_timer = UI<Text>("timer"); surv.t_wave_newxt = UI<Text>("next"); surv.t_wave_now = UI<Text>("now");
+        surv.t_reward_next = UI<Text>("reward"); surv.t_monster_next = UI<Text>("monsters");
+        surv.CountPlayers = 1;
+        var card = EndCard();
+        surv.PrefabEndGame = card.gameObject;
+        lngc.SurvivePanel = surv.gameObject;
+        msc.MonsterPrefab = Prefab("Mutant", "monster");
+        msc.MonsterPrefab.SetActive(false);
+        msc.MonsterPrefab.AddComponent<Monster_Scripts>();
+        msc.m_mutant_cnt = new GameObject("Mutants");
+        surv.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal("WAVE <COLOR=ORANGE>1</COLOR>", surv.t_wave_newxt.text);
+        Assert.Equal("REWARD FOR THE WAVE: 3000 RUB", surv.t_reward_next.text);
+
+        surv.Press_SkipTime();
+        Frames.Run(7, 1f);
+        var mutants = msc.m_mutant_cnt.transform.Cast<Transform>().Select(t => t.GetComponent<Monster_Scripts>()).ToList();
+        Assert.InRange(mutants.Count, 3, 7);
+        Assert.Equal(mutants.Count, surv.MonsterLive);
+        Assert.All(mutants, m => Assert.Equal(15, m.Damage));
+        foreach (var m in mutants) m.CheckHealth(1000, 0);
+        Assert.Equal(2, surv.Wawe);
+        Assert.Equal((3000, 3000), (gcs[0].money, gcs[1].money));
+        Assert.Equal(new[] { "Close", "Open" }, surv.GetComponent<Animator>().Triggers);
+
+        mine.GetDamage_stalker(1000);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("GAME OVER", card.t_title_endgame.text);
+        Assert.Equal("WAVES SURVIVED: 1\n+500 RUB", card.t_resinfo.text);
+        Assert.Equal(500, PlayerPrefs.GetInt("pfmn"));
+    }
+
+    [Fact]
+    public void OperationHidesItemsCountsTheWantedOnesAndEndsInVictoryOrLoss()
+    {
+        Sector(mode: 2);
+        gcs[0].LevelGroup = 2;
+        var op = Make<Operation_Scripts>("OperationPanel");
+        op.t_titleoperation = UI<Text>("title");
+        op.iditem = 30;
+        var card = EndCard();
+        op.PrefabEndGame = card.gameObject;
+        lngc.OperationPanel = op.gameObject;
+        op.Rstart();
+        Assert.InRange(op.needitem, 2, 4);
+        Assert.Contains(locals, l => l.array_Secret.Length == 4 && l.array_Secret[0].Id == 30);
+        op.CheckToFindItem(5);
+        Assert.Equal("ITEMS FOUND: 0 / " + op.needitem, op.t_titleoperation.text);
+        for (int i = 0; i < op.needitem; i++) op.CheckToFindItem(30);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("VICTORY", card.t_title_endgame.text);
+        Assert.Equal(3000, PlayerPrefs.GetInt("pfmn"));
+
+        First(Squad(0, new Vector3(0, 0, 0))).GetDamage_stalker(1000);
+        Assert.Equal("GAME OVER", card.t_title_endgame.text);
+        Assert.Equal("YOUR SQUADS ARE LOST\n+0 RUB", card.t_resinfo.text);
+    }
+
+    [Fact]
+    public void TeamFightEndsWhenATeamHoldsNoLocalAndPaysLittleForAQuickEnd()
+    {
+        Sector(mode: 2);
+        gcs[0].LevelGroup = 2;
+        var tf = Make<TeamfightPanel_Scripts>("TeamfightPanel");
+        tf.gameObject.AddComponent<Animator>();
+        tf.PlayerTeam = 0;
+        tf.TeamsGroups = new[] { new TeamFight_Class { NameTeam = "Blue", TEAM = new[] { 0, 999, 999, 999, 999 } }, new TeamFight_Class { NameTeam = "Red", TEAM = new[] { 1, 999, 999, 999, 999 } } };
+        tf.t_label_team = new[] { UI<Text>("blue"), UI<Text>("red") };
+        var card = EndCard();
+        tf.Prefab_GameOwer = card.gameObject;
+        tf.reStart();
+        Assert.Equal("Locals of team Red: 1", tf.t_label_team[1].text);
+        Assert.Equal(1, Time.timeScale);
+
+        gcs[0].LocalCapture = 0;
+        tf.reStart();
+        Assert.Equal("YOUR TEAM LOST", card.t_title_endgame.text);
+        Assert.Equal(5, PlayerPrefs.GetInt("pfmn"));
+
+        Time.timeScale = 1;
+        Frames.Run(1, 11f);
+        gcs[0].LocalCapture = 1;
+        gcs[1].LocalCapture = 0;
+        tf.PressHideShow();
+        tf.PressHideShow();
+        Assert.Equal("YOUR TEAM WON", card.t_title_endgame.text);
+        Assert.Equal("GROUP LEVEL 2\n+1500 RUB", card.t_resinfo.text);
+        Assert.Equal(1505, PlayerPrefs.GetInt("pfmn"));
     }
 }
