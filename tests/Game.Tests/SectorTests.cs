@@ -539,4 +539,74 @@ public class SectorTests : Scene
         Assert.Equal("GROUP LEVEL 2\n+1500 RUB", card.t_resinfo.text);
         Assert.Equal(1505, PlayerPrefs.GetInt("pfmn"));
     }
+
+    [Fact]
+    public void QuestsAskForItemsThatExistAndSquadLinesWaitTheirTurn()
+    {
+        Sector();
+        for (int i = 0; i < 40; i++)
+        {
+            var task = MainMethods_Scripts.GetNewTask(1);
+            Assert.Equal(1, task.NpcReturnId);
+            if (task.TagNeedItem == "Art")
+                Assert.Equal((0, 2500 + 300 * task.CountNeedItem), (task.IdNeedItem, task.MoneyReward));
+            else
+                Assert.Equal(("Equip", true, 10 * task.CountNeedItem), (task.TagNeedItem, task.IdNeedItem >= 15 && task.IdNeedItem <= 27, task.MoneyReward));
+        }
+        Assert.Matches("^Squad (Alfa|Bravo|Delta|Echo|Fox) [1-9][0-9]$", MainMethods_Scripts.get_squade_name());
+
+        Frames.Run(1, 6f);
+        MainMethods_Scripts.Play_Squade_Attack(0);
+        float said = msc.LastTimeSays;
+        Assert.Equal(Time.time, said);
+        Frames.Run(1, 5f);
+        MainMethods_Scripts.Play_Squade_Move(0);
+        Assert.Equal(said, msc.LastTimeSays);
+        Frames.Run(1, 6f);
+        MainMethods_Scripts.Play_Squade_Move(0);
+        Assert.Equal(Time.time, msc.LastTimeSays);
+    }
+
+    [Fact]
+    public void CameraScrollsAndLooksEveningDarkensTheMapAndAnNpcGivesAQuest()
+    {
+        PlayerPrefs.SetInt("wgngtime", 17);
+        PlayerPrefs.SetFloat("opt_cam_speed", 0.5f);
+        Sector();
+        var cam = Camera.main.GetComponent<Camera_Scroll_Scr>();
+        Input.Axes["Mouse X"] = 1;
+        cam.Drag();
+        Input.Axes.Clear();
+        Assert.Equal(0.5f, cam.PositionFollow.x, 3);
+        Input.Axes["Mouse X"] = 10;
+        cam.Drag();
+        Input.Axes.Clear();
+        Assert.Equal(cam.Xmax, cam.PositionFollow.x, 3);
+
+        var path = Make<PathFinder>("PathFinder");
+        path.Nag = path.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        path.target = locals[1].transform;
+        Frames.Run();
+        Assert.Equal(locals[1].transform.position, path.Nag.path.corners.Last());
+
+        var map = GameObject.FindWithTag("Maptextures").GetComponent<Image>();
+        Frames.Run(60, 1f);
+        Assert.Equal((18, 1), (msc.Hour, msc.DayStatus));
+        Frames.Run(3);
+        Assert.InRange(map.color.r, 0.61f, 0.99f);
+        Frames.Run(1, 5f);
+        Assert.Null(msc.GetComponent<DayStatusChange_Scripts>());
+
+        var npc = new GameObject("Npc");
+        npc.transform.SetParent(locals[1].transform);
+        var panel = Make<IteractionPanel_Scripts>("IteractionPanel");
+        panel.t_task = UI<Text>("t_task");
+        var entry = Make<IteractionNpc_Scripts>("NpcEntry");
+        entry.Npc_Onmap = npc;
+        entry.MainPanel = panel.gameObject;
+        entry.OnPointerClick(null);
+        Assert.Same(npc, panel.NowNpc);
+        Assert.Equal(1, panel.NowTask.NpcReturnId);
+        Assert.EndsWith(panel.NowTask.MoneyReward + " RUB", panel.t_task.text);
+    }
 }
