@@ -609,4 +609,50 @@ public class SectorTests : Scene
         Assert.Equal(1, panel.NowTask.NpcReturnId);
         Assert.EndsWith(panel.NowTask.MoneyReward + " RUB", panel.t_task.text);
     }
+
+    [Fact]
+    public void CaptureStartsOnlyOnFreeOrEnemyLocalsAndFailsWhenTheSquadLeaves()
+    {
+        Sector();
+        var squad = Squad(0, new Vector3(0, 0, 0));
+        Assert.False(msc.checkCapture(0, 0, locals[0].gameObject, squad));
+        gcs[1].Relative[0] = 0;
+        Assert.False(msc.checkCapture(1, 0, locals[1].gameObject, squad));
+        Assert.True(msc.checkCapture(999, 0, locals[1].gameObject, squad));
+        Assert.Equal(1, locals[1].transform.childCount);
+        locals[1].GetComponent<SphereCollider>().enabled = false;
+        Frames.Run(1, 1f);
+        Assert.Equal(0, locals[1].transform.childCount);
+        Assert.True(locals[1].GetComponent<SphereCollider>().enabled);
+        Assert.Equal(1, locals[1].IdGpCapture);
+    }
+
+    [Fact]
+    public void SquadInventoryStacksFillsFreeSlotsAndRefusesWhenFull()
+    {
+        Sector();
+        var squad = Squad(0, new Vector3(0, 0, 0));
+        var inv = squad.GetComponent<Squade_Scripts>().Inventory;
+        Assert.True(msc.addItemToSquade(squad, "Equip", 3, 2));
+        Assert.True(msc.addItemToSquade(squad, "Equip", 3, 1));
+        Assert.True(msc.addItemToSquade(squad, "Art", 0, 1));
+        Assert.True(msc.addItemToSquade(squad, "Weapon", 0, 1));
+        Assert.False(msc.addItemToSquade(squad, "Armore", 0, 1));
+        Assert.Equal(3, inv[0].CountItems);
+        msc.DeleteitemfromSquade(squad, 3, 3, "Equip");
+        Assert.Equal(("", 0), (inv[0].TagItem, inv[0].CountItems));
+        Assert.True(msc.addItemToSquade(squad, "Armore", 0, 1));
+        Assert.Equal("Armore", inv[0].TagItem);
+    }
+
+    [Fact]
+    public void GroupsLevelUpAndOnlyThePlayersGroupGetsAPerkPoint()
+    {
+        Sector();
+        msc.AddExp(999, 0);
+        Assert.Equal((0, 0), (gcs[0].LevelGroup, msc.upPoint));
+        msc.AddExp(1, 0);
+        msc.AddExp(1000, 1);
+        Assert.Equal((1, 1, 0, 1), (gcs[0].LevelGroup, gcs[1].LevelGroup, gcs[0].Exp, msc.upPoint));
+    }
 }
