@@ -27,7 +27,7 @@ public class MainScript : MonoBehaviour
 	public float SecondsInHour = 60f, LastTimeSays;
 	public List<string> History = new List<string>();
 
-	//--- perks (upgrade_panel_scripts) ---------------
+	//--- perks (upgrade_panel_scripts); up_capturing is the seconds a capture takes for the player's group ---
 	public int upPoint, up_capturing = 20, up_sale_percent, up_art_price, up_loot_chance, up_defence_tactic, up_attacking, up_arhunt, up_muthunt;
 
 	private float timeHour;
