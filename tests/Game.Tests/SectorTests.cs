@@ -282,7 +282,8 @@ public partial class SectorTests : Scene
         msc.SecondsInHour = 1;
         var anomaly = Make<Anomalies_Scripts>("Anomaly");
         anomaly.tag = "anomal";
-        var exposed = First(Squad(0, new Vector3(0, 0, 0)));
+        var exposedSquad = Squad(0, new Vector3(0, 0, 0));
+        var exposed = First(exposedSquad);
         var sheltered = First(Squad(0, new Vector3(0, 0, 0)));
         sheltered.blowSafe = 1;
 
@@ -297,6 +298,7 @@ public partial class SectorTests : Scene
         Frames.Send(b, "ends_blow");
         Frames.Send(b, "destroy_blow");
         Assert.False(exposed);
+        Assert.False(exposedSquad);
         Assert.True(sheltered);
         Assert.Equal(0, sheltered.blowSafe);
         Assert.Contains("Rookie: killed by the blowout", msc.History);
