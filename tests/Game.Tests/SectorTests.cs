@@ -113,7 +113,7 @@ public partial class SectorTests : Scene
         msc.Prefab_DeathCorpse = Prefab("Corpse");
         msc.Prefab_DeathCorpse.AddComponent<Trader_Scripts>();
         msc.prefab_panel_message = Prefab("PanelMessage");
-        msc.prefab_panel_message.AddComponent<Message_Scripts>();
+        msc.prefab_panel_message.AddComponent<Message_Scripts>().t_message = Make<Text>("t_panel_message");
         msc.prefab_small_message = Prefab("FastMessage");
         msc.prefab_small_message.SetActive(false);
         msc.prefab_small_message.AddComponent<Message_Scripts>().t_message = Make<Text>("t_message");
