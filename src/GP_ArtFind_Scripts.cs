@@ -1,10 +1,29 @@
-// SCAFFOLD issue 8: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
-public class GP_ArtFind_Scripts : MonoBehaviour
-{
-	public GameObject AnomalFind; //SCAFFOLD issue 8
-	public GameObject SquadeFinder; //SCAFFOLD issue 8
+/// <summary>
+/// Artifact search made by a squad with a detector inside an anomaly (AnomalFind). Every 10
+/// seconds, while the anomaly still holds artifacts, one of its classes goes to the player's stock.
+/// The squad destroys this object when it leaves the anomaly.
+/// </summary>
+public class GP_ArtFind_Scripts : MonoBehaviour {
+
+	public GameObject AnomalFind;
+	public GameObject SquadeFinder;
+	private float TimeToFind = 10f;
+
+	void Update () {
+		TimeToFind -= Time.deltaTime;
+		if (TimeToFind <= 0 && AnomalFind.GetComponent<GP_Local_Scripts> ().ArtefactHave > 0) {
+			TimeToFind = 10f;
+			GameObject MS = GameObject.Find ("MS");
+			// Random.Range with ints excludes Art_Max_Class.
+			GameObject Art = MS.GetComponent<Main_Scripts> ().Artarray [Random.Range (AnomalFind.GetComponent<GP_Local_Scripts> ().Art_Min_Class, AnomalFind.GetComponent<GP_Local_Scripts> ().Art_Max_Class)];
+			Art.GetComponent<GP_Artifact_Scripts> ().kolatr++;
+			MS.GetComponent<Main_Scripts> ().AllartGet++;
+			AnomalFind.GetComponent<GP_Local_Scripts> ().ArtefactHave--;
+			GameObject Messt = Instantiate (MS.GetComponent<Main_Scripts> ().SmallMesPrefb, transform.position, Quaternion.identity) as GameObject;
+			Messt.GetComponent<GP_SmallMessage> ().ThisMessText.text = "Найден артефакт: " + Art.GetComponent<GP_Artifact_Scripts> ().nameArt;
+			Messt.GetComponent<GP_SmallMessage> ().IconSmallMes.sprite = Art.GetComponent<GP_Artifact_Scripts> ().ArtIcon;
+		}
+	}
 }

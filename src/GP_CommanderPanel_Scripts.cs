@@ -171,7 +171,7 @@ public class GP_CommanderPanel_Scripts : MonoBehaviour
 
 	void Start(){
 		MS = GameObject.Find ("MS");
-		MyClass = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);            
+		MyClass = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);            
 		reader = new XmlTextReader(new StringReader(GT_endsText.text));
 		ArGo = GameObject.FindGameObjectsWithTag ("Local");
 

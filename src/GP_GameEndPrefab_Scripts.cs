@@ -22,10 +22,10 @@ public void Press_Next(){
 
 		// Winner data goes through PlayerPrefs so the "End" scene can read it after the scene
 		// change.
-		PlayerPrefs.SetString ("WinGroup",MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		PlayerPrefs.SetString ("WinGroup",MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		PlayerPrefs.SetInt ("WinGroupId", myidentiderGroup);
 		// SceneName must be set before GoNext triggers the transition animation.
-		SCM.GetComponent<SCM_Scripts> ().SceneName = "End"; 
+		SCM.GetComponent<Small_Loader_Scripts> ().SceneName = "End"; 
 		SCM.GetComponent<Animator> ().SetBool ("GoNext", true);
 		
 	}
@@ -38,7 +38,7 @@ public void Press_Next(){
 	
 	
 		MS = GameObject.Find ("MS");
-		MyClass = GameObject.Find(MS.GetComponent<Main_Scripts> ().s_NameGroup);            
+		MyClass = GameObject.Find(MS.GetComponent<Main_Scripts> ().text_NameGroupThis);            
 		reader = new XmlTextReader(new StringReader(GT_endsText.text));
 		myidentiderGroup=MS.GetComponent<Main_Scripts> ().MyIdentifer;
 
@@ -52,7 +52,7 @@ public void Press_Next(){
 				// MyIdentifer also indexes GroupcommSprite, so the array needs an entry for every
 				// group id.
 				IconCommGroup.sprite=GroupcommSprite[myidentiderGroup];
-				NameGroup.text="Группировка: "+MS.GetComponent<Main_Scripts> ().s_NameGroup;
+				NameGroup.text="Группировка: "+MS.GetComponent<Main_Scripts> ().text_NameGroupThis;
 				NameKommander.text=string.Empty+reader.GetAttribute("NameHeader");
 				// string.Empty + turns a missing attribute into an empty string rather than null.
 				DesriptinMess.text=string.Empty+reader.GetAttribute("MAZ");

@@ -48,7 +48,7 @@ public class GP_Group_Scripts : MonoBehaviour {
 		MS = GameObject.Find("MS");
 		// Awake resolves the player's faction so other scripts can call into this one before
 		// Start_Group_Scripts runs.
-		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 		Replic_ASource = GameObject.FindWithTag ("S_Replic").GetComponent<AudioSource> ();
 
 	}
@@ -56,7 +56,7 @@ public class GP_Group_Scripts : MonoBehaviour {
 	// Use this for initialization
 	public void Start_Group_Scripts () {
 		MS = GameObject.Find("MS");
-		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 		// Only a bot faction that owns a base spawns squads; the player's faction never sets
 		// BotActive here.
 		if (Base != null & Bot) {
@@ -196,7 +196,7 @@ public class GP_Group_Scripts : MonoBehaviour {
 		if (Exp >= 1000) {
 			Exp = 0;
 			Level_group += 1;
-			if (s_NameGroup == MS.GetComponent<Main_Scripts> ().s_NameGroup) {
+			if (s_NameGroup == MS.GetComponent<Main_Scripts> ().text_NameGroupThis) {
 				// The level-up effect only shows for the player's own faction.
 				Instantiate (PrefabNewLevel,transform.position,Quaternion.identity);
 			}
@@ -204,11 +204,11 @@ public class GP_Group_Scripts : MonoBehaviour {
 	}
 
 	public void ReadySay(){
-		// The Paused flag keeps voice lines from overlapping; other code must clear it. AttackSay
+		// The SayAny flag keeps voice lines from overlapping; Main_Scripts clears it after SilenceTime. AttackSay
 		// ignores it, and ControlSay plays regardless and then sets it.
-		if (MS.GetComponent<Main_Scripts> ().Paused == false) {
+		if (MS.GetComponent<Main_Scripts> ().SayAny == false) {
 			Replic_ASource.GetComponent<AudioSource> ().PlayOneShot (MyReplicator.GetComponent<GP_Replicator_Scripts> ().Ready_AClip [ Random.Range(0,MyReplicator.GetComponent<GP_Replicator_Scripts> ().Ready_AClip.Length )]);
-			MS.GetComponent<Main_Scripts> ().Paused = true;
+			MS.GetComponent<Main_Scripts> ().SayAny = true;
 		}
 	}
 
@@ -217,23 +217,23 @@ public class GP_Group_Scripts : MonoBehaviour {
 	}
 
 	public void KillSay(){
-		if (MS.GetComponent<Main_Scripts> ().Paused == false) {
+		if (MS.GetComponent<Main_Scripts> ().SayAny == false) {
 			Replic_ASource.GetComponent<AudioSource> ().PlayOneShot (MyReplicator.GetComponent<GP_Replicator_Scripts> ().Kill_AClip [ Random.Range(0,MyReplicator.GetComponent<GP_Replicator_Scripts> ().Kill_AClip.Length )]);
-			MS.GetComponent<Main_Scripts> ().Paused = true;
+			MS.GetComponent<Main_Scripts> ().SayAny = true;
 		}
 	}
 
 	public void MoveSay(){
-		if (MS.GetComponent<Main_Scripts> ().Paused == false) {
+		if (MS.GetComponent<Main_Scripts> ().SayAny == false) {
 			Replic_ASource.GetComponent<AudioSource> ().PlayOneShot (MyReplicator.GetComponent<GP_Replicator_Scripts> ().Move_AClip [ Random.Range(0,MyReplicator.GetComponent<GP_Replicator_Scripts> ().Move_AClip.Length )]);
-			MS.GetComponent<Main_Scripts> ().Paused = true;
+			MS.GetComponent<Main_Scripts> ().SayAny = true;
 		}
 	}
 
 	public void ControlSay(){
 		
 			Replic_ASource.GetComponent<AudioSource> ().PlayOneShot (MyReplicator.GetComponent<GP_Replicator_Scripts> ().Control_AClip [ Random.Range(0,MyReplicator.GetComponent<GP_Replicator_Scripts> ().Control_AClip.Length )]);
-			MS.GetComponent<Main_Scripts> ().Paused = true;
+			MS.GetComponent<Main_Scripts> ().SayAny = true;
 		
 	}
 
@@ -247,14 +247,14 @@ public class GP_Group_Scripts : MonoBehaviour {
 			GameObject[] Squades = GameObject.FindGameObjectsWithTag ("Squade");
 			for (int sq = 0; sq < Squades.Length; sq++) {
 				if (Squades [sq].GetComponent<GP_Squade_Scripts> ().NameGroup == s_NameGroup) {
-					Squades [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().En;
+					Squades [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Enemy;
 					Squades [sq].GetComponent<GP_Squade_Scripts> ().Enemy = true;
 				}
 			}
 			GameObject[] Locals = GameObject.FindGameObjectsWithTag ("Local");
 			for (int sq = 0; sq < Locals.Length; sq++) {
 				if (Locals [sq].GetComponent<GP_Local_Scripts> ().LocalGroupZahvatchik == s_NameGroup) {
-					Locals [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().En;
+					Locals [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Enemy;
 					Locals [sq].GetComponent<GP_Local_Scripts> ().Enemy = true;
 				}
 			}
@@ -264,7 +264,7 @@ public class GP_Group_Scripts : MonoBehaviour {
 	public void GoEnemy(){
 		// Hostility is set on both sides, so each faction's RelativeValue reflects the break.
 		RelativeValue [MS.GetComponent<Main_Scripts> ().MyIdentifer] = -5000;
-		GameObject MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		GameObject MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		MGC.GetComponent<GP_Group_Scripts> ().RelativeValue [Identider] = -5000;
 		ChechkRelatives ();
 	}
@@ -273,7 +273,7 @@ public class GP_Group_Scripts : MonoBehaviour {
 		// Helping raises relations by 300 on both sides; from -5000 it takes 9 helps to reach
 		// -2300 and become friendly.
 		RelativeValue [MS.GetComponent<Main_Scripts> ().MyIdentifer] += 300;
-		GameObject MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		GameObject MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		MGC.GetComponent<GP_Group_Scripts> ().RelativeValue [Identider] += 300;
 		Tofrend ();
 	}
@@ -283,14 +283,14 @@ public class GP_Group_Scripts : MonoBehaviour {
 			GameObject[] Squades = GameObject.FindGameObjectsWithTag ("Squade");
 			for (int sq = 0; sq < Squades.Length; sq++) {
 				if (Squades [sq].GetComponent<GP_Squade_Scripts> ().NameGroup == s_NameGroup) {
-					Squades [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().Wt;
+					Squades [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Neutral;
 					Squades [sq].GetComponent<GP_Squade_Scripts> ().Enemy = false;
 				}
 			}
 			GameObject[] Locals = GameObject.FindGameObjectsWithTag ("Local");
 			for (int sq = 0; sq < Locals.Length; sq++) {
 				if (Locals [sq].GetComponent<GP_Local_Scripts> ().LocalGroupZahvatchik == s_NameGroup) {
-					Locals [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().Wt;
+					Locals [sq].GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Neutral;
 					Locals [sq].GetComponent<GP_Local_Scripts> ().Enemy = false;
 				}
 			}

@@ -30,16 +30,16 @@ public class GP_GroupsMenu_Groups : MonoBehaviour {
 
 	public void PressCont(){
 		PlayerPrefs.SetString ("Group", NameGroup);
-		SCM.GetComponent<SCM_Scripts> ().SceneName = "Continue";
+		SCM.GetComponent<Small_Loader_Scripts> ().SceneName = "Continue";
 		SCM.GetComponent<Animator> ().SetBool ("GoNext", true);
 	}
 
 	public void Press_back(){
-		SCM.GetComponent<SCM_Scripts> ().SceneName = "MainMenu";
+		SCM.GetComponent<Small_Loader_Scripts> ().SceneName = "MainMenu";
 		SCM.GetComponent<Animator> ().SetBool ("GoNext", true);
 	}
 	public void PressdeleteAll(){
-		SCM.GetComponent<SCM_Scripts> ().SceneName = "MainMenu";
+		SCM.GetComponent<Small_Loader_Scripts> ().SceneName = "MainMenu";
 		SCM.GetComponent<Animator> ().SetBool ("GoNext", true);
 		// This clears every PlayerPrefs key, including the "Group" choice, but leaves the .gd save
 		// files on disk.

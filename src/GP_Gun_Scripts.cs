@@ -29,7 +29,7 @@ public class GP_Gun_Scripts : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		MS = GameObject.Find("MS");
-		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		MyCore = transform.FindChild ("Core");
 		Starter = MyCore.transform.FindChild ("Starter");
 		As = gameObject.GetComponent<AudioSource> ();
@@ -68,8 +68,8 @@ public class GP_Gun_Scripts : MonoBehaviour {
 				As.PlayOneShot (AttackSound);
 				attackSpeed = TimeToAttack;
 				GameObject Bullet = Instantiate(PrefabBullet,Starter.position,Quaternion.identity) as GameObject;
-				Bullet.GetComponent<GP_Bullet_Scripts> ().speedbullet = SpeedBullet;
-				Bullet.GetComponent<GP_Bullet_Scripts> ().Target = TargetAttack.transform;
+				Bullet.GetComponent<BulletScripts> ().speedbullet = SpeedBullet;
+				Bullet.GetComponent<BulletScripts> ().Target = TargetAttack.transform.position;
 				// The bullet is only visual and lives 1 second; damage is applied straight to the
 				// target below.
 				Destroy (Bullet.gameObject, 1);

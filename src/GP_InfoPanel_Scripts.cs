@@ -22,9 +22,9 @@ public class GP_InfoPanel_Scripts : MonoBehaviour {
 	/// </summary>
 	public void Refresh(){
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 
-		NameMyGroup.text = "Группировка: " + MS.GetComponent<Main_Scripts> ().s_NameGroup;
+		NameMyGroup.text = "Группировка: " + MS.GetComponent<Main_Scripts> ().text_NameGroupThis;
 		MyMoney.text = "Деньги: " + MGC.GetComponent<GP_Group_Scripts> ().Money + " $";
 		MyOldLevel.text = "Опыт управления группировкой: текущий уровень - " +  MGC.GetComponent<GP_Group_Scripts> ().Level_group;
 

@@ -319,7 +319,7 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 	public void Refresh_Panel()
 	{
 		MS = GameObject.Find("MS");
-		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 		// With no target faction, only MS and MGC are cached and the displayed fields keep their
 		// old values.
 		if (!(TGK != null))

@@ -146,7 +146,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             OpenPanel = PanelGun;
             GetComponent<Animator>().SetBool("Open", true);
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventOpen);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventOpen);
         }
         else
         {
@@ -235,8 +235,8 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     {
         if (MGC.GetComponent<GP_Group_Scripts>().Base != null)
         {
-            Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = MGC.GetComponent<GP_Group_Scripts>().Base.transform;
-            Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+            Camera.main.GetComponent<CameraScroller>().ObjectLook = MGC.GetComponent<GP_Group_Scripts>().Base.transform;
+            Camera.main.GetComponent<CameraScroller>().Follow = true;
             NameMission_t.text = "База нашей группировки.";
         }
         else
@@ -250,8 +250,8 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     {
         if (MGC.GetComponent<GP_Group_Scripts>().ActorGO != null)
         {
-            Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = MGC.GetComponent<GP_Group_Scripts>().ActorGO.transform;
-            Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+            Camera.main.GetComponent<CameraScroller>().ObjectLook = MGC.GetComponent<GP_Group_Scripts>().ActorGO.transform;
+            Camera.main.GetComponent<CameraScroller>().Follow = true;
             NameMission_t.text = "Легендарный сталкер.";
         }
         else
@@ -271,8 +271,8 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                 // loaded. Otherwise the player is told which sector to go to.
                 if (MS.GetComponent<GP_MissionMain_Scripts>().LocalMissionTarget == MS.GetComponent<GP_MissionMain_Scripts>().SaveLoader.GetComponent<GP_SaveLoad_scripts>().NameMapLoad)
                 {
-                    Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = MS.GetComponent<GP_MissionMain_Scripts>().TargetObject.transform;
-                    Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                    Camera.main.GetComponent<CameraScroller>().ObjectLook = MS.GetComponent<GP_MissionMain_Scripts>().TargetObject.transform;
+                    Camera.main.GetComponent<CameraScroller>().Follow = true;
                     NameMission_t.text = string.Empty + MS.GetComponent<GP_MissionMain_Scripts>().NameMisson;
                     t_Descriptmission.text = string.Empty + MS.GetComponent<GP_MissionMain_Scripts>().DecriptionMission;
                 }
@@ -308,8 +308,8 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
             // true) and is not assigned to a capture.
             if ((ArraySquade[A].GetComponent<GP_Squade_Scripts>().MyTargetMove == null) && (ArraySquade[A].GetComponent<GP_Squade_Scripts>().MySquade == FreeSquade) && (ArraySquade[A].GetComponent<GP_Squade_Scripts>().LocalZahvatMy == null))
             {
-                Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = ArraySquade[A].transform;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                Camera.main.GetComponent<CameraScroller>().ObjectLook = ArraySquade[A].transform;
+                Camera.main.GetComponent<CameraScroller>().Follow = true;
                 // Setting A to 500 ends the loop after the first free squad, as long as the array
                 // holds no more than 501 entries.
                 A = 500;
@@ -343,7 +343,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     void Start()
     {
         // The player's group object is found by the group name stored on MS.
-        MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+        MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
     }
 
     // Update is called once per frame
@@ -401,7 +401,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             if (SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade > 0)
             {
-                MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(Medkit);
+                MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(Medkit);
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade - 1;
                 // The cast applies to HealthOld before dividing, so this is integer division by 5.
                 // For example, HealthOld 100 heals 20, and HealthOld 99 heals 19.
@@ -422,7 +422,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     {
         if (SquadeInformer.GetComponent<GP_Squade_Scripts>().anabiot > 0)
         {
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(Anabiot);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(Anabiot);
             SquadeInformer.GetComponent<GP_Squade_Scripts>().pillsSurge = true;
             SquadeInformer.GetComponent<GP_Squade_Scripts>().anabiot = SquadeInformer.GetComponent<GP_Squade_Scripts>().anabiot - 1;
             SquadeInformer.GetComponent<GP_Squade_Scripts>().SaveFromSurge = true;
@@ -436,7 +436,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             if (SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm > 0)
             {
-                MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(Medkit);
+                MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(Medkit);
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm - 1;
                 // Integer division by 3. For example, HealthOld 100 heals 33, which is a larger
                 // share than the plain medkit's fifth.
@@ -460,7 +460,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             if (SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Sci > 0)
             {
-                MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(Medkit);
+                MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(Medkit);
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Sci = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Sci - 1;
                 // Adds the full maximum and relies on the clamp below. The effect is a full heal
                 // to HealthOld and radiation cleared to 0.
@@ -483,7 +483,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             if (SquadeInformer.GetComponent<GP_Squade_Scripts>().AradKol > 0)
             {
-                MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(Anabiot);
+                MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(Anabiot);
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().AradKol = SquadeInformer.GetComponent<GP_Squade_Scripts>().AradKol - 1;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().radiation = 0;
                 t_AradKol.text = string.Empty + SquadeInformer.GetComponent<GP_Squade_Scripts>().AradKol;
@@ -540,7 +540,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             OpenPanel = PanelMonsterInfo;
             GetComponent<Animator>().SetBool("Open", true);
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventOpen);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventOpen);
         }
         else
         {
@@ -556,7 +556,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     /// </summary>
     public void PanelInfoOpen()
     {
-        if (LocalInformer.GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().s_NameGroup)
+        if (LocalInformer.GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().text_NameGroupThis)
         {
             // Guns can be placed only on a local that has some base.
             if (LocalInformer.GetComponent<GP_Local_Scripts>().BaseGroup != string.Empty)
@@ -570,7 +570,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
             PL_Main.SetActive(true);
             PL_Neutral.SetActive(false);
             PL_Enemy.SetActive(false);
-            if (LocalInformer.GetComponent<GP_Local_Scripts>().BaseGroup == MS.GetComponent<Main_Scripts>().s_NameGroup)
+            if (LocalInformer.GetComponent<GP_Local_Scripts>().BaseGroup == MS.GetComponent<Main_Scripts>().text_NameGroupThis)
             {
                 ButtonCreateBase.interactable = false;
             }
@@ -622,7 +622,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             OpenPanel = PanelInfoLocal;
             GetComponent<Animator>().SetBool("Open", true);
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventOpen);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventOpen);
         }
         else
         {
@@ -704,7 +704,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         // already the player's.
         if (SquadeInformer.GetComponent<GP_Squade_Scripts>().Collocal != null)
         {
-            if ((SquadeInformer.GetComponent<GP_Squade_Scripts>().Collocal.GetComponent<GP_Local_Scripts>().Enemy == false) && (SquadeInformer.GetComponent<GP_Squade_Scripts>().Collocal.GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != MS.GetComponent<Main_Scripts>().s_NameGroup))
+            if ((SquadeInformer.GetComponent<GP_Squade_Scripts>().Collocal.GetComponent<GP_Local_Scripts>().Enemy == false) && (SquadeInformer.GetComponent<GP_Squade_Scripts>().Collocal.GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != MS.GetComponent<Main_Scripts>().text_NameGroupThis))
             {
                 buttonZahvat.interactable = true;
             }
@@ -793,7 +793,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             OpenPanel = PanelInfoSquade;
             GetComponent<Animator>().SetBool("Open", true);
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventOpen);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventOpen);
         }
         else
         {
@@ -810,7 +810,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         {
             OpenPanel = SquadeMoMeinInformer;
             GetComponent<Animator>().SetBool("Open", true);
-            MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventOpen);
+            MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventOpen);
         }
         else
         {
@@ -826,7 +826,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
     /// </summary>
     public void PanelClose()
     {
-        MS.GetComponent<Main_Scripts>().ASMusic.PlayOneShot(InventColse);
+        MS.GetComponent<Main_Scripts>().M_SX.PlayOneShot(InventColse);
         GetComponent<Animator>().SetBool("Open", false);
     }
 
@@ -863,7 +863,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                     ArraySquade[A].GetComponent<GP_Squade_Scripts>().MyTargetMove = LocalInformer.gameObject;
                     ArraySquade[A].GetComponent<GP_Squade_Scripts>().Move = true;
                     Refgroup.GetComponent<GP_Group_Scripts>().MoveSay();
-                    MS.GetComponent<Main_Scripts>().Paused = true;
+                    MS.GetComponent<Main_Scripts>().SayAny = true;
                     // One helper squad at most. The loop ends after the first group that agrees.
                     A = 500;
                 }
@@ -876,7 +876,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
         // A base cannot be built on a local with anomalies.
         if (LocalInformer.GetComponent<GP_Local_Scripts>().Anomalies == false)
         {
-            GameObject Findgroup = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+            GameObject Findgroup = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
             // The old base's local drops its BaseGroup tag before the new base is assigned. This
             // keeps a single local tagged as this group's base.
             if (Findgroup.GetComponent<GP_Group_Scripts>().Base != null)
@@ -884,7 +884,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                 Findgroup.GetComponent<GP_Group_Scripts>().Base.GetComponent<GP_Local_Scripts>().BaseGroup = string.Empty;
             }
             Findgroup.GetComponent<GP_Group_Scripts>().Base = LocalInformer.gameObject;
-            LocalInformer.GetComponent<GP_Local_Scripts>().BaseGroup = MS.GetComponent<Main_Scripts>().s_NameGroup;
+            LocalInformer.GetComponent<GP_Local_Scripts>().BaseGroup = MS.GetComponent<Main_Scripts>().text_NameGroupThis;
             ButtonCreateBase.interactable = false;
         }
     }
@@ -900,7 +900,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
             // CheckGroupIndex is set before ChechkRelatives runs so the check works on the
             // player's identifier.
             FindGroup.GetComponent<GP_Group_Scripts>().CheckGroupIndex = MS.GetComponent<Main_Scripts>().MyIdentifer;
-            GameObject MainGroup = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+            GameObject MainGroup = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
             MainGroup.GetComponent<GP_Group_Scripts>().RelativeValue[FindGroup.GetComponent<GP_Group_Scripts>().Identider] = MainGroup.GetComponent<GP_Group_Scripts>().RelativeValue[FindGroup.GetComponent<GP_Group_Scripts>().Identider] - 1000;
             FindGroup.GetComponent<GP_Group_Scripts>().ChechkRelatives();
             // The capturing squad is recorded before ZahvatStart is called, so the capture starts

@@ -15,7 +15,7 @@ GameObject MS;
 public void Show()
 {
 MS = GameObject.Find("MS");
-	MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+	MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 
 			// Assumes the level was just raised by exactly one, so the old level is shown as the
 			// current one minus one, e.g. level 4 shows 3 -> 4.

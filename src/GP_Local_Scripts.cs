@@ -27,7 +27,7 @@ public class GP_Local_Scripts : MonoBehaviour {
 public void Refresh()
 {
 	MS = GameObject.Find("MS");
-MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 
 		if(BaseGroup!=string.Empty)
 		{
@@ -40,9 +40,9 @@ MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
 		// them.
 		if (LocalGroupZahvatchik != "Нейтралы")
 		{
-			if(LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().s_NameGroup)
+			if(LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().text_NameGroupThis)
 			{
-			GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().Gr;
+			GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().C_Frend;
 			}
 			else
 			{GameObject Sgroup = GameObject.Find (LocalGroupZahvatchik);
@@ -50,13 +50,13 @@ MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
 				// hostile; -2500 itself counts as hostile.
 				if(Sgroup.GetComponent<GP_Group_Scripts>().RelativeValue[MS.GetComponent<Main_Scripts>().MyIdentifer] <=-2500)
 				{
-					GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().En;
+					GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().C_Enemy;
 					Enemy=true;
 				}
 				else
 				{
 					Enemy = false;
-					GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().Wt;}
+					GetComponent<Image>().color = MS.GetComponent<Main_Scripts>().C_Neutral;}
 
 			}
 		}
@@ -101,7 +101,7 @@ MS.GetComponent<Main_Scripts>().CheckToEnemyforZahvat();
 		{
 			// Only the player's own squads take radiation here, and the two named groups are
 			// exempt; each entry adds 5.
-			if(Anomalies==true && Coll.gameObject.GetComponent<GP_Squade_Scripts>().MySquade == true & Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup != "Грех"&Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup != "Зомбированые")
+			if(Anomalies==true && Coll.gameObject.GetComponent<GP_Squade_Scripts>().MySquade == true & Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup != "Грех"&Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup != "Зомбированные")
 			{Coll.gameObject.GetComponent<GP_Squade_Scripts>().radiation = Coll.gameObject.GetComponent<GP_Squade_Scripts>().radiation+5;}
 
 		  if (!Zahvat)
@@ -120,9 +120,9 @@ else
 {
 	// A squad entering during a running capture joins it only if it belongs to the capturing
 	// group, raising the count of capturing squads.
-	if(ZahvatProcessor.GetComponent<GP_Zahvat_Scripts>().NameZahvatchikGroup == Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup)
+	if(ZahvatProcessor.GetComponent<ZahvatPrecess_Scripts>().NameZahvatchikGroup == Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup)
 	{
-		ZahvatProcessor.GetComponent<GP_Zahvat_Scripts>().KolZahvatchikSquade++;
+		ZahvatProcessor.GetComponent<ZahvatPrecess_Scripts>().KolZahvatchikSquade++;
 		Coll.GetComponent<GP_Squade_Scripts>().LocalZahvatMy = this.ZahvatProcessor;
 	}
 }
@@ -138,9 +138,9 @@ if(Coll.gameObject.tag == "Squade")
 {
 // Leaving squads lower the count only when they belong to the capturing group, mirroring the
 // increment on enter.
-if(Zahvat == true && ZahvatProcessor.GetComponent<GP_Zahvat_Scripts>().NameZahvatchikGroup == Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup)
+if(Zahvat == true && ZahvatProcessor.GetComponent<ZahvatPrecess_Scripts>().NameZahvatchikGroup == Coll.gameObject.GetComponent<GP_Squade_Scripts>().NameGroup)
 {
-ZahvatProcessor.GetComponent<GP_Zahvat_Scripts>().KolZahvatchikSquade--;
+ZahvatProcessor.GetComponent<ZahvatPrecess_Scripts>().KolZahvatchikSquade--;
 Coll.GetComponent<GP_Squade_Scripts>().LocalZahvatMy = this.ZahvatProcessor;
 }
 }
@@ -163,9 +163,9 @@ Coll.GetComponent<GP_Squade_Scripts>().LocalZahvatMy = this.ZahvatProcessor;
 		ZahvatPro.transform.SetParent (this.transform);
 		ZahvatPro.transform.localScale = new Vector3(1,1,1);
 		ZahvatPro.GetComponent<RectTransform> ().sizeDelta = this.gameObject.GetComponent<RectTransform> ().sizeDelta;
-		ZahvatPro.GetComponent<GP_Zahvat_Scripts> ().KolZahvatchikSquade = 1;
+		ZahvatPro.GetComponent<ZahvatPrecess_Scripts> ().KolZahvatchikSquade = 1;
 		ZahvatProcessor = ZahvatPro.gameObject;
-		ZahvatPro.GetComponent<GP_Zahvat_Scripts> ().NameZahvatchikGroup = this.FirstZahvatchik.gameObject.GetComponent<GP_Squade_Scripts> ().NameGroup;
+		ZahvatPro.GetComponent<ZahvatPrecess_Scripts> ().NameZahvatchikGroup = this.FirstZahvatchik.gameObject.GetComponent<GP_Squade_Scripts> ().NameGroup;
 
 		Zahvat = true;
 		colorZahvatckik = FirstZahvatchik.GetComponent<Image> ().color;
@@ -198,7 +198,7 @@ FirstZahvatchik.GetComponent<GP_Squade_Scripts>().Retarget();
 		}
 		// Must run before the capture object is destroyed below, since the new owner is read from
 		// it.
-		LocalGroupZahvatchik = ZahvatProcessor.GetComponent<GP_Zahvat_Scripts> ().NameZahvatchikGroup;
+		LocalGroupZahvatchik = ZahvatProcessor.GetComponent<ZahvatPrecess_Scripts> ().NameZahvatchikGroup;
 		GameObject Sgroup1 = GameObject.Find(LocalGroupZahvatchik).gameObject;
 
 		Sgroup1.GetComponent<GP_Group_Scripts>().ZahvatPosition++;
@@ -213,15 +213,15 @@ FirstZahvatchik.GetComponent<GP_Squade_Scripts>().Retarget();
 
 		MS.GetComponent<Main_Scripts>().Mes_NameGroup = LocalGroupZahvatchik;
 
-		if(LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().s_NameGroup)
+		if(LocalGroupZahvatchik == MS.GetComponent<Main_Scripts>().text_NameGroupThis)
 		{
 			MS.GetComponent<Main_Scripts>().Mes_NameGroup = LocalGroupZahvatchik;
 			MS.GetComponent<Main_Scripts>().Mes_Messagetext = "Точка: "+this.gameObject.name+". Захвачена!";
 			MS.GetComponent<Main_Scripts>().Mes_Caller = this.gameObject;
 MS.GetComponent<Main_Scripts>().Message_Squade_Control_Complete();
 MGC.GetComponent<GP_Group_Scripts>().ControlSay();
-// Pauses the game so the player sees the capture message.
-MS.GetComponent<Main_Scripts>().Paused = true;
+// Keeps other voice lines quiet while the capture line plays.
+MS.GetComponent<Main_Scripts>().SayAny = true;
 
 // Mission checks run only for captures by the player's group.
 MS.GetComponent<GP_MissionMain_Scripts>().NamelocalCheckr = this.gameObject.name;

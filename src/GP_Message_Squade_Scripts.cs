@@ -37,8 +37,8 @@ public void PressToMessage()
 
 	if(ObjectCaller)
 	{
-	Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = ObjectCaller;
-	Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+	Camera.main.GetComponent<CameraScroller>().ObjectLook = ObjectCaller;
+	Camera.main.GetComponent<CameraScroller>().Follow = true;
 	}
 	}
 

@@ -33,7 +33,7 @@ Time.timeScale = 1;
 				// which the Animator is expected to call.
 				OpenPanel = Panel_MissionGame;
 			MS = GameObject.Find("MS");
-			MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+			MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
 
 			SliderZahvaTLocal.maxValue = MS.GetComponent<GP_MissionMain_Scripts>().Locals.Length;
 			SliderZahvaTLocal.value = MGC.GetComponent<GP_Group_Scripts>().ZahvatPosition;
@@ -44,7 +44,7 @@ Time.timeScale = 1;
 		t_ZahvatZoneProces.text = "Захваченно секторов Зоны: "+SliderZahvat_Zone.value+" из "+SliderZahvat_Zone.maxValue;
 		// Location progress is this group's captured points out of all objects tagged "Local"
 		// found at mission start.
-		t_namelocalonzahvat.text = "Захват локации : "+MS.GetComponent<Main_Scripts>().SaveLoadObject.GetComponent<GP_SaveLoad_scripts>().NameMapLoad;
+		t_namelocalonzahvat.text = "Захват локации : "+MS.GetComponent<Main_Scripts>().Save_Loader.GetComponent<GP_SaveLoad_scripts>().NameMapLoad;
 		t_CompleteMis.text = "Выполнено заданий: "+MS.GetComponent<GP_MissionMain_Scripts>().CompleteMission+"   Проваленно заданий "+MS.GetComponent<GP_MissionMain_Scripts>().DefeatedMission;
 
 		// An empty mission name means no active mission, so placeholder dashes are shown.

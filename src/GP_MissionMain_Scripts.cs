@@ -44,7 +44,7 @@ Messt.GetComponent<GP_SmallMessage>().ThisMessText.text = "Захваченно 
 	void Start()
 	{
 
-	MGC = GameObject.Find(gameObject.GetComponent<Main_Scripts>().s_NameGroup);
+	MGC = GameObject.Find(gameObject.GetComponent<Main_Scripts>().text_NameGroupThis);
 	// Locals is filled once at start; points added later are not counted in progress or used for
 	// recall positions.
 	Locals = GameObject.FindGameObjectsWithTag("Local");

@@ -18,7 +18,7 @@ public class GP_MosterSpawner_Scripts : MonoBehaviour
     void Start()
     {
         MS = GameObject.Find("MS");
-        MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+        MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
         LocalArray = GameObject.FindGameObjectsWithTag("Local");
 
         // Placed at a random point within ±350 on each axis of the anchored position.

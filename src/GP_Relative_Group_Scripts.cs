@@ -22,7 +22,7 @@ public class GP_Relative_Group_Scripts : MonoBehaviour
     /// </summary>
     public void PressToGroup()
     {
-        if (ThisGroupClassScr.name != MS.GetComponent<Main_Scripts>().s_NameGroup)
+        if (ThisGroupClassScr.name != MS.GetComponent<Main_Scripts>().text_NameGroupThis)
         {
             InfoGroupPanel.SetActive(true);
             InfoGroupPanel.GetComponent<GP_Info_GroupsPanel_Scripts>().TGK = ThisGroupClassScr;

@@ -60,8 +60,8 @@ public class GP_SaveLoad_scripts : MonoBehaviour
         GameObject[] DDestroy = GameObject.FindGameObjectsWithTag("DDestroy");
         if (DDestroy.Length > 0)
         {
-            Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = DDestroy[0].transform;
-            Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+            Camera.main.GetComponent<CameraScroller>().ObjectLook = DDestroy[0].transform;
+            Camera.main.GetComponent<CameraScroller>().Follow = true;
         }
 
         for (int i = 0; i < DDestroy.Length; i++)
@@ -111,7 +111,7 @@ public class GP_SaveLoad_scripts : MonoBehaviour
         MyGroupClass.GetComponent<GP_Group_Scripts>().Bot = false;
         MyGroupClass.GetComponent<GP_Group_Scripts>().BotActive = false;
 
-        MS.GetComponent<Main_Scripts>().s_NameGroup = NameOurClass;
+        MS.GetComponent<Main_Scripts>().text_NameGroupThis = NameOurClass;
 
 
         MS.GetComponent<Main_Scripts>().skillLevel = PProfile_Class.current.Skill;
@@ -119,7 +119,7 @@ public class GP_SaveLoad_scripts : MonoBehaviour
         MS.GetComponent<Main_Scripts>().AllartGet = PProfile_Class.current.AllArtGet;
         MS.GetComponent<Main_Scripts>().mapcontrol = PProfile_Class.current.mapcontrol;
         MS.GetComponent<Main_Scripts>().MyIdentifer = MyGroupClass.GetComponent<GP_Group_Scripts>().Identider;
-        MS.GetComponent<Main_Scripts>().TimeToSurge = PProfile_Class.current.ToSurge;
+        MS.GetComponent<Main_Scripts>().BlowTime = PProfile_Class.current.ToSurge;
         MS.GetComponent<Main_Scripts>().allmap = Ar_Map_Prefab.Length;
 
 
@@ -388,7 +388,7 @@ public class GP_SaveLoad_scripts : MonoBehaviour
     public void Reloaded()
     {
         Time.timeScale = 1;
-        SCM.GetComponent<SCM_Scripts>().SceneName = "Game";
+        SCM.GetComponent<Small_Loader_Scripts>().SceneName = "Game";
         SCM.GetComponent<Animator>().SetBool("GoNext", true);
 
     }

@@ -31,7 +31,7 @@ public class GP_SquadeCreate_Scripts : MonoBehaviour {
 		MS = GameObject.Find ("MS");
 		// The group object is found by the player's group name, so that name must match a scene
 		// object's name.
-		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		
 	}
 
@@ -77,13 +77,13 @@ public class GP_SquadeCreate_Scripts : MonoBehaviour {
 				MGC.GetComponent<GP_Group_Scripts>().ReadySay();
 
 				var NewSquade = Instantiate (SquadePrefab, MGC.GetComponent<GP_Group_Scripts> ().Base.transform.position, Quaternion.identity)as GameObject;  
-												NewSquade.name = "Squade_" + MS.GetComponent<Main_Scripts> ().s_NameGroup; 
+												NewSquade.name = "Squade_" + MS.GetComponent<Main_Scripts> ().text_NameGroupThis; 
 				NewSquade.transform.SetParent (GameObject.Find ("NpcContainer").transform);
 			
 
 				NewSquade.transform.localScale = new Vector3(1f,1f,1f);
 
-				NewSquade.GetComponent<GP_Squade_Scripts> ().NameGroup = MS.GetComponent<Main_Scripts> ().s_NameGroup;
+				NewSquade.GetComponent<GP_Squade_Scripts> ().NameGroup = MS.GetComponent<Main_Scripts> ().text_NameGroupThis;
 
 				// Stats start at zero and are rebuilt from the active warriors by ResetStat below.
 				NewSquade.GetComponent<GP_Squade_Scripts> ().Attack = 0;
@@ -93,7 +93,7 @@ public class GP_SquadeCreate_Scripts : MonoBehaviour {
 
 				NewSquade.GetComponent<GP_Squade_Scripts> ().NameSquade = NameFieldSquad.text;
 
-				NewSquade.GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().Gr;
+				NewSquade.GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Frend;
 
 
 				// ADD WARRIOR В ОТРЯД С ВИДОВ ОРУЖИЙ!//

@@ -105,7 +105,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 		
 				
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 		MyGroupClass = GameObject.Find (NameGroup);
 
 	}
@@ -158,7 +158,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent<Main_Scripts> ().text_NameGroupThis);
 
 		MyGroupClass = GameObject.Find (NameGroup);
 
@@ -182,9 +182,9 @@ public class GP_Squade_Scripts : MonoBehaviour {
 				MyGroupClass.GetComponent<GP_Group_Scripts>().ActorGO = gameObject;
 		}
 
-		if (NameGroup == MS.GetComponent<Main_Scripts> ().s_NameGroup) {
+		if (NameGroup == MS.GetComponent<Main_Scripts> ().text_NameGroupThis) {
 		
-				GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().Gr;
+				GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Frend;
 
 				Enemy = false;
 
@@ -199,13 +199,13 @@ public class GP_Squade_Scripts : MonoBehaviour {
 				if (Groopy.GetComponent<GP_Group_Scripts> ().RelativeValue [MS.GetComponent<Main_Scripts> ().MyIdentifer] <= -2500) {
 
 	
-					GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().En;
+					GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Enemy;
 
 					Enemy = true;
 			
 				} else {
 				
-					GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().Wt;
+					GetComponent<Image> ().color = MS.GetComponent<Main_Scripts> ().C_Neutral;
 					
 					Enemy = false;
 
@@ -820,7 +820,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 		}
 
-		if (NameGroup == MS.GetComponent<Main_Scripts> ().s_NameGroup) {
+		if (NameGroup == MS.GetComponent<Main_Scripts> ().text_NameGroupThis) {
 
 			if(MyTargetAttack!= null){
 
@@ -916,7 +916,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 		if (LocalZahvatMy) {
 			
-			LocalZahvatMy.GetComponent<GP_Zahvat_Scripts>().KolZahvatchikSquade--;
+			LocalZahvatMy.GetComponent<ZahvatPrecess_Scripts>().KolZahvatchikSquade--;
 			
 			
 		}
@@ -1004,7 +1004,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 							MyTargetMove = Locals[Random.Range(0,Locals.Length)];
 
-							if(MGC.GetComponent<GP_Group_Scripts>().Level_group < 2 & MGC.GetComponent<GP_Group_Scripts>().SquadeOnMap < 5  &  MyTargetMove.GetComponent<GP_Local_Scripts>().BaseGroup == MS.GetComponent<Main_Scripts>().s_NameGroup){
+							if(MGC.GetComponent<GP_Group_Scripts>().Level_group < 2 & MGC.GetComponent<GP_Group_Scripts>().SquadeOnMap < 5  &  MyTargetMove.GetComponent<GP_Local_Scripts>().BaseGroup == MS.GetComponent<Main_Scripts>().text_NameGroupThis){
 
 									Retarget();
 							}

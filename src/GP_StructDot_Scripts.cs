@@ -10,7 +10,7 @@ public class GP_StructDot_Scripts : MonoBehaviour {
 
 		var MS = GameObject.Find ("MS");
 
-		MS.GetComponent<Main_Scripts> ().Press_Construct ();
+		MS.GetComponent<Main_Scripts> ().Press_Construct (gameObject);
 
 	
 	}

@@ -16,7 +16,7 @@ public class GP_StructurePanel_Scripts : MonoBehaviour {
 		// Start resolves MS by name, and then the player's group object by the name MS holds, so
 		// both must exist in the scene before this panel starts.
 		MS = GameObject.Find ("MS");
-		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().s_NameGroup);
+		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().text_NameGroupThis);
 	}
 		
 

@@ -28,7 +28,7 @@ public class GP_Study_Scripts: MonoBehaviour
         this.MS = GameObject.Find("MS");
         // Must run after MS is found, since the player's group object is looked up by the group
         // name that Main_Scripts holds.
-        this.MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().s_NameGroup);
+        this.MGC = GameObject.Find(MS.GetComponent<Main_Scripts>().text_NameGroupThis);
         
         // The Inspector values of Checker and the panel and button fields are replaced here by
         // scene lookups, so the scene objects must carry these exact tags and names and be active
@@ -88,8 +88,8 @@ public class GP_Study_Scripts: MonoBehaviour
     //------LEFT
     public void Press_Show_MyBase()
     {
-        Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = this.MGC.GetComponent<GP_Group_Scripts>().Base.transform;
-        Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+        Camera.main.GetComponent<CameraScroller>().ObjectLook = this.MGC.GetComponent<GP_Group_Scripts>().Base.transform;
+        Camera.main.GetComponent<CameraScroller>().Follow = true;
         this.PosChecker = this.MGC.GetComponent<GP_Group_Scripts>().Base.transform;
     }
 
@@ -107,10 +107,10 @@ public class GP_Study_Scripts: MonoBehaviour
         {
             // A neutral zone is any non-enemy zone the player's group has not captured; the first
             // match in Find order wins.
-            if (!array[i].GetComponent<GP_Local_Scripts>().Enemy & (array[i].GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != this.MS.GetComponent<Main_Scripts>().s_NameGroup))
+            if (!array[i].GetComponent<GP_Local_Scripts>().Enemy & (array[i].GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != this.MS.GetComponent<Main_Scripts>().text_NameGroupThis))
             {
-                Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = array[i].transform;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                Camera.main.GetComponent<CameraScroller>().ObjectLook = array[i].transform;
+                Camera.main.GetComponent<CameraScroller>().Follow = true;
                 this.PosChecker = array[i].transform;
                 // Setting i to 500 ends the loop after the first match; it works only while there
                 // are fewer than 500 "Local" objects.
@@ -126,10 +126,10 @@ public class GP_Study_Scripts: MonoBehaviour
         GameObject[] array = GameObject.FindGameObjectsWithTag("Local");
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComponent<GP_Local_Scripts>().Enemy == all & (array[i].GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != this.MS.GetComponent<Main_Scripts>().s_NameGroup))
+            if (array[i].GetComponent<GP_Local_Scripts>().Enemy == all & (array[i].GetComponent<GP_Local_Scripts>().LocalGroupZahvatchik != this.MS.GetComponent<Main_Scripts>().text_NameGroupThis))
             {
-                Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = array[i].transform;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                Camera.main.GetComponent<CameraScroller>().ObjectLook = array[i].transform;
+                Camera.main.GetComponent<CameraScroller>().Follow = true;
                 this.PosChecker = array[i].transform;
                 i = 500;
             }
@@ -144,8 +144,8 @@ public class GP_Study_Scripts: MonoBehaviour
             // Picks the first zone flagged as an anomaly, whoever holds it.
             if (array[i].GetComponent<GP_Local_Scripts>().Anomalies)
             {
-                Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = array[i].transform;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                Camera.main.GetComponent<CameraScroller>().ObjectLook = array[i].transform;
+                Camera.main.GetComponent<CameraScroller>().Follow = true;
                 this.PosChecker = array[i].transform;
                 i = 500;
             }
@@ -164,16 +164,16 @@ public class GP_Study_Scripts: MonoBehaviour
         // With no object tagged MonsterSpawner, FindWithTag returns null and the next line throws;
         // the same applies to the trader and the guide below.
         GameObject line = GameObject.FindWithTag("MonsterSpawner");
-        Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = line.transform;
-        Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+        Camera.main.GetComponent<CameraScroller>().ObjectLook = line.transform;
+        Camera.main.GetComponent<CameraScroller>().Follow = true;
         this.PosChecker = line.transform;
     }
 
     public void Press_ToShop()
     {
         GameObject havan = GameObject.FindWithTag("Trader");
-        Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = havan.transform;
-        Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+        Camera.main.GetComponent<CameraScroller>().ObjectLook = havan.transform;
+        Camera.main.GetComponent<CameraScroller>().Follow = true;
         this.PosChecker = havan.transform;
     }
 
@@ -182,8 +182,8 @@ public class GP_Study_Scripts: MonoBehaviour
         // Looked up by the guide object's exact scene name, so renaming that object breaks this
         // button.
         GameObject trooper = GameObject.Find("Проводник");
-        Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = trooper.transform;
-        Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+        Camera.main.GetComponent<CameraScroller>().ObjectLook = trooper.transform;
+        Camera.main.GetComponent<CameraScroller>().Follow = true;
         this.PosChecker = trooper.transform;
     }
 
@@ -240,13 +240,13 @@ public class GP_Study_Scripts: MonoBehaviour
         GameObject[] array = GameObject.FindGameObjectsWithTag("Squade");
         for (int i = 0; i < array.Length; i++)
         {
-            if (array[i].GetComponent<GP_Squade_Scripts>().NameGroup == MS.GetComponent<Main_Scripts>().s_NameGroup)
+            if (array[i].GetComponent<GP_Squade_Scripts>().NameGroup == MS.GetComponent<Main_Scripts>().text_NameGroupThis)
             {
                 // Keeps the first squad of the player's group for Press_ToOpenSqudeinfoe; RSQ
                 // stays null if none is found, and that method then throws.
                 this.RSQ = array[i].gameObject;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().ObjectLook = array[i].transform;
-                Camera.main.GetComponent<Camera_Mover_Scripts>().Follow = true;
+                Camera.main.GetComponent<CameraScroller>().ObjectLook = array[i].transform;
+                Camera.main.GetComponent<CameraScroller>().Follow = true;
                 this.PosChecker = array[i].transform;
                 i = 500;
             }

@@ -18,7 +18,7 @@ public class GP_Surge_Scripts : MonoBehaviour {
 	private void Start () 
 	{
 		MS = GameObject.Find ("MS");
-		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().s_NameGroup);
+		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().text_NameGroupThis);
 		
 		UI = GameObject.Find ("ControlPanel");
 		UIL = GameObject.Find ("LeftInfoPanel");

@@ -14,7 +14,7 @@ public class GP_TradeSpot_Scripts : MonoBehaviour {
 	void Start () 
 	{
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent <Main_Scripts> ().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent <Main_Scripts> ().text_NameGroupThis);
 
 		Activator = this.gameObject.transform.FindChild ("ACT").gameObject;
 	}

@@ -29,7 +29,7 @@ public class GP_TraderArmoreItem_Scripts : MonoBehaviour {
 	void Start () 
 	{
 		MS = GameObject.Find ("MS");
-		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().s_NameGroup);
+		MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().text_NameGroupThis);
 	}
 	
 	 /// <summary>

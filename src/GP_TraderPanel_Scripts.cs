@@ -43,7 +43,7 @@ public class GP_TraderPanel_Scripts : MonoBehaviour {
 		void Start () 
 		{
 				MS = GameObject.Find ("MS");
-				MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().s_NameGroup);
+				MGC =  GameObject.Find (MS.GetComponent <Main_Scripts> ().text_NameGroupThis);
 		}
 
 		public void PressWatch ()
@@ -296,7 +296,7 @@ public class GP_TraderPanel_Scripts : MonoBehaviour {
 
 						MGC.GetComponent <GP_Group_Scripts> ().Money = MGC.GetComponent <GP_Group_Scripts> ().Money - ArmoreCheckIT.GetComponent <GP_TraderArmoreItem_Scripts> ().Cost;	
 						Warriorchecket.GetComponent <GP_Warrior_Scripts> ().MyArmoreIndex = ArmoreCheckIT.GetComponent <GP_TraderArmoreItem_Scripts> ().ThisArmorClass;
-						Warriorchecket.GetComponent <GP_Warrior_Scripts> ().MyarmorePFB = this.gameObject;
+						Warriorchecket.GetComponent <GP_Warrior_Scripts> ().MyarmorePFB = ArmoreCheckIT;
 
 						Warriorchecket.GetComponent <GP_Warrior_Scripts> ().Start ();
 

@@ -111,7 +111,7 @@ public class GP_TrooperPanelMain_Scripts : MonoBehaviour
 	private void DDestroySquade()
 	{
 		GameObject SCM = GameObject.Find ("SCM");
-		SCM.GetComponent<SCM_Scripts> ().SceneName = "Game";
+		SCM.GetComponent<Small_Loader_Scripts> ().SceneName = "Game";
 		// The transition itself is driven by the SCM animator, so the scene does not switch until
 		// that animation runs.
 		SCM.GetComponent<Animator> ().SetBool ("GoNext", true);

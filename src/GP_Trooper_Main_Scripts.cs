@@ -18,7 +18,7 @@ public class GP_Trooper_Main_Scripts : MonoBehaviour
 	void Start ()
 	{
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().text_NameGroupThis);
 		Activator = transform.FindChild ("ACT").gameObject;
 	}
 	public void ClickToTrooper ()

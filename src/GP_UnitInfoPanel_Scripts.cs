@@ -29,7 +29,7 @@ public class GP_UnitInfoPanel_Scripts : MonoBehaviour
 	public void Start()
 	{
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().text_NameGroupThis);
 	}
 	/// <summary>
 	/// Moves one stocked unit into the first inactive warrior slot of the squad shown in the left
@@ -130,7 +130,7 @@ public class GP_UnitInfoPanel_Scripts : MonoBehaviour
 				if (GameObject.FindWithTag ("Squade") != null) {
 					MGC.GetComponent <GP_Group_Scripts> ().Money -= 5000;
 					GameObject NewSquade = Instantiate (ActorPrefab, MGC.GetComponent <GP_Group_Scripts> ().Base.transform.position, Quaternion.identity) as GameObject;
-					NewSquade.name = "Actor_" + MS.GetComponent<Main_Scripts> ().s_NameGroup;
+					NewSquade.name = "Actor_" + MS.GetComponent<Main_Scripts> ().text_NameGroupThis;
 					NewSquade.transform.SetParent (GameObject.Find ("NpcContainer").transform);
 					NewSquade.transform.localScale = new Vector3 (1f, 1f, 1f);
 					MGC.GetComponent<GP_Group_Scripts> ().ActorGO = NewSquade.gameObject;

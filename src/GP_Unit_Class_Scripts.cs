@@ -36,7 +36,7 @@ public class GP_Unit_Class_Scripts : MonoBehaviour
 	void Awake ()
 	{
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().s_NameGroup);
+		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().text_NameGroupThis);
 		// Index_Class selects both the icon and the weapon entry, so it must be in range of
 		// UnitIcon and WeaponIndexArray.
 		GetComponent <Image> ().sprite = MGC.GetComponent <GP_Group_Scripts>().UnitIcon [Index_Class];
@@ -55,8 +55,8 @@ public class GP_Unit_Class_Scripts : MonoBehaviour
 	public void Refresh ()
 	{
 		MS = GameObject.Find ("MS");
-		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().s_NameGroup);
-		MyPrefabWeapon = PanelAllWeapon.GetComponent<GP_AllWeapon_Scripts>().WeaponArray [MGC.GetComponent <GP_Group_Scripts> ().WeaponIndexArray [Index_Class]].gameObject;
+		MGC = GameObject.Find (MS.GetComponent <Main_Scripts>().text_NameGroupThis);
+		MyPrefabWeapon = PanelAllWeapon.GetComponent<ItemsScripts>().WeaponArray [MGC.GetComponent <GP_Group_Scripts> ().WeaponIndexArray [Index_Class]].gameObject;
 		Attack = MyPrefabWeapon.GetComponent <GP_Weapon_Scripts> ().AttackWeapon;
 		i_Weapon.sprite = MyPrefabWeapon.GetComponent <GP_Weapon_Scripts> ().IconWeapon;
 		t_NameWeapon.text = "" + MyPrefabWeapon.GetComponent <GP_Weapon_Scripts> ().NameWeapon;

@@ -612,51 +612,88 @@ public void ShowTechShop(GameObject SquadeInformer){
 			GameObject GC1=GameObject.Find(LocalCheck.GetComponent<Local_Scripts>().ControlPref+"_GC");GameObject GC2=GameObject.Find(SquadeCheck.GetComponent<Squade_Warrior>().Group_Pref+"_GC");
 			if(GC1!=null && GC2!=null && GC1.GetComponent<Group_Scripts>().Relative[GC2.GetComponent<Group_Scripts>().Group_Index]<-2500){LocalCheck.GetComponent<Local_Scripts>().Start_Zahvat(SquadeCheck.GetComponent<Squade_Warrior>().Warriors[0].GetComponent<Image>().color);
 				LocalCheck.GetComponent<Local_Scripts>().PrefNameGroupZahvatchik=SquadeCheck.GetComponent<Squade_Warrior>().Group_Pref;SquadeCheck.GetComponent<Squade_Warrior>().LocalZahvat=LocalCheck.gameObject;LocalCheck=null;GC1=null;GC2=null;SquadeCheck=null;}}}
-	public AudioSource ASMusic; //SCAFFOLD issue 8
-	public Sprite AcorIcon; //SCAFFOLD issue 8
-	public GameObject[] AllUnitArray; //SCAFFOLD issue 8
-	public int AllartGet; //SCAFFOLD issue 8
-	public GameObject[] ArDot; //SCAFFOLD issue 8
-	public GameObject[] Artarray; //SCAFFOLD issue 8
-	public GameObject CallerLocal; //SCAFFOLD issue 8
-	public void CheckToEnemyforFight() { } //SCAFFOLD issue 8
-	public void CheckToEnemyforZahvat() { } //SCAFFOLD issue 8
-	public void CheckToHard() { } //SCAFFOLD issue 8
-	public int DivHealthSkill; //SCAFFOLD issue 8
-	public Color En; //SCAFFOLD issue 8
-	public void EnemyCallHelpSquade() { } //SCAFFOLD issue 8
-	public void FrendMessageGo() { } //SCAFFOLD issue 8
-	public Color Gr; //SCAFFOLD issue 8
-	public string Group_1; //SCAFFOLD issue 8
-	public string Group_2; //SCAFFOLD issue 8
-	public AudioClip[] GunfireArray; //SCAFFOLD issue 8
-	public int Limitsquade; //SCAFFOLD issue 8
-	public GameObject[] Local; //SCAFFOLD issue 8
-	public GameObject Mes_Caller; //SCAFFOLD issue 8
-	public string Mes_Messagetext; //SCAFFOLD issue 8
-	public string Mes_NameGroup; //SCAFFOLD issue 8
-	public void Message_Monster_Attack() { } //SCAFFOLD issue 8
-	public void Message_Squade_Attack() { } //SCAFFOLD issue 8
-	public void Message_Squade_Control_Complete() { } //SCAFFOLD issue 8
-	public GameObject[] MonsterArray; //SCAFFOLD issue 8
-	public AudioClip[] MonsterRoar; //SCAFFOLD issue 8
-	public int MyIdentifer; //SCAFFOLD issue 8
-	public bool Paused; //SCAFFOLD issue 8
-	public void Press_Construct() { } //SCAFFOLD issue 8
-	public GameObject SaveLoadObject; //SCAFFOLD issue 8
-	public GameObject SmallMesPrefb; //SCAFFOLD issue 8
-	public AudioClip[] SqadeDeath; //SCAFFOLD issue 8
-	public GameObject SquadeCaller; //SCAFFOLD issue 8
-	public GameObject StructPrefab; //SCAFFOLD issue 8
-	public float TimeToSurge; //SCAFFOLD issue 8
-	public GameObject TradePanel; //SCAFFOLD issue 8
-	public GameObject TrooperPanel; //SCAFFOLD issue 8
-	public Color Wt; //SCAFFOLD issue 8
-	public void ZahvalMyBase() { } //SCAFFOLD issue 8
-	public int allmap; //SCAFFOLD issue 8
-	public void checkToAllMapControl() { } //SCAFFOLD issue 8
-	public int mapcontrol; //SCAFFOLD issue 8
-	public string s_NameGroup; //SCAFFOLD issue 8
-	public int skillLevel; //SCAFFOLD issue 8
-	public int surgesLifes; //SCAFFOLD issue 8
+	// ---- GP (старая кампания): данные, которые задает GP_SaveLoad_scripts и сцена
+	public int MyIdentifer;
+	public int skillLevel;
+	public int surgesLifes;
+	public int AllartGet;
+	public int mapcontrol;
+	public int allmap;
+	public int DivHealthSkill;
+	public int Limitsquade;
+	public GameObject[] Local;
+	public GameObject[] Artarray;
+	public GameObject[] AllUnitArray;
+	public GameObject[] MonsterArray;
+	public GameObject[] ArDot;
+	public GameObject StructPrefab;
+	public GameObject TradePanel;
+	public GameObject TrooperPanel;
+	public GameObject SmallMesPrefb;
+	// сообщение отряда, предложение группировки, конец игры
+	public GameObject PrefabMessageSquade;
+	public GameObject PrefabGoFrend;
+	public GameObject PrefabGameEnd;
+	public Sprite AcorIcon;
+	public AudioClip[] GunfireArray;
+	public AudioClip[] MonsterRoar;
+	public AudioClip[] SqadeDeath;
+	// параметры проверок и сообщений: их задает вызывающий перед вызовом
+	public string Group_1;
+	public string Group_2;
+	public GameObject SquadeCaller;
+	public GameObject CallerLocal;
+	public string Mes_NameGroup;
+	public string Mes_Messagetext;
+	public GameObject Mes_Caller;
+
+	// сложность: бонус здоровья отрядов ботов и лимит отрядов игрока
+	public void CheckToHard(){DivHealthSkill=100*skillLevel;Limitsquade=5-skillLevel;}
+
+	// отряд SquadeCaller (группа Group_1) встретил отряд группы Group_2: бой только с врагом (-2500 и ниже)
+	public void CheckToEnemyforFight(){
+		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<=-2500){SquadeCaller.GetComponent<GP_Squade_Scripts>().Fight();}
+		else{SquadeCaller.GetComponent<GP_Squade_Scripts>().MyTargetAttack=null;}}
+
+	// отряд группы Group_1 на точке CallerLocal группы Group_2: захват только вражеской точки
+	public void CheckToEnemyforZahvat(){
+		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<=-2500){CallerLocal.GetComponent<GP_Local_Scripts>().ZahvatStart();}}
+
+	// сообщения отряда группы Mes_NameGroup о Mes_Caller
+	public void Message_Squade_Attack(){MessageSquadeGo("Ведем бой с противником!");}
+	public void Message_Monster_Attack(){MessageSquadeGo("На нас напали мутанты!");}
+	public void Message_Squade_Control_Complete(){MessageSquadeGo(Mes_Messagetext);}
+	void MessageSquadeGo(string Mes){
+		GameObject GMess=Instantiate (PrefabMessageSquade, transform.position , Quaternion.identity) as GameObject;
+		GMess.GetComponent<GP_Message_Squade_Scripts>().NameGroup=Mes_NameGroup;
+		GMess.GetComponent<GP_Message_Squade_Scripts>().Messages=Mes;
+		GMess.GetComponent<GP_Message_Squade_Scripts>().ObjectCaller=Mes_Caller.transform;
+		GMess.GetComponent<GP_Message_Squade_Scripts>().IconGroup.sprite=GameObject.Find(Mes_NameGroup).GetComponent<GP_Group_Scripts>().MygroupSmallIcon;
+		GMess.GetComponent<GP_Message_Squade_Scripts>().ShowMessage();}
+
+	// группировка Mes_NameGroup предлагает мир / ее раненый отряд просит помощи
+	public void FrendMessageGo(){GoFrendMessage(false);}
+	public void EnemyCallHelpSquade(){GoFrendMessage(true);}
+	void GoFrendMessage(bool SquadeHelp){
+		GameObject GMess=Instantiate (PrefabGoFrend, transform.position , Quaternion.identity) as GameObject;
+		GMess.GetComponent<GP_GoFrendPanel_Scripts>().NameGroup=Mes_NameGroup;
+		GMess.GetComponent<GP_GoFrendPanel_Scripts>().Squadecanhelp=SquadeHelp;}
+
+	// база игрока захвачена: группа остается без базы, пока игрок не выберет новую
+	public void ZahvalMyBase(){
+		GameObject MyGroup=GameObject.Find(text_NameGroupThis);
+		MyGroup.GetComponent<GP_Group_Scripts>().Base.GetComponent<GP_Local_Scripts>().BaseGroup=string.Empty;
+		MyGroup.GetComponent<GP_Group_Scripts>().Base=null;
+		GameObject Messt=Instantiate (SmallMesPrefb, transform.position , Quaternion.identity) as GameObject;
+		Messt.GetComponent<GP_SmallMessage>().ThisMessText.text="Ваша база захвачена!";}
+
+	// все карты под контролем - конец игры
+	public void checkToAllMapControl(){if(mapcontrol>=allmap){Instantiate (PrefabGameEnd, transform.position , Quaternion.identity);}}
+
+	// постройка StructPrefab на выбранной точке постройки
+	public void Press_Construct(GameObject Dot){
+		GameObject Struct=Instantiate (StructPrefab, Dot.transform.position , Quaternion.identity) as GameObject;
+		Struct.transform.SetParent(GameObject.Find("OthContainer").transform);Struct.transform.localScale=new Vector3(1,1,1);
+		Struct.GetComponent<GP_Gun_Scripts>().GunGroup=text_NameGroupThis;
+		for(int i=0;i<ArDot.Length;i++){ArDot[i].SetActive(false);}}
 }

@@ -10,6 +10,7 @@ public class ZahvatPrecess_Scripts : MonoBehaviour {
 	public float SpeedZahConst;
 	Image ZahvatProcess;
 	public int KolZahvatchikSquade;
+	public string NameZahvatchikGroup;
 
 	void Start () {
 		ZahvatProcess = gameObject.GetComponent<Image> ();
@@ -31,14 +32,16 @@ public class ZahvatPrecess_Scripts : MonoBehaviour {
 				{
 					transform.parent.GetComponent<Test_Local_Scripts> ().FinishZahvat();
 				}
+				if(transform.parent.GetComponent<GP_Local_Scripts>()!=null){transform.parent.GetComponent<GP_Local_Scripts>().ZahvatComplete();}
 				Destroy(this.gameObject);
 			}
 		}
 		else
 		{
 				// With no capturers left the capture stops and the bar is removed; this requires a
-				// Local_Scripts on the parent.
-				transform.parent.GetComponent<Local_Scripts>().StopZahvat();
+				// Local_Scripts (or, for GP, a GP_Local_Scripts) on the parent.
+				if(transform.parent.GetComponent<GP_Local_Scripts>()!=null){transform.parent.GetComponent<GP_Local_Scripts>().ZahvatFailed();}
+				else{transform.parent.GetComponent<Local_Scripts>().StopZahvat();}
 				Destroy(this.gameObject);
 		}
 

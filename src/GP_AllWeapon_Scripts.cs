@@ -1,9 +1,0 @@
-// SCAFFOLD issue 8: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-
-public class GP_AllWeapon_Scripts : MonoBehaviour
-{
-	public GameObject[] WeaponArray; //SCAFFOLD issue 8
-}
