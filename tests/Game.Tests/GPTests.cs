@@ -1,0 +1,183 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The GP campaign's map scene: MS (Main_Scripts with the mission script), the player's group "Долг" and the group
+// "Свобода", a capture point, the unit shop and the squad prefab, built as the scene and its prefabs would hold them.
+public class GPTests : Scene
+{
+    readonly GameObject Prefabs;
+    Main_Scripts MS;
+    GP_Group_Scripts Me, They;
+    GP_Local_Scripts Point;
+    GameObject SquadPfb, Armour;
+
+    public GPTests() { Prefabs = new GameObject("Prefabs"); Prefabs.SetActive(false); }
+
+    static Component Add(GameObject g, Type t) { return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(g, null); }
+
+    // A prefab: kept under an inactive holder, so only its copies wake and run.
+    GameObject Prefab(string name, string tag, params Type[] with)
+    {
+        var g = new GameObject(name) { tag = tag };
+        g.transform.SetParent(Prefabs.transform);
+        foreach (var t in with) Add(g, t);
+        return g;
+    }
+
+    // The UI the scene gives a script: each empty text, image, slider, button and input, and the named panels.
+    static T Fill<T>(T c, params string[] panels) where T : Component
+    {
+        foreach (var f in c.GetType().GetFields())
+        {
+            if (f.GetValue(c) != null) continue;
+            if (typeof(Graphic).IsAssignableFrom(f.FieldType) || typeof(Selectable).IsAssignableFrom(f.FieldType)) f.SetValue(c, Add(new GameObject(f.Name), f.FieldType));
+            else if (panels.Contains(f.Name)) { var g = new GameObject(f.Name); g.SetActive(false); f.SetValue(c, g); }
+        }
+        return c;
+    }
+
+    static AudioClip[] Clips() { return new[] { new AudioClip() }; }
+
+    void Map()
+    {
+        new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().gameObject.AddComponent<CameraScroller>();
+        foreach (var n in new[] { "NpcContainer", "OthContainer", "MonsterContainer", "MapContainer" }) new GameObject(n);
+        new GameObject("SR") { tag = "S_Replic" }.AddComponent<AudioSource>();
+        new GameObject("SE") { tag = "S_Effect" }.AddComponent<AudioSource>();
+        MS = Build<Main_Scripts>("MS", typeof(AudioSource), typeof(GP_MissionMain_Scripts));
+        MS.text_NameGroupThis = "Долг";
+        MS.F_SX = MS.M_SX = MS.R_SX = MS.E_SX = MS.GetComponent<AudioSource>();
+        MS.AmbientSound = MS.GunfireArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
+        MS.C_Frend = Color.green; MS.C_Enemy = Color.red; MS.C_Neutral = Color.white;
+        MS.allmap = 18;
+        MS.SmallMesPrefb = Fill(Prefab("SmallMes", "Mes_Small", typeof(GP_SmallMessage)).GetComponent<GP_SmallMessage>()).gameObject;
+        MS.PrefabMessageSquade = Fill(Prefab("MesSquade", "Mes_Sq", typeof(AudioSource), typeof(Animator), typeof(GP_Message_Squade_Scripts)).GetComponent<GP_Message_Squade_Scripts>()).gameObject;
+        MS.PrefabGoFrend = Fill(Prefab("GoFrend", "Mes_Frend", typeof(GP_GoFrendPanel_Scripts)).GetComponent<GP_GoFrendPanel_Scripts>(), "PanelMes", "MesSmall", "PanelApply", "TextCanHelpenemy", "TextCanFrendEnemy").gameObject;
+        var mis = MS.GetComponent<GP_MissionMain_Scripts>();
+        mis.coordinator = new GameObject("coordinator");
+        mis.PrefabMessageMission = Prefab("MesMission", "Untagged");
+        foreach (var n in new[] { "Status", "NameMission" }) new GameObject(n).AddComponent<Text>().transform.SetParent(mis.PrefabMessageMission.transform);
+        MS.LeftPanel = Fill(Build<GP_LeftInfoPanel_Scripts>("LeftInfoPanel", typeof(Animator)), "PanelInfoSquade", "PanelGun", "PanelInfoLocal", "SubPanel_AnomalInfo", "GunCreate", "PL_Main", "PL_Neutral", "PL_Enemy").gameObject;
+        MS.gameObject.SetActive(true);
+
+        Armour = Fill(Prefab("Armour", "Untagged", typeof(GP_TraderArmoreItem_Scripts)).GetComponent<GP_TraderArmoreItem_Scripts>()).gameObject;
+        SquadPfb = Prefab("Squade", "Squade", typeof(Image), typeof(CircleCollider2D), typeof(LineRenderer), typeof(AudioSource), typeof(Animator));
+        SquadPfb.GetComponent<LineRenderer>().positionCount = 2;
+        var sq = Fill(SquadPfb.AddComponent<GP_Squade_Scripts>());
+        sq.Art1 = sq.Art2 = sq.Art3 = 999;
+        sq.MoveSpeed = 1;
+        sq.FinishPosPrefab = Prefab("Finish", "Finish");
+        sq.WarriorSquade = new GameObject[5];
+        for (int i = 0; i < 5; i++)
+        {
+            sq.WarriorSquade[i] = new GameObject("Warrior_" + i);
+            sq.WarriorSquade[i].transform.SetParent(SquadPfb.transform);
+            sq.WarriorSquade[i].SetActive(false);
+            sq.WarriorSquade[i].AddComponent<GP_Warrior_Scripts>().MyarmorePFB = Armour;
+        }
+        Me = Group("Долг", 0);
+        They = Group("Свобода", 1);
+        Me.Bot = false;
+
+        var weapons = new GameObject("AllWeapon").AddComponent<ItemsScripts>();
+        weapons.WeaponArray = new[] { Weapon(0, 10, 500), Weapon(1, 25, 800) };
+        MS.AllUnitArray = new GameObject[6];
+        for (int i = 0; i < 6; i++)
+        {
+            var unit = Build<GP_Unit_Class_Scripts>("Unit_" + i, typeof(Image));
+            Fill(unit);
+            unit.Index_Class = i; unit.NameUnit = "Боец " + i; unit.Health = 100; unit.Armor = 5; unit.Unit_Cost = 1000;
+            unit.PanelAllWeapon = weapons.gameObject;
+            new GameObject("t_Name").AddComponent<Text>().transform.SetParent(unit.transform);
+            unit.gameObject.SetActive(true);
+            MS.AllUnitArray[i] = unit.gameObject;
+        }
+        Point = LocalPoint("Точка_1");
+    }
+
+    GP_Group_Scripts Group(string name, int id)
+    {
+        var g = Build<GP_Group_Scripts>(name);
+        g.s_NameGroup = name; g.s_NameSquade = "Отряд " + name; g.s_NameHero = "Герой " + name; g.Identider = id;
+        g.RelativeValue = new int[2];
+        g.WeaponIndexArray = new int[6];
+        g.UnitIcon = new Sprite[10];
+        g.SquadePrefab = SquadPfb;
+        g.PrefabNewLevel = Prefab("NewLevel", "Untagged");
+        var rep = new GameObject("Replicator").AddComponent<GP_Replicator_Scripts>();
+        rep.Ready_AClip = rep.Move_AClip = rep.Attack_AClip = rep.Kill_AClip = rep.Control_AClip = Clips();
+        g.MyReplicator = rep.gameObject;
+        g.gameObject.SetActive(true);
+        return g;
+    }
+
+    GameObject Weapon(int index, int attack, int cost)
+    {
+        var w = new GameObject("Weapon_" + index).AddComponent<GP_Weapon_Scripts>();
+        w.Index_Weapon = index; w.AttackWeapon = attack; w.CostWeapon = cost; w.AttackSpeed = 1; w.NameWeapon = "Ствол " + index;
+        return w.gameObject;
+    }
+
+    GP_Local_Scripts LocalPoint(string name)
+    {
+        var l = Build<GP_Local_Scripts>(name, typeof(Image));
+        l.gameObject.tag = "Local";
+        var bar = Prefab("Zahvat", "Untagged", typeof(Image), typeof(ZahvatPrecess_Scripts));
+        bar.GetComponent<Image>().fillAmount = 0;
+        l.PrefabZahvat = bar;
+        l.gameObject.SetActive(true);
+        return l;
+    }
+
+    // A squad of the group with its first warriors in service, as the group or the save would set it up.
+    GP_Squade_Scripts Squad(GP_Group_Scripts group, int warriors, Vector3 at)
+    {
+        var s = UnityEngine.Object.Instantiate(SquadPfb, at, Quaternion.identity).GetComponent<GP_Squade_Scripts>();
+        s.NameGroup = group.s_NameGroup; s.NameSquade = "Альфа";
+        for (int i = 0; i < warriors; i++) s.WarriorSquade[i].SetActive(true);
+        s.ResetStat();
+        return s;
+    }
+
+    static void Enter(Component at, Component who) { Frames.Send(at.gameObject, "OnTriggerEnter2D", who.GetComponent<CircleCollider2D>() as Collider2D); }
+    static void Exit(Component at, Component who) { Frames.Send(at.gameObject, "OnTriggerExit2D", who.GetComponent<CircleCollider2D>() as Collider2D); }
+
+    void Hostile() { Me.RelativeValue[1] = -5000; They.RelativeValue[0] = -5000; }
+
+    // 49: a squad on a neutral point captures it for its group; an enemy squad starts a capture of it only when the
+    // groups are at war, and the capture fails when it leaves.
+    [Fact]
+    public void SquadCapturesPointAndOnlyEnemiesContestIt()
+    {
+        Map();
+        var mine = Squad(Me, 1, Point.transform.position);
+        Frames.Run();
+        Enter(Point, mine);
+        Assert.True(Point.Zahvat);
+        Frames.Run(50, 0.5f);
+        Assert.Equal("Долг", Point.LocalGroupZahvatchik);
+        Assert.True(Point.Zahvachenno && !Point.Zahvat);
+        Assert.Equal(1, Me.ZahvatPosition);
+        Assert.Equal(55, Me.Exp);
+        Assert.Equal("Точка: Точка_1. Захвачена!", GameObject.FindWithTag("Mes_Sq").GetComponent<GP_Message_Squade_Scripts>().t_Message.text);
+        Assert.Equal(1, MS.mapcontrol);
+        Assert.True(MS.SayAny);
+
+        var theirs = Squad(They, 1, Point.transform.position);
+        Frames.Run();
+        Enter(Point, theirs);
+        Assert.False(Point.Zahvat);
+        Hostile();
+        Enter(Point, theirs);
+        Assert.True(Point.Zahvat);
+        Exit(Point, theirs);
+        Frames.Run(2);
+        Assert.False(Point.Zahvat);
+        Assert.Equal("Долг", Point.LocalGroupZahvatchik);
+    }
+}
