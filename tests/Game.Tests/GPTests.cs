@@ -8,7 +8,7 @@ using Xunit;
 
 // The GP campaign's map scene: MS (Main_Scripts with the mission script), the player's group "Долг" and the group
 // "Свобода", a capture point, the unit shop and the squad prefab, built as the scene and its prefabs would hold them.
-public class GPTests : Scene
+public class GPTests : Scene, IDisposable
 {
     readonly GameObject Prefabs;
     Main_Scripts MS;
@@ -17,6 +17,9 @@ public class GPTests : Scene
     GameObject SquadPfb, Armour;
 
     public GPTests() { Prefabs = new GameObject("Prefabs"); Prefabs.SetActive(false); }
+
+    // Squads go first, while the groups that their OnDestroy reports to are still there.
+    public void Dispose() { foreach (var s in GameObject.FindGameObjectsWithTag("Squade")) UnityEngine.Object.Destroy(s); }
 
     static Component Add(GameObject g, Type t) { return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(g, null); }
 
@@ -179,5 +182,87 @@ public class GPTests : Scene
         Frames.Run(2);
         Assert.False(Point.Zahvat);
         Assert.Equal("Долг", Point.LocalGroupZahvatchik);
+    }
+    // 48: hostile squads that meet fight until one is gone; the winner's group counts the kill and the winner leaves
+    // the fight. Squads of groups at peace pass by.
+    [Fact]
+    public void HostileSquadsFightToTheEndFriendsPassBy()
+    {
+        Map();
+        var mine = Squad(Me, 3, new Vector3(0, 0, 0));
+        var theirs = Squad(They, 1, new Vector3(0, 0, 0));
+        Frames.Run();
+        Enter(mine, theirs);
+        Assert.Null(mine.MyTargetAttack);
+        Hostile();
+        Enter(mine, theirs);
+        Enter(theirs, mine);
+        Assert.True(mine.WarriorSquade[2].GetComponent<GP_Warrior_Scripts>().Fight);
+        Assert.Equal("Ведем бой с противником!", GameObject.FindWithTag("Mes_Sq").GetComponent<GP_Message_Squade_Scripts>().t_Message.text);
+        Frames.Run(10, 0.5f);
+        Assert.False(theirs);
+        Assert.Equal(1, Me.Killenemy);
+        Assert.Equal(25, Me.Exp);
+        Assert.False(mine.WarriorSquade[0].GetComponent<GP_Warrior_Scripts>().Fight);
+        Assert.Equal(300 - 3 * 10, mine.Health);
+    }
+
+    // 48: a spawner puts out monsters made stronger by the surges and the skill; a monster fights the squad it meets,
+    // and its death frees the spawner's slot and pays the squad's group.
+    [Fact]
+    public void SpawnedMonstersFightSquadsAndPayOnDeath()
+    {
+        Map();
+        MS.surgesLifes = 2; MS.skillLevel = 1;
+        var monster = Fill(Prefab("Monster", "Monster", typeof(Image), typeof(Animator), typeof(GP_MonsterSquade_Scripts)).GetComponent<GP_MonsterSquade_Scripts>());
+        monster.Health = 50; monster.Damage = 10; monster.OldAttackspeed = 1; monster.AttackClip = monster.DeathClip = Clips();
+        MS.MonsterArray = new[] { monster.gameObject, monster.gameObject, monster.gameObject };
+        var spawner = Fill(Build<GP_MosterSpawner_Scripts>("Logovo"));
+        spawner.tag = "MonsterSpawner";
+        spawner.HealtMonsterBase = 1000;
+        new GameObject("ACT").transform.SetParent(spawner.transform);
+        spawner.gameObject.SetActive(true);
+        Frames.Run(2);
+        var m = GameObject.FindWithTag("Monster").GetComponent<GP_MonsterSquade_Scripts>();
+        Assert.Equal(1, spawner.NowKol);
+        Assert.Equal(100, m.Health);
+        Assert.Equal(15, m.Damage);
+        var mine = Squad(Me, 2, m.transform.position);
+        Frames.Run();
+        Enter(m, mine);
+        Assert.Same(m.gameObject, mine.MyTargetAttack);
+        Frames.Run(12, 0.5f);
+        Assert.False(m);
+        Assert.Equal(0, spawner.NowKol);
+        Assert.Equal(1, Me.KillMonster);
+        Assert.Equal(30, Me.Exp);
+        Assert.True(mine.Health < mine.HealthOld);
+    }
+
+    // 48: a gun fires at an enemy squad in range, hurting it each shot, and the squad fights back; others pass.
+    [Fact]
+    public void GunShootsEnemySquadsInRange()
+    {
+        Map();
+        var gun = Build<GP_Gun_Scripts>("Gun", typeof(AudioSource));
+        gun.tag = "Gun";
+        var core = new GameObject("Core");
+        core.transform.SetParent(gun.transform);
+        new GameObject("Starter").transform.SetParent(core.transform);
+        gun.PrefabBullet = Prefab("Bullet", "Untagged", typeof(BulletScripts));
+        gun.Smoke = new GameObject("Smoke");
+        gun.GunGroup = "Долг"; gun.GunAttack = 7; gun.GunHealth = gun.OldHeal = 500;
+        gun.gameObject.SetActive(true);
+        var theirs = Squad(They, 1, new Vector3(0, 0, 0));
+        Frames.Run();
+        Enter(gun, theirs);
+        Assert.Null(gun.TargetAttack);
+        Hostile();
+        theirs.Refresh();
+        Enter(gun, theirs);
+        Frames.Run(50, 0.02f);
+        Assert.Same(gun.gameObject, theirs.MyTargetAttack);
+        Assert.True(theirs.Health <= 100 - 5 * 7);
+        Assert.True(gun.GunHealth < 500);
     }
 }
