@@ -153,6 +153,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
+            if (name == null) return null;
             if (name.Contains("/"))
             {
                 string[] path = name.TrimStart('/').Split(new[] { '/' }, 2);

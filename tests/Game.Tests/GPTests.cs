@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -10,7 +12,7 @@ using Xunit;
 // "Свобода", a capture point, the unit shop and the squad prefab, built as the scene and its prefabs would hold them.
 public class GPTests : Scene, IDisposable
 {
-    readonly GameObject Prefabs;
+    GameObject Prefabs;
     Main_Scripts MS;
     GP_Group_Scripts Me, They;
     GP_Local_Scripts Point;
@@ -46,7 +48,7 @@ public class GPTests : Scene, IDisposable
 
     static AudioClip[] Clips() { return new[] { new AudioClip() }; }
 
-    void Map()
+    void Map(bool point = true)
     {
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().gameObject.AddComponent<CameraScroller>();
         foreach (var n in new[] { "NpcContainer", "OthContainer", "MonsterContainer", "MapContainer" }) new GameObject(n);
@@ -100,7 +102,7 @@ public class GPTests : Scene, IDisposable
             unit.gameObject.SetActive(true);
             MS.AllUnitArray[i] = unit.gameObject;
         }
-        Point = LocalPoint("Точка_1");
+        if (point) Point = LocalPoint("Точка_1");
     }
 
     GP_Group_Scripts Group(string name, int id)
@@ -126,9 +128,10 @@ public class GPTests : Scene, IDisposable
         return w.gameObject;
     }
 
-    GP_Local_Scripts LocalPoint(string name)
+    GP_Local_Scripts LocalPoint(string name, GameObject map = null)
     {
         var l = Build<GP_Local_Scripts>(name, typeof(Image));
+        if (map) l.transform.SetParent(map.transform);
         l.gameObject.tag = "Local";
         var bar = Prefab("Zahvat", "Untagged", typeof(Image), typeof(ZahvatPrecess_Scripts));
         bar.GetComponent<Image>().fillAmount = 0;
@@ -264,5 +267,98 @@ public class GPTests : Scene, IDisposable
         Assert.Same(gun.gameObject, theirs.MyTargetAttack);
         Assert.True(theirs.Health <= 100 - 5 * 7);
         Assert.True(gun.GunHealth < 500);
+    }
+    static string SaveFile { get { return Application.persistentDataPath + "/WG241_Долг.gd"; } }
+
+    // 47: the group menu offers Continue only when that group's save exists; Continue picks the group and the loader
+    // asks for the "Continue" scene; delete-all wipes the prefs and goes back to the menu.
+    [Fact]
+    public void GroupMenuContinuesOnlyFromASave()
+    {
+        var scm = Build<Small_Loader_Scripts>("SCM", typeof(Animator));
+        scm.gameObject.SetActive(true);
+        File.Delete(SaveFile);
+        var menu = Fill(Build<GP_GroupsMenu_Groups>("Menu"));
+        menu.NameGroup = "Долг";
+        menu.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.False(menu.Button_Cont.gameObject.activeSelf);
+        Assert.True(menu.No_Cont.gameObject.activeSelf);
+        File.WriteAllBytes(SaveFile, new byte[0]);
+        Frames.Call(menu, "Start");
+        Assert.True(menu.Button_Cont.gameObject.activeSelf);
+        menu.PressCont();
+        Assert.Equal("Долг", PlayerPrefs.GetString("Group"));
+        Assert.True(scm.GetComponent<Animator>().GetBool("GoNext"));
+        scm.LoadScene();
+        Assert.Equal("Continue", SceneManager.Requested);
+        menu.PressdeleteAll();
+        Assert.False(PlayerPrefs.HasKey("Group"));
+        scm.LoadScene();
+        Assert.Equal("MainMenu", SceneManager.Requested);
+    }
+
+    // The map scene's save object, with the map "Кордон" and its point, over the group's save file.
+    GP_SaveLoad_scripts Continue()
+    {
+        PlayerPrefs.SetString("Group", "Долг");
+        Map(false);
+        var map = Prefab("Кордон", "Untagged");
+        LocalPoint("Точка_1", map);
+        var save = Build<GP_SaveLoad_scripts>("SaveLoad");
+        save.ArrayClasses = new[] { Me.gameObject, They.gameObject };
+        save.Ar_Map_Prefab = new[] { map };
+        save.ArrayUnit = MS.AllUnitArray.Take(5).ToArray();
+        save.PrefabSquade = SquadPfb;
+        MS.Save_Loader = save.gameObject;
+        MS.GetComponent<GP_MissionMain_Scripts>().SaveLoader = save.gameObject;
+        MS.Artarray = new[] { new GameObject("Art_0").AddComponent<GP_Artifact_Scripts>().gameObject };
+        MS.CheckToHard();
+        save.gameObject.SetActive(true);
+        Frames.Run(2);
+        return save;
+    }
+
+    // 47: continuing loads the group's save: the difficulty, the map and its owners, the squads, the groups' money
+    // and relations; a save then writes the live state, which the next continue brings back.
+    [Fact]
+    public void ContinueLoadsTheSaveAndSaveWritesTheLiveState()
+    {
+        var p = new PProfile_Class();
+        p.NameLocalLoad = "Кордон"; p.Skill = 2; p.SaveStatus = 1;
+        p.Ar_ClassMap[0].NameMap = "Кордон";
+        p.Ar_ClassMap[0].Array_Local[0].NameLocal = "Точка_1";
+        p.Ar_ClassMap[0].Array_Local[0].NameGroupZahvat = "Свобода";
+        p.Ar_ClassMap[0].Array_Local[0].NameBaseGroup = "";
+        p.Ar_ClassMap[0].KolSquade = 1;
+        var npc = p.Ar_ClassMap[0].Array_NPC[0];
+        npc.NameGroupSquade = "Долг"; npc.NameSquade = "Альфа"; npc.Health = npc.HealthOld = 150; npc.MoveSpeed = 1;
+        npc.Art_1 = npc.Art_2 = npc.Art_3 = 999;
+        for (int k = 1; k < 5; k++) npc.Array_Warrior[k].IndexUnit = 10;
+        p.Array_Group[0].Money = 777;
+        p.Array_Group[1].Relative[0] = -5000;
+        using (var f = File.Create(SaveFile)) new BinaryFormatter().Serialize(f, new List<PProfile_Class> { p });
+
+        var save = Continue();
+        Assert.Equal(2, MS.skillLevel);
+        Assert.Equal(200, MS.DivHealthSkill);
+        Assert.Equal(777, Me.Money);
+        var point = GameObject.Find("Точка_1").GetComponent<GP_Local_Scripts>();
+        Assert.Equal("Свобода", point.LocalGroupZahvatchik);
+        Assert.True(point.Enemy);
+        var squad = GameObject.Find("Squade_Долг").GetComponent<GP_Squade_Scripts>();
+        Assert.Equal(150, squad.Health);
+        Assert.True(squad.MySquade && squad.WarriorSquade[0].activeSelf && !squad.WarriorSquade[1].activeSelf);
+
+        Me.Money = 1234;
+        squad.transform.position = new Vector3(2, 3, 0);
+        save.Save_Game();
+        Dispose();
+        Frames.Reset();
+        Prefabs = new GameObject("Prefabs");
+        Prefabs.SetActive(false);
+        Continue();
+        Assert.Equal(1234, Me.Money);
+        Assert.Equal(new Vector3(2, 3, 0), GameObject.Find("Squade_Долг").transform.position);
     }
 }
