@@ -361,4 +361,133 @@ public class GPTests : Scene, IDisposable
         Assert.Equal(1234, Me.Money);
         Assert.Equal(new Vector3(2, 3, 0), GameObject.Find("Squade_Долг").transform.position);
     }
+    static GameObject[] Slots(string name, int n, Type with = null)
+    {
+        return Enumerable.Range(0, n).Select(i =>
+        {
+            var g = new GameObject(name + i);
+            if (with != null) Add(g, with);
+            new GameObject("NS").AddComponent<Text>().transform.SetParent(g.transform);
+            return g;
+        }).ToArray();
+    }
+
+    GP_TraderArmoreItem_Scripts ArmourItem(GP_TraderPanel_Scripts panel, int cls, int health, int armore)
+    {
+        var a = Fill(Build<GP_TraderArmoreItem_Scripts>("Armour_" + cls));
+        a.TradePanel = panel.gameObject; a.ThisArmorClass = cls; a.AddHealth = health; a.Armore = armore; a.Cost = 100;
+        a.gameObject.SetActive(true);
+        return a;
+    }
+
+    // 51: a squad at the trader is listed there; the trader's panel shows its warriors and sells weapons and armour
+    // for the chosen warrior, swapping the old item's stats for the new one's, and refuses what the group can't pay.
+    [Fact]
+    public void TraderSellsWeaponsAndArmourToTheSquadAtTheSpot()
+    {
+        Map();
+        var panel = Fill(Build<GP_TraderPanel_Scripts>("TradePanel"), "PanelTrade", "WeaponPanelShop", "PanelMisActor", "PanelNoMoney", "PanelBuyComplete");
+        panel.Squades = new GameObject[5];
+        panel.EmptyPoints = Slots("Point", 5);
+        panel.MyWarriorPaneltradeObject = Slots("WarriorSlot", 5, typeof(GP_TrandePanelWarrior_Scripts));
+        panel.MyWarriorIcons = panel.MyWarriorPaneltradeObject.Select(g => g.AddComponent<Image>()).ToArray();
+        foreach (var w in panel.MyWarriorPaneltradeObject.Select(g => Fill(g.GetComponent<GP_TrandePanelWarrior_Scripts>())))
+        {
+            w.MainTradePanel = panel.gameObject;
+            w.Checker = new GameObject("Checker");
+        }
+        MS.TradePanel = panel.gameObject;
+        var spot = Build<GP_TradeSpot_Scripts>("Trader");
+        var act = new GameObject("ACT");
+        act.transform.SetParent(spot.transform);
+        act.SetActive(false);
+        spot.gameObject.SetActive(true);
+        var mine = Squad(Me, 2, new Vector3(0, 0, 0));
+        Frames.Run();
+
+        Enter(spot, mine);
+        Assert.Same(mine.gameObject, panel.Squades[0]);
+        Assert.Equal("Альфа", panel.EmptyPoints[0].transform.Find("NS").GetComponent<Text>().text);
+        Assert.True(act.activeSelf);
+        spot.ClickToTrader();
+        Assert.Equal(0, Time.timeScale);
+        panel.PressToAmmunitionShop();
+        var warrior = mine.WarriorSquade[0].GetComponent<GP_Warrior_Scripts>();
+        Assert.Same(warrior.gameObject, panel.Warriorchecket);
+
+        Me.Money = 1000;
+        panel.Weponchecket = MS.AllUnitArray[0].GetComponent<GP_Unit_Class_Scripts>().PanelAllWeapon.GetComponent<ItemsScripts>().WeaponArray[1];
+        panel.PressBuyWeapon();
+        Assert.Equal(200, Me.Money);
+        Assert.Equal(20 - 10 + 25, mine.Attack);
+        Assert.Equal(25, warrior.Attack);
+        panel.PressBuyWeapon();
+        Assert.True(panel.PanelNoMoney.activeSelf);
+
+        ArmourItem(panel, 1, 20, 3).PressToArmoreBuy();
+        ArmourItem(panel, 2, 35, 6).PressToArmoreBuy();
+        Assert.Equal(0, Me.Money);
+        Assert.Equal(200 + 35, mine.Health);
+        Assert.Equal(10 + 6, mine.Armore);
+        Assert.Equal(2, warrior.MyArmoreIndex);
+        Assert.Equal(100 + 35, warrior.HealthWarrior);
+
+        panel.PressExit();
+        Assert.Equal(1, Time.timeScale);
+        Exit(spot, mine);
+        Assert.Null(panel.Squades[0]);
+        Assert.False(act.activeSelf);
+    }
+
+    // 52: units bought in the shop go into the squad builder's vacancies, and the builder makes a squad of them at the
+    // group's base with each warrior's unit and weapon; without a base or over the limit no squad is made.
+    [Fact]
+    public void ShopUnitsBuildANewSquadAtTheBase()
+    {
+        Map();
+        var info = Fill(Build<GP_UnitInfoPanel_Scripts>("UnitInfo"), "NoMOneyPanel", "PanelBuy", "PanelNoBuy", "PanelBuyActor", "ButtonAddToSquade");
+        info.LeftPanel = MS.LeftPanel;
+        info.gameObject.SetActive(true);
+        var unit = MS.AllUnitArray[1].GetComponent<GP_Unit_Class_Scripts>();
+        unit.Panel_Info_Unit = info.gameObject;
+        Me.Money = 5000;
+        unit.Press_ToUnit();
+        Assert.True(info.PanelBuy.activeSelf);
+        info.SliderKol.value = 3;
+        info.SliderChange();
+        info.PressBuy();
+        Assert.Equal(2000, Me.Money);
+        Assert.Equal(3, unit.Unit_Kol);
+
+        var builder = Fill(Build<GP_SquadeCreate_Scripts>("SquadeCreate"), "PanelCreateSquade", "PanelOption", "MesNoBase");
+        new GameObject("Text").AddComponent<Text>().transform.SetParent(builder.MesNoBase.transform);
+        builder.SquadePrefab = SquadPfb;
+        builder.VacantPanel = Slots("Vacant", 5, typeof(GP_Vacant_Scripts));
+        foreach (var v in builder.VacantPanel) v.AddComponent<Image>();
+        builder.gameObject.SetActive(true);
+        unit.VacantPanel = builder.VacantPanel;
+        var open = new GameObject("Squade_NewPanel");
+        unit.Press_ToUnit();
+        unit.Press_ToUnit();
+        Assert.Equal(1, unit.Unit_Kol);
+        builder.VacantPanel[1].GetComponent<GP_Vacant_Scripts>().PressVacant();
+        Assert.Equal(2, unit.Unit_Kol);
+
+        Me.SquadeLimit = 2;
+        builder.PressCreate();
+        Assert.Equal("На локации нет вашей базы. Организуйте её и создавайте отряды!", builder.MesNoBase.transform.Find("Text").GetComponent<Text>().text);
+        Me.Base = Point.gameObject;
+        builder.PressCreate();
+        var squad = GameObject.Find("Squade_Долг").GetComponent<GP_Squade_Scripts>();
+        Assert.True(squad.WarriorSquade[0].activeSelf && !squad.WarriorSquade[1].activeSelf);
+        Assert.Equal(1, squad.WarriorSquade[0].GetComponent<GP_Warrior_Scripts>().MyUniIndex);
+        Assert.Equal(100, squad.Health);
+        Assert.Equal(1, Me.SquadeOnMap);
+        Assert.True(squad.Move);
+        Me.SquadeOnMap = 2;
+        unit.Press_ToUnit();
+        builder.PressCreate();
+        Assert.Equal("Превышен лимит отрядов. Захватите больше точек!", builder.MesNoBase.transform.Find("Text").GetComponent<Text>().text);
+        UnityEngine.Object.Destroy(open);
+    }
 }
