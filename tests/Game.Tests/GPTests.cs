@@ -69,6 +69,7 @@ public class GPTests : Scene, IDisposable
         foreach (var n in new[] { "Status", "NameMission" }) new GameObject(n).AddComponent<Text>().transform.SetParent(mis.PrefabMessageMission.transform);
         MS.LeftPanel = Fill(Build<GP_LeftInfoPanel_Scripts>("LeftInfoPanel", typeof(Animator)), "PanelInfoSquade", "PanelGun", "PanelInfoLocal", "SubPanel_AnomalInfo", "GunCreate", "PL_Main", "PL_Neutral", "PL_Enemy").gameObject;
         MS.gameObject.SetActive(true);
+        MS.LeftPanel.SetActive(true);
 
         Armour = Fill(Prefab("Armour", "Untagged", typeof(GP_TraderArmoreItem_Scripts)).GetComponent<GP_TraderArmoreItem_Scripts>()).gameObject;
         SquadPfb = Prefab("Squade", "Squade", typeof(Image), typeof(CircleCollider2D), typeof(LineRenderer), typeof(AudioSource), typeof(Animator));
@@ -148,6 +149,19 @@ public class GPTests : Scene, IDisposable
         for (int i = 0; i < warriors; i++) s.WarriorSquade[i].SetActive(true);
         s.ResetStat();
         return s;
+    }
+
+    GameObject GunPfb()
+    {
+        var gun = Prefab("Gun", "Gun", typeof(AudioSource), typeof(GP_Gun_Scripts)).GetComponent<GP_Gun_Scripts>();
+        var core = new GameObject("Core");
+        core.transform.SetParent(gun.transform);
+        new GameObject("Starter").transform.SetParent(core.transform);
+        gun.PrefabBullet = Prefab("Bullet", "Untagged", typeof(BulletScripts));
+        gun.Smoke = new GameObject("Smoke");
+        gun.Smoke.transform.SetParent(gun.transform);
+        gun.GunAttack = 7; gun.GunHealth = gun.OldHeal = 500;
+        return gun.gameObject;
     }
 
     static void Enter(Component at, Component who) { Frames.Send(at.gameObject, "OnTriggerEnter2D", who.GetComponent<CircleCollider2D>() as Collider2D); }
@@ -247,15 +261,8 @@ public class GPTests : Scene, IDisposable
     public void GunShootsEnemySquadsInRange()
     {
         Map();
-        var gun = Build<GP_Gun_Scripts>("Gun", typeof(AudioSource));
-        gun.tag = "Gun";
-        var core = new GameObject("Core");
-        core.transform.SetParent(gun.transform);
-        new GameObject("Starter").transform.SetParent(core.transform);
-        gun.PrefabBullet = Prefab("Bullet", "Untagged", typeof(BulletScripts));
-        gun.Smoke = new GameObject("Smoke");
-        gun.GunGroup = "Долг"; gun.GunAttack = 7; gun.GunHealth = gun.OldHeal = 500;
-        gun.gameObject.SetActive(true);
+        var gun = UnityEngine.Object.Instantiate(GunPfb()).GetComponent<GP_Gun_Scripts>();
+        gun.GunGroup = "Долг";
         var theirs = Squad(They, 1, new Vector3(0, 0, 0));
         Frames.Run();
         Enter(gun, theirs);
@@ -489,5 +496,54 @@ public class GPTests : Scene, IDisposable
         builder.PressCreate();
         Assert.Equal("Превышен лимит отрядов. Захватите больше точек!", builder.MesNoBase.transform.Find("Text").GetComponent<Text>().text);
         UnityEngine.Object.Destroy(open);
+    }
+    // 50: the info panels report the group's state; the left panel offers a base on the group's own point; the
+    // structure panel lights the build dots on the group's points, and a dot builds the chosen gun there.
+    [Fact]
+    public void PanelsReportTheGroupAndBuildGunsOnItsPoints()
+    {
+        Map();
+        var other = LocalPoint("Точка_2");
+        MS.Local = new[] { Point.gameObject, other.gameObject };
+        Point.LocalGroupZahvatchik = "Долг";
+        Me.ZahvatPosition = 1;
+        Me.Money = 3000;
+        var save = Build<GP_SaveLoad_scripts>("SaveLoad");
+        save.NameMapLoad = "Кордон";
+        MS.Save_Loader = save.gameObject;
+        var info = Fill(Build<GP_InfoPanel_Scripts>("InfoPanel"));
+        var mini = Fill(Build<GP_Minipanel_Scripts>("MiniPanel", typeof(Animator)));
+        var structure = Fill(Build<GP_StructurePanel_Scripts>("StructurePanel"), "CanvasStructureInstance");
+        structure.PanelMiniMain = MS.LeftPanel;
+        structure.PrefabGun = GunPfb();
+        structure.CostTihistruct = 2000;
+        var dots = new[] { Point, other }.Select(l => { var d = new GameObject("Dot"); d.AddComponent<GP_StructDot_Scripts>(); d.transform.SetParent(l.transform); d.SetActive(false); return d; }).ToArray();
+        MS.ArDot = dots;
+        foreach (var g in new Component[] { info, mini, structure }) g.gameObject.SetActive(true);
+        Frames.Run();
+
+        info.Refresh();
+        Assert.Equal("Влияние на локации: 50 %", info.t_RatingLocal.text);
+        Assert.Equal("На этой локации у вас нет базы.", info.BaseName.text);
+        mini.Press_Mission();
+        Assert.Equal("Захват локации : Кордон", mini.t_namelocalonzahvat.text);
+        Assert.Equal("Нет задания", mini.t_MissionName.text);
+        Assert.Equal(1, mini.SliderZahvaTLocal.value);
+
+        var left = MS.LeftPanel.GetComponent<GP_LeftInfoPanel_Scripts>();
+        left.LocalInformer = Point.gameObject;
+        left.PanelInfoOpen();
+        Assert.True(left.PL_Main.activeSelf && left.ButtonCreateBase.interactable);
+        left.PressMakeBase();
+        Assert.Same(Point.gameObject, Me.Base);
+        Assert.Equal("Долг", Point.BaseGroup);
+
+        structure.Press_Structure();
+        Assert.True(dots[0].activeSelf && !dots[1].activeSelf);
+        dots[0].GetComponent<GP_StructDot_Scripts>().PressToDot();
+        var gun = GameObject.FindWithTag("Gun");
+        Assert.Equal("Долг", gun.GetComponent<GP_Gun_Scripts>().GunGroup);
+        Assert.Equal(Point.transform.position, gun.transform.position);
+        Assert.False(dots[0].activeSelf);
     }
 }
