@@ -46,6 +46,14 @@ public class GPTests : Scene, IDisposable
         return c;
     }
 
+    // A text that ships under src/Resources/, as the scene's TextAsset would hold it.
+    static TextAsset Text(string file)
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "src", "Resources", file))) dir = dir.Parent;
+        return new TextAsset(File.ReadAllText(Path.Combine(dir.FullName, "src", "Resources", file)));
+    }
+
     static AudioClip[] Clips() { return new[] { new AudioClip() }; }
 
     void Map(bool point = true)
@@ -545,5 +553,61 @@ public class GPTests : Scene, IDisposable
         Assert.Equal("Долг", gun.GetComponent<GP_Gun_Scripts>().GunGroup);
         Assert.Equal(Point.transform.position, gun.transform.position);
         Assert.False(dots[0].activeSelf);
+    }
+    // 53: a bot group with a base fills it with squads and its hero; from the relations list the player declares war,
+    // which turns the group's squads and points hostile, and buys peace back; a group at peace whose base still shows
+    // hostile offers friendship (refused: war), and its beaten squad asks for help (given: relations improve).
+    [Fact]
+    public void GroupsPopulateTheirBaseAndTheDiplomacyTurnsThem()
+    {
+        Map();
+        MS.Local = new[] { Point.gameObject };
+        MS.DivHealthSkill = 50;
+        Point.LocalGroupZahvatchik = "Свобода";
+        They.Base = Point.gameObject;
+        They.Start_Group_Scripts();
+        Assert.Equal(3, They.SquadeOnMap);
+        Assert.Equal(1, They.ActorOnmap);
+        Assert.Equal(5 * 100 + 50, They.ActorGO.GetComponent<GP_Squade_Scripts>().Health);
+
+        var dialog = Fill(Build<GP_Info_GroupsPanel_Scripts>("InfoGroups"), "Panel_Say_Frend", "Panel_Say_Enemy", "Panel_Say_NoContact", "F_Main", "F_Relative", "F_SureWar", "F_Help", "F_Help_Thanks", "F_Help_By", "E_Main", "E_EndWar", "E_SurePeach");
+        dialog.GT_TextGroupsComm = Text("GT_TextGroupsComm.xml");
+        var entry = Build<GP_Relative_Group_Scripts>("Entry");
+        entry.ThisGroupClassScr = They.gameObject;
+        entry.InfoGroupPanel = dialog.gameObject;
+        entry.gameObject.SetActive(true);
+        Frames.Run();
+        entry.PressToGroup();
+        Assert.Equal("Нейтралы", dialog.TextstatGroups.text);
+        Assert.Equal("Hello, neutral stalker. What do you want?", dialog.Text_answer.text);
+        dialog.Press_War_Yes();
+        Assert.Equal(-5000, Me.RelativeValue[1]);
+        var theirs = GameObject.FindGameObjectsWithTag("Squade").Select(g => g.GetComponent<GP_Squade_Scripts>()).ToArray();
+        Assert.All(theirs, q => Assert.True(q.Enemy && q.GetComponent<Image>().color == Color.red));
+        Assert.True(Point.Enemy);
+
+        Me.Money = 10000;
+        dialog.Refresh_Panel();
+        dialog.Press_EndWarYeah();
+        Assert.Equal(0, Me.Money);
+        Assert.Equal(2500, They.RelativeValue[0]);
+        Assert.All(theirs, q => Assert.False(q.Enemy));
+
+        Point.Enemy = true;
+        They.ChechkRelatives();
+        var offer = GameObject.FindWithTag("Mes_Frend").GetComponent<GP_GoFrendPanel_Scripts>();
+        offer.Press_To_Message();
+        Assert.Equal("От кого: Командир группировки Свобода.", offer.t_NameGroup.text);
+        offer.Press_NO();
+        Assert.False(offer);
+        Assert.Equal(-5000, They.RelativeValue[0]);
+
+        MS.Mes_NameGroup = "Свобода";
+        MS.EnemyCallHelpSquade();
+        var help = GameObject.FindWithTag("Mes_Frend").GetComponent<GP_GoFrendPanel_Scripts>();
+        help.Press_To_Message();
+        help.Press_Ok();
+        Assert.Equal(-4700, They.RelativeValue[0]);
+        Assert.Equal(-4700, Me.RelativeValue[1]);
     }
 }
