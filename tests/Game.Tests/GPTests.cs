@@ -610,4 +610,62 @@ public class GPTests : Scene, IDisposable
         Assert.Equal(-4700, They.RelativeValue[0]);
         Assert.Equal(-4700, Me.RelativeValue[1]);
     }
+    GP_Trooper_Main_Scripts Guide()
+    {
+        var guide = Build<GP_Trooper_Main_Scripts>("Проводник");
+        guide.NamelocalGo = new[] { "Свалка", "Бар", "Армейские склады" };
+        var act = new GameObject("ACT");
+        act.transform.SetParent(guide.transform);
+        act.SetActive(false);
+        guide.gameObject.SetActive(true);
+        return guide;
+    }
+
+    // 54: the commander hands out one mission at a time; a capture mission is done when the group takes the named
+    // point, which pays the reward; the squad's message names its group and leads the camera to the point; the small
+    // message counts the points held; the level-up notice shows the step.
+    [Fact]
+    public void CommanderMissionIsDoneByCapturingItsPoint()
+    {
+        Map();
+        var mis = MS.GetComponent<GP_MissionMain_Scripts>();
+        mis.PrefabGetObject = Prefab("Object", "Untagged");
+        mis.Prefab_Personal_WaitObject = Prefab("Wait", "Untagged");
+        var save = Build<GP_SaveLoad_scripts>("SaveLoad");
+        save.NameMapLoad = "Кордон";
+        mis.SaveLoader = save.gameObject;
+        Guide();
+        MS.Artarray = new[] { new GameObject("Art_0").AddComponent<GP_Artifact_Scripts>().gameObject };
+        var commander = Fill(Build<GP_CommanderPanel_Scripts>("Commander"), "BlockText_NoMission", "BlockText_All", "BlockText_MissHave", "blockIHaveArtmis");
+        commander.GT_endsText = Text("GT_endsText.xml");
+        commander.Saveloader = save.gameObject;
+        commander.gameObject.SetActive(true);
+        Frames.Run();
+        do { mis.NameMisson = ""; commander.Press_AskMission(); commander.Press_MissAccept(); } while (mis.Mission_Class != "zahvat");
+        Assert.Equal("Захватить точку: Точка_1", mis.NameMisson);
+        Assert.Equal("I need you to capture a point for us.", commander.t_Comm_AnswerText.text);
+        commander.Press_AskMission();
+        Assert.Equal("Ты еще предыдущее задание не выполнил... Иди работай!", commander.t_Comm_AnswerText.text);
+
+        int pay = Me.Money + mis.RewardMoney;
+        var mine = Squad(Me, 1, Point.transform.position);
+        Frames.Run();
+        Enter(Point, mine);
+        Frames.Run(50, 0.5f);
+        Assert.Equal(pay, Me.Money);
+        Assert.Equal(1, mis.CompleteMission);
+        Assert.Equal("", mis.NameMisson);
+        var mes = GameObject.FindWithTag("Mes_Sq").GetComponent<GP_Message_Squade_Scripts>();
+        Assert.Equal("Долг", mes.t_NaneGroup.text);
+        mes.PressToMessage();
+        Assert.Same(Point.transform, Camera.main.GetComponent<CameraScroller>().ObjectLook);
+        Assert.Equal("Захваченно : 1 из 1", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
+
+        Me.Level_group = 2;
+        var level = Fill(Build<GP_LevelUp_Pref_Scripts>("LevelUp"));
+        level.gameObject.SetActive(true);
+        level.Show();
+        Assert.Equal("1", level.t_Old.text);
+        Assert.Equal("2", level.t_New.text);
+    }
 }
