@@ -313,6 +313,37 @@ public class GPTests : Scene, IDisposable
         Assert.Equal("MainMenu", SceneManager.Requested);
     }
 
+    // The group's save file: on the map "Кордон" the point "Точка_1" is held by "Свобода", and the player's squad
+    // "Альфа" has one warrior and 150 health; "Свобода" is at war with the player; the player has 777.
+    static PProfile_Class Profile()
+    {
+        var p = new PProfile_Class();
+        p.NameLocalLoad = "Кордон"; p.Skill = 2; p.SaveStatus = 1;
+        p.Ar_ClassMap[0].NameMap = "Кордон";
+        p.Ar_ClassMap[0].Array_Local[0].NameLocal = "Точка_1";
+        p.Ar_ClassMap[0].Array_Local[0].NameGroupZahvat = "Свобода";
+        p.Ar_ClassMap[0].Array_Local[0].NameBaseGroup = "";
+        p.Ar_ClassMap[0].KolSquade = 1;
+        var npc = p.Ar_ClassMap[0].Array_NPC[0];
+        npc.NameGroupSquade = "Долг"; npc.NameSquade = "Альфа"; npc.Health = npc.HealthOld = 150; npc.MoveSpeed = 1;
+        npc.Art_1 = npc.Art_2 = npc.Art_3 = 999;
+        for (int k = 1; k < 5; k++) npc.Array_Warrior[k].IndexUnit = 10;
+        p.Array_Group[0].Money = 777;
+        p.Array_Group[1].Relative[0] = -5000;
+        return p;
+
+    }
+
+    static void WriteSave(PProfile_Class p)
+    {
+        using (var f = File.Create(SaveFile)) new BinaryFormatter().Serialize(f, new List<PProfile_Class> { p });
+    }
+
+    static PProfile_Class ReadSave()
+    {
+        using (var f = File.OpenRead(SaveFile)) return ((List<PProfile_Class>)new BinaryFormatter().Deserialize(f)).Last();
+    }
+
     // The map scene's save object, with the map "Кордон" and its point, over the group's save file.
     GP_SaveLoad_scripts Continue()
     {
@@ -322,7 +353,7 @@ public class GPTests : Scene, IDisposable
         LocalPoint("Точка_1", map);
         var save = Build<GP_SaveLoad_scripts>("SaveLoad");
         save.ArrayClasses = new[] { Me.gameObject, They.gameObject };
-        save.Ar_Map_Prefab = new[] { map };
+        save.Ar_Map_Prefab = new[] { map, Prefab("Бар", "Untagged") };
         save.ArrayUnit = MS.AllUnitArray.Take(5).ToArray();
         save.PrefabSquade = SquadPfb;
         MS.Save_Loader = save.gameObject;
@@ -339,21 +370,7 @@ public class GPTests : Scene, IDisposable
     [Fact]
     public void ContinueLoadsTheSaveAndSaveWritesTheLiveState()
     {
-        var p = new PProfile_Class();
-        p.NameLocalLoad = "Кордон"; p.Skill = 2; p.SaveStatus = 1;
-        p.Ar_ClassMap[0].NameMap = "Кордон";
-        p.Ar_ClassMap[0].Array_Local[0].NameLocal = "Точка_1";
-        p.Ar_ClassMap[0].Array_Local[0].NameGroupZahvat = "Свобода";
-        p.Ar_ClassMap[0].Array_Local[0].NameBaseGroup = "";
-        p.Ar_ClassMap[0].KolSquade = 1;
-        var npc = p.Ar_ClassMap[0].Array_NPC[0];
-        npc.NameGroupSquade = "Долг"; npc.NameSquade = "Альфа"; npc.Health = npc.HealthOld = 150; npc.MoveSpeed = 1;
-        npc.Art_1 = npc.Art_2 = npc.Art_3 = 999;
-        for (int k = 1; k < 5; k++) npc.Array_Warrior[k].IndexUnit = 10;
-        p.Array_Group[0].Money = 777;
-        p.Array_Group[1].Relative[0] = -5000;
-        using (var f = File.Create(SaveFile)) new BinaryFormatter().Serialize(f, new List<PProfile_Class> { p });
-
+        WriteSave(Profile());
         var save = Continue();
         Assert.Equal(2, MS.skillLevel);
         Assert.Equal(200, MS.DivHealthSkill);
@@ -667,5 +684,48 @@ public class GPTests : Scene, IDisposable
         level.Show();
         Assert.Equal("1", level.t_Old.text);
         Assert.Equal("2", level.t_New.text);
+    }
+    // 55: a squad at the guide is listed in the guide's panel; going to a neighbouring map marks the squads to carry
+    // over, saves with that map as the next to load and asks for the scene; the next map takes the squads in at
+    // "Переход" and the camera follows them.
+    [Fact]
+    public void GuideCarriesSquadsToTheNextMap()
+    {
+        WriteSave(Profile());
+        var save = Continue();
+        var scm = Build<Small_Loader_Scripts>("SCM", typeof(Animator));
+        scm.gameObject.SetActive(true);
+        var panel = Fill(Build<GP_TrooperPanelMain_Scripts>("TrooperPanel"));
+        panel.ButtonLocal = Enumerable.Range(0, 3).Select(i => new GameObject("B" + i).AddComponent<Button>()).ToArray();
+        panel.ButtonLocalNameGo = Enumerable.Range(0, 3).Select(i => new GameObject("T" + i).AddComponent<Text>()).ToArray();
+        panel.SquadeDot = Slots("Dot", 18);
+        panel.NameLocalgo = new string[3];
+        panel.Saveloadprefab = save.gameObject;
+        MS.TrooperPanel = panel.gameObject;
+        var guide = Guide();
+        var squad = GameObject.Find("Squade_Долг").GetComponent<GP_Squade_Scripts>();
+        Frames.Run();
+
+        Enter(guide, squad);
+        guide.ClickToTrooper();
+        Assert.True(panel.gameObject.activeSelf);
+        Assert.Equal("Альфа", panel.SquadeDot[0].transform.Find("NS").GetComponent<Text>().text);
+        Assert.Equal("Бар", panel.ButtonLocalNameGo[1].text);
+        panel.Press_1();
+        Assert.Equal("DDestroy", squad.tag);
+        Assert.Equal("Бар", ReadSave().NameLocalLoad);
+        Assert.True(scm.GetComponent<Animator>().GetBool("GoNext"));
+        scm.LoadScene();
+        Assert.Equal("Game", SceneManager.Requested);
+
+        UnityEngine.Object.Destroy(GameObject.Find("Кордон(Clone)"));
+        new GameObject("Переход").transform.position = new Vector3(5, 5, 0);
+        int before = Me.SquadeOnMap;
+        Frames.Call(save, "Start");
+        Assert.Equal("Бар", save.NameMapLoad);
+        Assert.Equal("Squade", squad.tag);
+        Assert.Equal(new Vector3(5, 5, 0), squad.transform.position);
+        Assert.Equal(before + 1, Me.SquadeOnMap);
+        Assert.Same(squad.transform, Camera.main.GetComponent<CameraScroller>().ObjectLook);
     }
 }
