@@ -62,7 +62,7 @@ public class GPTests : Scene, IDisposable
         foreach (var n in new[] { "NpcContainer", "OthContainer", "MonsterContainer", "MapContainer" }) new GameObject(n);
         new GameObject("SR") { tag = "S_Replic" }.AddComponent<AudioSource>();
         new GameObject("SE") { tag = "S_Effect" }.AddComponent<AudioSource>();
-        MS = Build<Main_Scripts>("MS", typeof(AudioSource), typeof(GP_MissionMain_Scripts));
+        MS = Build<Main_Scripts>("MS", typeof(AudioSource), typeof(GP_MissionMain_Scripts), typeof(Ads_Script), typeof(GP_Ad_Scr));
         MS.text_NameGroupThis = "Долг";
         MS.F_SX = MS.M_SX = MS.R_SX = MS.E_SX = MS.GetComponent<AudioSource>();
         MS.AmbientSound = MS.GunfireArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
@@ -331,7 +331,6 @@ public class GPTests : Scene, IDisposable
         p.Array_Group[0].Money = 777;
         p.Array_Group[1].Relative[0] = -5000;
         return p;
-
     }
 
     static void WriteSave(PProfile_Class p)
@@ -727,5 +726,118 @@ public class GPTests : Scene, IDisposable
         Assert.Equal(new Vector3(5, 5, 0), squad.transform.position);
         Assert.Equal(before + 1, Me.SquadeOnMap);
         Assert.Same(squad.transform, Camera.main.GetComponent<CameraScroller>().ObjectLook);
+    }
+    static GameObject[] Hud()
+    {
+        var hud = new[] { "B_Menu", "PanelNavigation", "ControlPanel", "B_Info", "B_Unit", "B_Relatives", "B_Resouces", "B_Mission" }.Select(n => new GameObject(n)).ToArray();
+        hud[1].transform.SetParent(GameObject.Find("LeftInfoPanel").transform);
+        hud[2].AddComponent<Animator>();
+        return hud;
+    }
+
+    // 56: the music plays and starts the tutorial on a first run only; the tutorial hides the HUD, leads the camera
+    // and its marker to the base, and when finished brings the HUD back for good.
+    [Fact]
+    public void MusicStartsTheTutorialOnceAndItLeadsToTheBase()
+    {
+        Map();
+        Me.Base = Point.gameObject;
+        var hud = Hud();
+        var marker = new GameObject("Checker") { tag = "MissCheck" };
+        var music = Build<GP_MusicProcess_Scripts>("Music", typeof(AudioSource));
+        music.MusicArray = Clips();
+        music.PrefabStydy = Prefab("Study", "Untagged", typeof(GP_Study_Scripts));
+        music.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.True(music.GetComponent<AudioSource>().isPlaying);
+        var study = GameObject.Find("Study(Clone)").GetComponent<GP_Study_Scripts>();
+        Assert.All(hud, h => Assert.False(h.activeSelf));
+        Point.transform.position = new Vector3(4, 0, 0);
+        study.Press_Show_MyBase();
+        Frames.Run(100);
+        Assert.Same(Point.transform, Camera.main.GetComponent<CameraScroller>().ObjectLook);
+        Assert.True(marker.transform.position.x > 3.9f);
+        study.Press_Start();
+        Assert.All(hud, h => Assert.True(h.activeSelf));
+        Assert.False(study);
+        Assert.Equal(1, PlayerPrefs.GetInt("SDBComplete"));
+        UnityEngine.Object.Instantiate(music.gameObject);
+        Assert.Null(GameObject.Find("Study(Clone)"));
+    }
+
+    // 56: a surge closes the side panels and takes the clicks; it destroys the squads caught outside any point, but
+    // not those of the zone's own groups, spares the sheltered ones for this surge only and restocks the anomalies;
+    // at its end the controls come back and, online, an ad is asked for.
+    [Fact]
+    public void SurgeKillsUnshelteredSquadsAndEndsWithAnAd()
+    {
+        Map();
+        var monolith = Group("Монолит", 1);
+        var control = Hud()[2];
+        var surge = Build<GP_Surge_Scripts>("Surge", typeof(AudioSource), typeof(GraphicRaycaster));
+        surge.RandomFX = surge.RandomAmbienSurge = Clips();
+        surge.gameObject.SetActive(true);
+        Point.Anomalies = true;
+        var caught = Squad(Me, 1, new Vector3(0, 0, 0));
+        var safe = Squad(Me, 1, new Vector3(0, 0, 0));
+        var zone = Squad(monolith, 1, new Vector3(0, 0, 0));
+        safe.SaveFromSurge = true;
+        Frames.Run();
+        Assert.False(surge.GetComponent<GraphicRaycaster>().enabled);
+        surge.sound_Surge_Start();
+        Assert.True(surge.GetComponent<GraphicRaycaster>().enabled);
+        control.GetComponent<Animator>().SetBool("Open", true);
+        surge.sound_Surge_Start();
+        Assert.False(control.GetComponent<Animator>().GetBool("Open"));
+        surge.KillSquade();
+        Assert.False(caught);
+        Assert.True(safe && zone);
+        Assert.False(safe.SaveFromSurge);
+        Assert.InRange(Point.ArtefactHave, 2, 4);
+        control.SetActive(false);
+        surge.sound_Surge_End();
+        Assert.True(control.activeSelf);
+
+        Application.internetReachability = NetworkReachability.NotReachable;
+        UnityEngine.Object.Instantiate(surge).SurgeDestroy();
+        Frames.Run(3);
+        Assert.Null(MS.GetComponent<Ads_Script>().RewardInter);
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        surge.SurgeDestroy();
+        Assert.False(surge);
+        Frames.Run(3);
+        Assert.NotNull(MS.GetComponent<Ads_Script>().RewardInter);
+        Assert.False(MS.GetComponent<Ads_Script>().RewardInter.IsLoaded());
+    }
+
+    // 56: when the last map comes under control the ending shows the group's commander and words, and Next asks for
+    // the "End" scene with the winner kept.
+    [Fact]
+    public void HoldingEveryMapEndsTheGame()
+    {
+        Map();
+        var scm = Build<Small_Loader_Scripts>("SCM", typeof(Animator));
+        scm.gameObject.SetActive(true);
+        var end = Fill(Prefab("GameEnd", "GameEnd", typeof(GP_GameEndPrefab_Scripts)).GetComponent<GP_GameEndPrefab_Scripts>());
+        end.GT_endsText = Text("GT_endsText.xml");
+        end.GroupcommSprite = new Sprite[2];
+        MS.PrefabGameEnd = end.gameObject;
+        MS.allmap = 2;
+        Frames.Run();
+        var mis = MS.GetComponent<GP_MissionMain_Scripts>();
+        mis.CheckToAllControl();
+        Assert.Equal(0, MS.mapcontrol);
+        Me.ZahvatPosition = 1;
+        mis.CheckToAllControl();
+        Assert.Null(GameObject.FindWithTag("GameEnd"));
+        mis.CheckToAllControl();
+        Frames.Run();
+        var shown = GameObject.FindWithTag("GameEnd").GetComponent<GP_GameEndPrefab_Scripts>();
+        Assert.Equal("Группировка: Долг", shown.NameGroup.text);
+        Assert.Equal("Commander of group 0", shown.NameKommander.text);
+        shown.Press_Next();
+        Assert.Equal("Долг", PlayerPrefs.GetString("WinGroup"));
+        scm.LoadScene();
+        Assert.Equal("End", SceneManager.Requested);
     }
 }
