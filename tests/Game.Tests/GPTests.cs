@@ -139,7 +139,7 @@ public class GPTests : Scene, IDisposable
 
     GP_Local_Scripts LocalPoint(string name, GameObject map = null)
     {
-        var l = Build<GP_Local_Scripts>(name, typeof(Image));
+        var l = Build<GP_Local_Scripts>(name, typeof(Image), typeof(CircleCollider2D));
         if (map) l.transform.SetParent(map.transform);
         l.gameObject.tag = "Local";
         var bar = Prefab("Zahvat", "Untagged", typeof(Image), typeof(ZahvatPrecess_Scripts));
@@ -839,5 +839,36 @@ public class GPTests : Scene, IDisposable
         Assert.Equal("Долг", PlayerPrefs.GetString("WinGroup"));
         scm.LoadScene();
         Assert.Equal("End", SceneManager.Requested);
+    }
+    // The anomaly: a player's squad entering it takes 5 radiation, unless it is of a group at home in the zone; with a
+    // detector it searches, and every 10 s one artifact of the anomaly's classes goes to the stock until the anomaly
+    // is empty; leaving stops the search.
+    [Fact]
+    public void AnomalyIrradiatesSquadsAndADetectorFindsItsArtifacts()
+    {
+        Map();
+        var arts = new[] { "Медуза", "Ночная звезда" }.Select(n => { var a = new GameObject(n).AddComponent<GP_Artifact_Scripts>(); a.nameArt = n; return a; }).ToArray();
+        MS.Artarray = arts.Select(a => a.gameObject).ToArray();
+        Point.Anomalies = true; Point.ArtefactHave = 1; Point.Art_Min_Class = 1; Point.Art_Max_Class = 2;
+        SquadPfb.GetComponent<GP_Squade_Scripts>().PrefabFindArt = Prefab("FindArt", "Untagged", typeof(GP_ArtFind_Scripts));
+        var mine = Squad(Me, 1, Point.transform.position);
+        var zombie = Squad(Group("Зомбированные", 1), 1, Point.transform.position);
+        mine.DetectorArt = 1;
+        Frames.Run();
+        zombie.MySquade = true;
+        Enter(Point, mine);
+        Enter(Point, zombie);
+        Assert.Equal(5, mine.radiation);
+        Assert.Equal(0, zombie.radiation);
+
+        Enter(mine, Point);
+        Frames.Run(30, 0.5f);
+        Assert.Equal(1, arts[1].kolatr);
+        Assert.Equal(1, MS.AllartGet);
+        Assert.Equal(0, Point.ArtefactHave);
+        Assert.Equal("Найден артефакт: Ночная звезда", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
+        var finder = GameObject.Find("FindArt(Clone)");
+        Exit(mine, Point);
+        Assert.False(finder);
     }
 }
