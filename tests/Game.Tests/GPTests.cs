@@ -871,4 +871,24 @@ public class GPTests : Scene, IDisposable
         Exit(mine, Point);
         Assert.False(finder);
     }
+    // 49: an enemy squad that takes the player's base leaves the group without one, and the player is told.
+    [Fact]
+    public void EnemyTakesThePlayersBase()
+    {
+        Map();
+        LocalPoint("Точка_2");
+        Point.LocalGroupZahvatchik = "Долг"; Point.Zahvachenno = true; Point.BaseGroup = "Долг";
+        Me.ZahvatPosition = 1;
+        Hostile();
+        var theirs = Squad(They, 1, Point.transform.position);
+        Frames.Run();
+        Assert.Same(Point.gameObject, Me.Base);
+        Enter(Point, theirs);
+        Frames.Run(50, 0.5f);
+        Assert.Equal("Свобода", Point.LocalGroupZahvatchik);
+        Assert.Null(Me.Base);
+        Assert.Equal("", Point.BaseGroup);
+        Assert.Equal(0, Me.ZahvatPosition);
+        Assert.Equal("Ваша база захвачена!", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
+    }
 }
