@@ -17,6 +17,4 @@ public class Anomalies_Scripts : MonoBehaviour
 
 	//Список возможных арт фактов.
 	public int[] ArtArrayId;
-	public int ArtKol; //SCAFFOLD issue 3
-	public int RadiationHit; //SCAFFOLD issue 3
 }

@@ -20,13 +20,13 @@ public class Artifact_Scripts : MonoBehaviour {
 	public string Paramets;
 
 	public bool Secret;
-	public string ClassArt; //SCAFFOLD issue 3
-	public int Cost; //SCAFFOLD issue 3
-	public int HP_ADD; //SCAFFOLD issue 3
-	public int HP_RES; //SCAFFOLD issue 3
-	public int HUNGER_RESTORE; //SCAFFOLD issue 3
-	public int MOVE_ADD; //SCAFFOLD issue 3
-	public string NameArtifact; //SCAFFOLD issue 3
-	public int RADRESIST_ADD; //SCAFFOLD issue 3
-	public int RAD_RESTORE; //SCAFFOLD issue 3
+	public string ClassArt;
+
+	//Прибавки и восстановление, что арт даёт отряду (W3).
+	public int HP_ADD;
+	public int HP_RES;
+	public int MOVE_ADD;
+	public int HUNGER_RESTORE;
+	public int RAD_RESTORE;
+	public int RADRESIST_ADD;
 }

@@ -402,7 +402,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 		GameObject[] AllLocal = GameObject.FindGameObjectsWithTag ("Local");
 		int DropIndex = 1;
 		for (int i=0;i<AllLocal.Length;i++){
-			if (AllLocal [i].GetComponent<Local_Scripts> ().ControlPref == MS.GetComponent <Main_Scripts> ().text_NameLocalThis_Pref) {
+			if (AllLocal [i].GetComponent<Local_Scripts> ().ControlPref == MS.GetComponent <Main_Scripts> ().text_NameGroupThis_Pref) {
 				Ddown.options.Add (new Dropdown.OptionData (AllLocal [i].GetComponent<Local_Scripts> ().NameLocal));
 				DropUserArray [DropIndex] = AllLocal [i];
 				DropIndex++;
@@ -450,7 +450,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Lists every location not controlled under text_NameLocalThis_Pref, the complement of the
+	/// Lists every location not controlled under text_NameGroupThis_Pref, the complement of the
 	/// HelpToPos list.
 	/// </summary>
 	public void Attack_ToPos_Open(){
@@ -484,7 +484,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 		GameObject[] AllLocal = GameObject.FindGameObjectsWithTag ("Local");
 		int DropIndex = 1;
 		for (int i=0;i<AllLocal.Length;i++){
-			if (AllLocal [i].GetComponent<Local_Scripts> ().ControlPref != MS.GetComponent <Main_Scripts> ().text_NameLocalThis_Pref) {
+			if (AllLocal [i].GetComponent<Local_Scripts> ().ControlPref != MS.GetComponent <Main_Scripts> ().text_NameGroupThis_Pref) {
 				Ddown.options.Add (new Dropdown.OptionData (AllLocal [i].GetComponent<Local_Scripts> ().NameLocal));
 				DropUserArray [DropIndex] = AllLocal [i];
 				DropIndex++;
@@ -832,7 +832,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 
 	/// <summary>
 	/// Marks every "Anomal" object on C_MAP for 10 seconds, with text 179 if it still holds
-	/// artifacts (ArtKol &gt; 0) and text 180 if not. A "C_MAP" object must exist.
+	/// artifacts (ArtHave &gt; 0) and text 180 if not. A "C_MAP" object must exist.
 	/// </summary>
 	public void ArtScan_Apply(){
 		MS.GetComponent <Main_Scripts> ().MGC.GetComponent<Group_Scripts> ().Money -= Now_perc.GetComponent<Perc_Scripts> ().PercCost;
@@ -847,7 +847,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 			Anomal_Inform.transform.localScale = new Vector2 (1, 1);
 			Anomal_Inform.transform.position = AllArt [i].transform.position;
 
-			if (AllArt [i].GetComponent<Anomalies_Scripts> ().ArtKol > 0) {
+			if (AllArt [i].GetComponent<Anomalies_Scripts> ().ArtHave > 0) {
 				Anomal_Inform.transform.FindChild ("TINFO").gameObject.GetComponent<Text> ().text = MS.GetComponent <Main_Scripts> ().Save_Loader.GetComponent<SaveLoadGame_Scr> ().Event_Text [179];
 			} else {
 				Anomal_Inform.transform.FindChild ("TINFO").gameObject.GetComponent<Text> ().text = MS.GetComponent <Main_Scripts> ().Save_Loader.GetComponent<SaveLoadGame_Scr> ().Event_Text [180];
@@ -899,7 +899,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 		GameObject[] AllArt = GameObject.FindGameObjectsWithTag ("Anomal");
 		for (int i = 0; i < AllArt.Length; i++) {
 			// Every anomaly is set to 3 artifacts, whatever it held before.
-			AllArt [i].GetComponent<Anomalies_Scripts> ().ArtKol = 3;
+			AllArt [i].GetComponent<Anomalies_Scripts> ().ArtHave = 3;
 		}
 		PlayerPrefs.SetString ("Wmes_" + MS.GetComponent <Main_Scripts> ().MesCount, MS.GetComponent <Main_Scripts> ().Save_Loader.GetComponent<SaveLoadGame_Scr> ().Event_Text [182]);
 		MS.GetComponent <Main_Scripts> ().MesCount++;

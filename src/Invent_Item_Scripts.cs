@@ -54,8 +54,8 @@ public class Invent_Item_Scripts : MonoBehaviour {
                 GetComponent<Image>().sprite = MyItem.GetComponent<Artifact_Scripts>().IconArt;
                 GetComponent<Image>().enabled = true;
                 MyIcon = MyItem.GetComponent<Artifact_Scripts>().IconArt;
-                MyName = MyItem.GetComponent<Artifact_Scripts>().NameArtifact;
-                MyCost = MyItem.GetComponent<Artifact_Scripts>().Cost;
+                MyName = MyItem.GetComponent<Artifact_Scripts>().Name_Art;
+                MyCost = MyItem.GetComponent<Artifact_Scripts>().Price_Art;
             break;
 
             case "Quest":

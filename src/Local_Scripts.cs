@@ -69,18 +69,80 @@ public class Local_Scripts : MonoBehaviour,IPointerClickHandler
             }
         }
     }
-	public string BaseGroup; //SCAFFOLD issue 3
-	public bool BlowResisance; //SCAFFOLD issue 3
-	public string ControlName; //SCAFFOLD issue 3
-	public string ControlPref; //SCAFFOLD issue 3
-	public void FinishZahvat() { } //SCAFFOLD issue 3
-	public int Identific; //SCAFFOLD issue 3
-	public string IndexLocal; //SCAFFOLD issue 3
-	public string PrefNameGroupZahvatchik; //SCAFFOLD issue 3
-	public void RefreshLocal() { } //SCAFFOLD issue 3
-	public void Start_Zahvat(Color p0) { } //SCAFFOLD issue 3
-	public void StopZahvat() { } //SCAFFOLD issue 3
-	public bool Zahvat; //SCAFFOLD issue 3
-	public GameObject collSquadeMy; //SCAFFOLD issue 3
-	public void divzahvat() { } //SCAFFOLD issue 3
+
+    //Старый захват (W3): группа с базой здесь, группа владелец и её имя
+    public string BaseGroup;
+    public string ControlPref;
+    public string ControlName;
+    public string IndexLocal;
+    public int Identific;
+    //укрытие от выброса
+    public bool BlowResisance;
+    //захват идёт, и чья группа захватывает
+    public bool Zahvat;
+    public string PrefNameGroupZahvatchik;
+    //мой отряд на локации
+    public GameObject collSquadeMy;
+
+    //создает полосу захвата цвета захватчика
+    public void Start_Zahvat(Color ColorZahvatchik)
+    {
+        GameObject ZahvatingSP = Instantiate(GameObject.Find("MS").GetComponent<Main_Scripts>().PrefabZahvatLocal, transform.position, Quaternion.identity) as GameObject;
+        ZahvatingSP.name = "ZP";
+        ZahvatingSP.transform.SetParent(transform);
+        ZahvatingSP.transform.localScale = new Vector3(1, 1, 1);
+        ZahvatingSP.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+        ZahvatingSP.GetComponent<ZahvatPrecess_Scripts>().KolZahvatchikSquade = 1;
+        ZahvatingSP.GetComponent<Image>().color = ColorZahvatchik;
+        Zahvat = true;
+    }
+
+    // The bar is full: the location passes to the capturing group, which takes one location from
+    // the old owner and gets it as its base if it has none.
+    public void FinishZahvat()
+    {
+        Zahvat = false;
+        GameObject MS = GameObject.Find("MS");
+        GameObject OldGC = GameObject.Find(ControlPref + "_GC");
+        if (OldGC) { OldGC.GetComponent<Group_Scripts>().Local--; }
+        ControlPref = PrefNameGroupZahvatchik;
+        GameObject GC = GameObject.Find(ControlPref + "_GC");
+        GC.GetComponent<Group_Scripts>().Local++;
+        RefreshLocal();
+        if (GC == MS.GetComponent<Main_Scripts>().MGC)
+        {
+            GC.GetComponent<Group_Scripts>().Say_Control_Squade();
+            MS.GetComponent<Main_Scripts>().Message_PosControl_MySquade(gameObject);
+        }
+        if (BaseGroup == string.Empty)
+        {
+            MS.GetComponent<Main_Scripts>().CheckGroupBaseFromBot(GC, gameObject);
+        }
+    }
+
+    public void StopZahvat()
+    {
+        Zahvat = false;
+    }
+
+    //колор и имя владельца после загрузки или захвата
+    public void RefreshLocal()
+    {
+        GameObject GC = GameObject.Find(ControlPref + "_GC");
+        if (ControlPref != string.Empty && GC)
+        {
+            ControlName = GC.GetComponent<Group_Scripts>().Group_Name_Text;
+            GetComponent<Image>().color = GC.GetComponent<Group_Scripts>().ColorToActor;
+        }
+    }
+
+    //отряд захватчик погиб: на одного захватчика меньше
+    public void divzahvat()
+    {
+        Transform ZP = transform.Find("ZP");
+        if (ZP)
+        {
+            ZP.GetComponent<ZahvatPrecess_Scripts>().KolZahvatchikSquade--;
+        }
+    }
 }

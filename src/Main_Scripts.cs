@@ -259,7 +259,7 @@ public class Main_Scripts : MonoBehaviour {
 			// object must exist whenever MT_Class is not 0.
 			string TextTg= GameObject.Find(MT_Group+"_GC").GetComponent<Group_Scripts>().Group_Name_Text;
 			switch (MT_Class){
-			case 1:t_Mis_Two.text= Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[228]+Item_All.GetComponent<ItemsScripts>().ArtifactArray[MT_ItemIndex].GetComponent<Artifact_Scripts>().NameArtifact+MT_Item_Kol+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[237]+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[236]+TextTg;break;
+			case 1:t_Mis_Two.text= Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[228]+Item_All.GetComponent<ItemsScripts>().ArtifactArray[MT_ItemIndex].GetComponent<Artifact_Scripts>().Name_Art+MT_Item_Kol+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[237]+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[236]+TextTg;break;
 			case 2:t_Mis_Two.text=Item_All.GetComponent<ItemsScripts>().QuestArray[MT_ItemIndex].GetComponent<ItemQuest_Scripts>().NameItem+" - "+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[235]+string.Empty+MT_Item_Kol+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[237]+Save_Loader.GetComponent<SaveLoadGame_Scr>().Event_Text[236]+TextTg;break;
 			}
 		}

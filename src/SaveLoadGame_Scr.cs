@@ -157,7 +157,7 @@ public class SaveLoadGame_Scr : MonoBehaviour
             {
                 if (reader.Name == "ArtifactName")
                 {
-                    ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[i].GetComponent<Artifact_Scripts>().NameArtifact = reader.GetAttribute("Artifact_" + i);
+                    ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[i].GetComponent<Artifact_Scripts>().Name_Art = reader.GetAttribute("Artifact_" + i);
                 }
             }
         }
@@ -563,7 +563,7 @@ public class SaveLoadGame_Scr : MonoBehaviour
 
                 for (int c = 0; c < Anomal.Length; c++)
                 {
-                    Anomal[c].GetComponent<Anomalies_Scripts>().ArtKol = SaveClasses.current.MapArray[MapIndex].AnomalArray[c].ArtKol;
+                    Anomal[c].GetComponent<Anomalies_Scripts>().ArtHave = SaveClasses.current.MapArray[MapIndex].AnomalArray[c].ArtKol;
                 }
 
                 i = 100;
@@ -773,7 +773,7 @@ public class SaveLoadGame_Scr : MonoBehaviour
 
         for (int c = 0; c < Anomal.Length; c++)
         {
-            SaveClasses.current.MapArray[MapIndex].AnomalArray[c].ArtKol = Anomal[c].GetComponent<Anomalies_Scripts>().ArtKol;
+            SaveClasses.current.MapArray[MapIndex].AnomalArray[c].ArtKol = Anomal[c].GetComponent<Anomalies_Scripts>().ArtHave;
         }
 
         Arrayscret = GameObject.FindGameObjectsWithTag("Secret");

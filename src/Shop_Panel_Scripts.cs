@@ -264,8 +264,8 @@ public class Shop_Panel_Scripts : MonoBehaviour {
 			StatDescript.SetActive (true);
 			break;
 		case "Art":
-			CostNowItem = Go_NowItem.GetComponent<Artifact_Scripts> ().Cost;
-			Tx_BuyPanel_NameItem.text = string.Empty + Go_NowItem.GetComponent<Artifact_Scripts> ().NameArtifact;
+			CostNowItem = Go_NowItem.GetComponent<Artifact_Scripts> ().Price_Art;
+			Tx_BuyPanel_NameItem.text = string.Empty + Go_NowItem.GetComponent<Artifact_Scripts> ().Name_Art;
 			Tx_BuyPanel_DescrItem.text = SVL.GetComponent<SaveLoadGame_Scr>().Event_Text[56] + Go_NowItem.GetComponent<Artifact_Scripts> ().ClassArt;
 			Im_BuyPanel_EquipIcon.sprite = Go_NowItem.GetComponent<Artifact_Scripts> ().IconArt;
 			Im_BuyPanel_EquipIcon.enabled = true;

@@ -1,14 +1,18 @@
-// SCAFFOLD issue 3: declared from its callers so that the build compiles; to be written from them.
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+/// <summary>
+/// The shared informer panel shown over a squad, tower or pack while the pointer is held on it;
+/// SquadeInformer (or Informer in the sector game) is the object that claimed it. This script holds no logic.
+/// </summary>
+public class SquadeInformerPanelScripts : MonoBehaviour {
 
-public class SquadeInformerPanelScripts : MonoBehaviour
-{
-	public GameObject Informer; //SCAFFOLD issue 3
-	public string NowTag; //SCAFFOLD issue 3
-	public GameObject SquadeInformer; //SCAFFOLD issue 3
-	public Slider s_Damage; //SCAFFOLD issue 3
-	public Slider s_HP; //SCAFFOLD issue 3
-	public Text t_Name_Squade; //SCAFFOLD issue 3
+	public GameObject SquadeInformer;
+	public GameObject Informer;
+	public string NowTag;
+
+	public Text t_Name_Squade;
+	public Slider s_HP;
+	public Slider s_Damage;
+
+
 }

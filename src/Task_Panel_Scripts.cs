@@ -149,7 +149,7 @@ public class Task_Panel_Scripts : MonoBehaviour
 
                           ItemKol = Random.Range(1, 3);
                        
-                        RewardKol = ITM.GetComponent<ItemsScripts>().ArtifactArray[RecDropIndex].GetComponent<Artifact_Scripts>().Cost;
+                        RewardKol = ITM.GetComponent<ItemsScripts>().ArtifactArray[RecDropIndex].GetComponent<Artifact_Scripts>().Price_Art;
 
                         // Reward is cost times count plus 1000, e.g. cost 300 and count 2 gives
                         // 1600.
@@ -161,7 +161,7 @@ public class Task_Panel_Scripts : MonoBehaviour
                         Array_Mission_Prime[x].GetComponent<Task_mission_Scripts>().RewardBaks = RewardKol;
                         Array_Mission_Prime[x].GetComponent<Task_mission_Scripts>().Item_Index = RecDropIndex;
 						MissionIndexName = ITM.GetComponent<ItemsScripts>().ArtifactArray[RecDropIndex].GetComponent
-                            <Artifact_Scripts>().NameArtifact;
+                            <Artifact_Scripts>().Name_Art;
                         Array_Mission_Prime[x].GetComponent<Task_mission_Scripts>().t_Name_Mis.text = 
 							SLV.GetComponent<SaveLoadGame_Scr>().Event_Text[228] + MissionIndexName
 							+" " + ItemKol +" "+SLV.GetComponent<SaveLoadGame_Scr>().Event_Text[237]

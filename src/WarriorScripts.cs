@@ -32,6 +32,12 @@ public class WarriorScripts : MonoBehaviour
 				Core.GetComponent<Squade_Warrior>().BlowSave=true;
 			}
 			Core.GetComponent<Squade_Warrior>().CollisionLocal=Coll.gameObject;
+			// My squad is marked on the location; a bot squad starts the capture by itself.
+			if(Core.GetComponent<Squade_Warrior>().MySquade){Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy=Core;}
+			else if(Core.GetComponent<Squade_Warrior>().Group_Pref!="Monster" && !Coll.gameObject.GetComponent<Local_Scripts>().Zahvat && Coll.gameObject.GetComponent<Local_Scripts>().ControlPref!=Core.GetComponent<Squade_Warrior>().Group_Pref)
+			{
+				MS.GetComponent<Main_Scripts>().Check_Zahvat(Coll.gameObject,Core);
+			}
 		}
 		if(Core.GetComponent<Squade_Warrior>().MySquade)
 		{
@@ -44,7 +50,7 @@ public class WarriorScripts : MonoBehaviour
 					// anomaly's hit; each entry adds 2.
 					SaveColl=Core.GetComponent<Squade_Warrior>().Armore.GetComponent<ArmoreScripts>().RadResist;
 					SaveColl+=Core.GetComponent<Squade_Warrior>().RadResist;
-					if(SaveColl<Coll.gameObject.GetComponent<Anomalies_Scripts>().RadiationHit)
+					if(SaveColl<Coll.gameObject.GetComponent<Anomalies_Scripts>().RadiationAdded)
 					{
 						Core.GetComponent<Squade_Warrior>().Radiation+=2;
 					}
@@ -163,6 +169,7 @@ public class WarriorScripts : MonoBehaviour
 				Core.GetComponent<Squade_Warrior>().BlowSave=false;
 			}
 			Core.GetComponent<Squade_Warrior>().CollisionLocal=null;
+			if(Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy==Core){Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy=null;}
 		}
 	}
 }
