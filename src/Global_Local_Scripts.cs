@@ -21,7 +21,7 @@ public class Global_Local_Scripts : MonoBehaviour {
 	{
         MainPanel.GetComponent<GMMain_Scripts>().t_LocalOpen.text = Namelocal;
 		MainPanel.GetComponent<GMMain_Scripts>().LocalCheckToLoad = gameObject;
-		MainPanel.GetComponent<GMMain_Scripts>().ShowGroup(mapindex);
+		MainPanel.GetComponent<GMMain_Scripts>().ShowGroup(MyLocalIdentifer);
 		MainPanel.GetComponent<Animator>().Play("GM_M_Anim_Info_open");
 	
 	}

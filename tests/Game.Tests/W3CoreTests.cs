@@ -87,4 +87,59 @@ public class W3CoreTests : Scene
         loader.LoadScene();
         Assert.Equal("Game", SceneManager.Requested);
     }
+
+    static void WriteSave(SaveClasses save)
+    {
+        using (var file = File.Create(Application.persistentDataPath + "/SysfileWarGroups3.dg"))
+            new BinaryFormatter().Serialize(file, new List<SaveClasses> { save });
+    }
+
+    [Fact]
+    public void GlobalMapShowsEachSectorsOwnersAndEntersOrLeaves()
+    {
+        var save = new SaveClasses();
+        var played = save.MapArray[0];
+        played.First = played.My = 1; played.AllLocal = 3;
+        played.LocalArray[0].ControlPref = "Free"; played.LocalArray[0].Identific = 1;
+        played.LocalArray[1].ControlPref = "Enemy";
+        played.SquadeArray[0].NameGroup = "Free"; played.SquadeArray[0].MasterInt = 2;
+        save.MapArray[1].First = 1; save.MapArray[1].AllLocal = 2;
+        WriteSave(save);
+        PlayerPrefs.SetString("W3_Group", "Free");
+
+        var gm = Fill(Build<GMMain_Scripts>("GM", typeof(Animator)));
+        gm.TA_EngLang = gm.TA_RusLang = Res("Text_Lang_Main_Game");
+        gm.GlobeEventText = new string[6];
+        gm.AllGroupArray = new[] { "Free", "Enemy" };
+        gm.AllGroupArrayLocalied = new string[2];
+        var changer = Fill(Make<SceneChangerScripta>("LoadMap"));
+        gm.PrefabloadMap = changer.gameObject;
+        var sectors = new[] { "Map_0", "Map_1", "Map_2" }.Select(n => Fill(Make<Global_Local_Scripts>(n))).ToArray();
+        foreach (var s in sectors)
+        {
+            s.MainPanel = gm.gameObject; s.GroupZahvatOther = new int[2];
+            s.MyLocGo = new GameObject("My"); s.ActorHave = new GameObject("Actor");
+            s.MyLocGo.SetActive(false); s.ActorHave.SetActive(false);
+        }
+        gm.LocalArray = sectors.Select(s => s.gameObject).ToArray();
+        gm.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal("Sector 1", sectors[0].t_Name.text);
+        Assert.True(sectors[0].My && sectors[0].ActorHave.activeSelf);
+        Assert.False(sectors[2].gameObject.activeSelf);
+
+        sectors[0].PressLocal();
+        Assert.Equal("Faction 1 locations:1 \nFaction 2 locations:1 \n", gm.t_GroupListText.text);
+        Assert.Equal(("Explored: 1 / 3", "Captured: 1 / 3"), (gm.t_identlocal.text, gm.title_slid_zah.text));
+        sectors[1].PressLocal();
+        Assert.Equal(("", "Captured: 0 / 2"), (gm.t_GroupListText.text, gm.title_slid_zah.text));
+
+        gm.PressPlay();
+        Assert.Equal("GM_M_Anim_Play", gm.GetComponent<Animator>().PlayedState);
+        gm.instanceLoads();
+        Assert.Equal(("Map_1", 1), (PlayerPrefs.GetString("W3_Map"), PlayerPrefs.GetInt("W3_MapIndex")));
+        Assert.Equal(("Game", "Sector 2"), (Copy(changer).Scenename, changer.T_LoadText.text));
+        gm.PressBackMenu();
+        Assert.Equal("MainMenu", SceneManager.Requested);
+    }
 }
