@@ -142,4 +142,178 @@ public class W3CoreTests : Scene
         gm.PressBackMenu();
         Assert.Equal("MainMenu", SceneManager.Requested);
     }
+
+    // ---- The campaign scene "Game": MS, the save loader, two factions at war, the items and one map of three locations.
+    Main_Scripts ms;
+    SaveLoadGame_Scr slv;
+    Group_Scripts free, enemy;
+    Local_Scripts[] locals;
+    GameObject squadPrefab, zahvatPrefab;
+
+    static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
+
+    static GameObject Child(GameObject parent, string name, string tag = "Untagged")
+    {
+        var go = new GameObject(name) { tag = tag };
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    // Prefabs wait under an inactive holder, as assets that Instantiate copies into the scene.
+    static GameObject Prefab(GameObject go)
+    {
+        var holder = GameObject.Find("Prefabs") ?? new GameObject("Prefabs");
+        holder.SetActive(false);
+        go.transform.SetParent(holder.transform);
+        return go;
+    }
+
+    Group_Scripts Faction(string pref, int index)
+    {
+        var g = Make<Group_Scripts>(pref + "_GC");
+        g.Group_Name_Pref = pref;
+        g.Relative = new int[2]; g.Relative[1 - index] = -3000;
+        g.NameSquadeText = new string[3]; g.NameSquadeClass = new string[4];
+        g.WeaponIndexSquade = new int[4]; g.ArmoreIndexSquade = new int[4]; g.SpeedSquade = new float[] { 1, 1, 1, 1 };
+        g.MySquadeIcon = new Sprite[7]; g.MasterArray = new int[3];
+        g.SquadeOnMapMaxArray = new int[4]; g.SquadeOnMapNowArray = new int[4];
+        var voice = Make<ReplicGroup_Scripts>(pref + "_Voice");
+        voice.Move_Clip_Array = voice.Ready_Clip_Array = voice.Attack_Clip_Array = voice.Death_Clip_Array = voice.Kill_Clip_Array = voice.Control_Clip_Array = Clips();
+        g.Replicator = voice.gameObject;
+        return g;
+    }
+
+    static GameObject SquadPrefab()
+    {
+        var root = new GameObject("Squade");
+        var core = Child(root, "Core", "Squade");
+        core.AddComponent<CircleCollider2D>();
+        var sw = core.AddComponent<Squade_Warrior>();
+        sw.Mover = Child(root, "Mover").transform;
+        sw.Radius = Child(root, "Radius");
+        sw.Warriors = Enumerable.Range(0, 3).Select(i => Child(root, "Warrior_" + i, "Warrior")).ToArray();
+        foreach (var w in sw.Warriors)
+        {
+            w.AddComponent<Image>(); w.AddComponent<CircleCollider2D>();
+            var ws = w.AddComponent<WarriorScripts>();
+            ws.Core = core; ws.MyMover = sw.Mover;
+            w.SetActive(false);
+        }
+        sw.Enemy_Warriors = new GameObject[3]; sw.InventArray = new GameObject[4]; sw.Artarray = new[] { 999, 999, 999, 999 };
+        return Prefab(root);
+    }
+
+    void Game()
+    {
+        PlayerPrefs.SetString("W3_Map", "Map_0");
+        PlayerPrefs.SetString("W3_Group", "Free");
+        Make<AudioSource>("F_SX");
+        foreach (var n in new[] { "C_MAP", "C_NPC", "C_CNS" }) new GameObject(n);
+        ms = Fill(Make<Main_Scripts>("MS"));
+        ms.AmbientSound = Clips(); ms.WarfareClipArray = Clips(15);
+        ms.MoveLiner = Make<LineRenderer>("Liner");
+        ms.SquadeInformer = Make<SquadeInformerPanelScripts>("Informer").gameObject;
+        ms.MisChecker = new GameObject("MisChecker");
+        ms.Prefab_Bot_Message = ms.Prefab_Top_Message = ms.Prefab_Panl_Message = Prefab(MessagePrefab().gameObject);
+        ms.PositionMessageBottom = new GameObject("Bottom");
+        var hello = Fill(Make<HelloPanel_scripts>("Hello"));
+        hello.gameObject.AddComponent<Animator>();
+        ms.PrefabHello = Prefab(hello.gameObject);
+        var bar = Make<ZahvatPrecess_Scripts>("Zahvat");
+        bar.gameObject.AddComponent<Image>().fillAmount = 0;
+        ms.PrefabZahvatLocal = zahvatPrefab = Prefab(bar.gameObject);
+        ms.C_Enemy = Color.red; ms.C_Neutral = Color.yellow; ms.C_Frend = Color.green;
+
+        var items = Make<ItemsScripts>("Items");
+        items.tag = "Items";
+        var weapon = Make<WeaponScripts>("Weapon");
+        weapon.Damage = 10; weapon.RadiuceWeapon = 1; weapon.AttackSpeed = 1;
+        weapon.PrefabBullet = Prefab(Make<BulletScripts>("Bullet").gameObject);
+        var armour = Make<ArmoreScripts>("Armour");
+        armour.HealthAdd = 50; armour.RadResist = 1;
+        items.WeaponArray = new[] { weapon.gameObject }; items.ArmoreArray = new[] { armour.gameObject };
+        free = Faction("Free", 0); enemy = Faction("Enemy", 1);
+
+        var map = new GameObject("Map_0") { tag = "GlobalMap" };
+        var mis = map.AddComponent<MapMisPfb_scripts>();
+        var spots = Enumerable.Range(0, 3).Select(i => Child(map, "Local_" + i, "Local")).ToArray();
+        foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
+        spots[1].GetComponent<Local_Scripts>().ControlPref = "Enemy";
+        spots[2].GetComponent<Local_Scripts>().ControlPref = spots[2].GetComponent<Local_Scripts>().BaseGroup = "Free";
+        mis.Local_Troops = new[] { spots[0] }; mis.Local_Control = new[] { spots[1] }; mis.Local_Base = new[] { spots[2] };
+
+        slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
+        slv.tag = "SaveLoadObject";
+        slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text");
+        slv.Event_Text = new string[240]; slv.Name_Maps = new string[18];
+        slv.Group_Class = new[] { free.gameObject, enemy.gameObject };
+        slv.Warrior_SquadeAll = Enumerable.Range(0, 7).Select(i => Build<SquadeUnitInfoScripts>("Card_" + i, typeof(Image)).gameObject).ToArray();
+        slv.Prb_Maps = new[] { Prefab(map) };
+        slv.Prefab_Squade = slv.PrefabDefence_Squade = squadPrefab = SquadPrefab();
+        slv.ItemsGo = items.gameObject;
+        slv.creatorSquade = Build<CreaterSquade_Scr>("Creator").gameObject;
+        ms.Save_Loader = slv.gameObject;
+        slv.gameObject.SetActive(true);
+        locals = slv.LocalAll.Select(l => l.GetComponent<Local_Scripts>()).OrderBy(l => l.IndexLocal).ToArray();
+    }
+
+    // A squad of three put on the map as the faction's spawn does.
+    Squade_Warrior Squad(Group_Scripts group, Vector3 at)
+    {
+        var root = UnityEngine.Object.Instantiate(squadPrefab, at, Quaternion.identity);
+        root.transform.SetParent(GameObject.Find("C_NPC").transform);
+        var sw = root.transform.Find("Core").GetComponent<Squade_Warrior>();
+        sw.Group_Pref = group.Group_Name_Pref; sw.SquadeMain = root; sw.Squade_Classs = "Stalkers";
+        sw.ActivWarrior = 3; sw.MasterInt = 999; sw.SppedMoveConst = 1;
+        sw.ResetSquadeOne();
+        sw.Refresh_Weapon_Armore();
+        return sw;
+    }
+
+    [Fact]
+    public void CampaignLoadsTheSectorSavesFromThePauseMenuAndLoadsItBack()
+    {
+        WriteSave(new SaveClasses());
+        PlayerPrefs.SetInt("W3_TGFP", 1);
+        Game();
+        Assert.Equal(1, SaveClasses.current.MapArray[0].First);
+        Assert.Equal(("Faction 1", "Sector 1"), (ms.text_NameGroupThis, ms.text_NameLocalThis));
+        Assert.Equal("Target: capture Location 1", ms.t_Mis_Global_text.text);
+        Assert.Equal(("Faction 2", Color.red), (locals[1].ControlName, locals[1].GetComponent<Image>().color));
+
+        free.Money = 777;
+        locals[0].ControlPref = "Free";
+        Squad(free, new Vector3(2, 3, 0)).Mover.position = new Vector3(5, 5, 0);
+        var pause = Fill(Make<PauseMenuPfb_Scripts>("Pause"));
+        pause.gameObject.AddComponent<Animator>();
+        pause.tooggle_range = Make<Toggle>("Range");
+        pause.SettingPanel = new GameObject("Settings");
+        pause.savebutton = Make<Button>("SaveButton").gameObject;
+        var loader = new GameObject("Loader");
+        Child(loader, "Core").AddComponent<Small_Loader_Scripts>();
+        pause.LoadPFB = Prefab(loader);
+        Time.timeScale = 0;
+        Frames.Run();
+        Assert.Equal(("Save", "Volume music"), (pause.t_Save.text, pause.t_mus.text));
+        pause.Press_Open_Setting();
+        pause.S_vol_music.value = 0.5f;
+        pause.Change_Mus();
+        pause.Press_Close_Setting();
+        Assert.Equal((0.5f, 0.5f), (ms.M_SX.volume, PlayerPrefs.GetFloat("SM_VOL")));
+        pause.PressSaveGame();
+        Assert.False(pause.savebutton.GetComponent<Button>().interactable);
+        pause.Press_Continue();
+        Assert.Equal(1, Time.timeScale);
+        pause.PressLoadGame();
+        Assert.Equal("Game", GameObject.Find("Loader(Clone)").transform.Find("Core").GetComponent<Small_Loader_Scripts>().SceneName);
+        slv.ReloadGame();
+        Assert.Equal("Game", SceneManager.Requested);
+
+        Frames.Reset();
+        Game();
+        Assert.Equal((777, "Free"), (free.Money, locals[0].ControlPref));
+        var squad = GameObject.FindWithTag("Squade").GetComponent<Squade_Warrior>();
+        Assert.Equal((true, 2f, 5f), (squad.MySquade, squad.transform.position.x, squad.Mover.position.x));
+        Assert.Equal("Target: capture Location 2", ms.t_Mis_Global_text.text);
+    }
 }
