@@ -113,6 +113,8 @@ public class Local_Scripts : MonoBehaviour,IPointerClickHandler
         {
             GC.GetComponent<Group_Scripts>().Say_Control_Squade();
             MS.GetComponent<Main_Scripts>().Message_PosControl_MySquade(gameObject);
+            //цель миссии взята - следующая
+            if (gameObject == MS.GetComponent<Main_Scripts>().TargetLocal) { MS.GetComponent<Main_Scripts>().MissionLocalReload(); }
         }
         if (BaseGroup == string.Empty)
         {

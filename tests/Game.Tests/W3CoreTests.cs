@@ -316,4 +316,39 @@ public class W3CoreTests : Scene
         Assert.Equal((true, 2f, 5f), (squad.MySquade, squad.transform.position.x, squad.Mover.position.x));
         Assert.Equal("Target: capture Location 2", ms.t_Mis_Global_text.text);
     }
+
+    [Fact]
+    public void CampaignControllerGreetsKeepsTheLogDeclaresWarAndTimesTheBlowout()
+    {
+        WriteSave(new SaveClasses());
+        PlayerPrefs.SetInt("W3_TGFP", 1); PlayerPrefs.SetInt("W3_Skill", 2); PlayerPrefs.SetFloat("SM_VOL", 0.3f);
+        Game();
+        ms.BlowPrefab = Prefab(new GameObject("Blow"));
+        Frames.Run();
+        var hello = GameObject.Find("Hello(Clone)").GetComponent<HelloPanel_scripts>();
+        Assert.Equal(("WAR GROUPS 3 - Faction 1 / Sector 1", "Your base: Location 3"), (hello.t_Title.text, hello.t_Base.text));
+        Assert.Equal((2, 7, 0.3f), (ms.Skill, ms.MonsterLimit, ms.M_SX.volume));
+        Assert.False(PlayerPrefs.HasKey("W3_TGFP"));
+        hello.PressGO();
+        Assert.Equal("CloseHP", hello.GetComponent<Animator>().PlayedState);
+
+        free.Relative[1] = enemy.Relative[0] = 0;
+        enemy.RefreshColor();
+        Assert.Equal(Color.yellow, enemy.ColorToActor);
+        ms.Relative_To_Bad(free.gameObject, enemy.gameObject, -1000);
+        Assert.Equal((1, Color.yellow), (ms.MesCount, enemy.ColorToActor));
+        ms.Relative_To_Bad(free.gameObject, enemy.gameObject, -2000);
+        Assert.Equal((4, "War! Now at war with Faction 2", "Faction 2 \nThey declared war on us."), (ms.MesCount, PlayerPrefs.GetString("Wmes_2"), PlayerPrefs.GetString("Wmes_3")));
+        Assert.Equal((-3000, Color.red, "4"), (enemy.Relative[0], enemy.ColorToActor, ms.t_CountMesText.text));
+
+        ms.BlowTime = 1499.99f;
+        Frames.Run();
+        Assert.NotNull(GameObject.Find("Blow(Clone)"));
+        Assert.True(ms.BlowTime < 1);
+
+        foreach (var l in locals) l.ControlPref = "Free";
+        ms.MissionLocalReload();
+        Assert.Equal((1, "All locations are under our control."), (ms.ThisSectormy, ms.t_Mis_Global_text.text));
+        Assert.False(ms.MisChecker.activeSelf);
+    }
 }
