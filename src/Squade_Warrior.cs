@@ -517,7 +517,7 @@ public class Squade_Warrior : MonoBehaviour, IPointerClickHandler, IEventSystemH
 					}
 					if (EnemySquade.tag == "Tower") 
 					{
-						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Tower_Scripts> ().EnWarriors.Length)].transform.position;
+						Strela.GetComponent<BulletScripts> ().Target = Enemy_Warriors [Random.Range (0, EnemySquade.GetComponent<Tower_Scripts> ().MyWarriors.Length)].transform.position;
 						EnemySquade.GetComponent<Tower_Scripts> ().Health -= DamageWar;
 						EnemySquade.GetComponent<Tower_Scripts> ().CheckHP();
 						int sx = Random.Range(0, 2);

@@ -143,21 +143,19 @@ public class Tower_Scripts : MonoBehaviour, IPointerClickHandler, IPointerDownHa
 
                 }
 
-                if (AttackTarget.tag == "Monster")
+                else if (AttackTarget.tag == "Monster")
                 {
                     AttackTarget.GetComponent<MonsterNPC_Scripts>().Health -= DamageWarrior;
-
-                    if (AttackTarget.GetComponent<MonsterNPC_Scripts>().Health <= 0)
-                    {
-                        // FightStor clears AttackTarget, so the following lines reading it run on
-                        // an empty reference.
-                        FightStor();
-                    }
 
                     Bul.GetComponent<BulletScripts>().Target = EnWarriors[Random.Range(0,
                         AttackTarget.GetComponent<MonsterNPC_Scripts>().ActiveWarriors)].position;
                     //Monster Logic
-                    AttackTarget.GetComponent<MonsterNPC_Scripts>().Check_Health();
+                    // FightStor clears AttackTarget, so it runs after the pack's last read.
+                    if (AttackTarget.GetComponent<MonsterNPC_Scripts>().Health <= 0)
+                    {
+                        AttackTarget.GetComponent<MonsterNPC_Scripts>().Check_Health();
+                        FightStor();
+                    }
 
                 }
                 // Sound plays on about half of the shots; other towers use a random battle clip
@@ -312,7 +310,7 @@ public class Tower_Scripts : MonoBehaviour, IPointerClickHandler, IPointerDownHa
     {
 
         // Only the current target leaving the range stops the fight.
-        if (Coll.tag == "Warrior" && AttackTarget && Coll.gameObject == AttackTarget.gameObject)
+        if (Coll.tag == "Warrior" && AttackTarget && Coll.gameObject.GetComponent<WarriorScripts>().Core == AttackTarget)
         {
             FightStor();
 

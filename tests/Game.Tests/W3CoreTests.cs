@@ -205,14 +205,19 @@ public class W3CoreTests : Scene
 
     void Game()
     {
+        UnityEngine.Random.InitState(3);
         PlayerPrefs.SetString("W3_Map", "Map_0");
         PlayerPrefs.SetString("W3_Group", "Free");
         Make<AudioSource>("F_SX");
-        foreach (var n in new[] { "C_MAP", "C_NPC", "C_CNS" }) new GameObject(n);
+        PlayerPrefs.SetInt("W3_TGFP", 1);
+        foreach (var n in new[] { "C_MAP", "C_NPC", "C_CNS", "C_NPM" }) new GameObject(n);
+        Make<AudioSource>("R_SX");
+        Make<Camera>("Camera").tag = "MainCamera";
         ms = Fill(Make<Main_Scripts>("MS"));
         ms.AmbientSound = Clips(); ms.WarfareClipArray = Clips(15);
         ms.MoveLiner = Make<LineRenderer>("Liner");
-        ms.SquadeInformer = Make<SquadeInformerPanelScripts>("Informer").gameObject;
+        ms.MoveLiner.positionCount = 2; ms.MoveLiner.materials = new[] { new Material() };
+        ms.SquadeInformer = Fill(Make<SquadeInformerPanelScripts>("Informer")).gameObject;
         ms.MisChecker = new GameObject("MisChecker");
         ms.Prefab_Bot_Message = ms.Prefab_Top_Message = ms.Prefab_Panl_Message = Prefab(MessagePrefab().gameObject);
         ms.PositionMessageBottom = new GameObject("Bottom");
@@ -232,6 +237,19 @@ public class W3CoreTests : Scene
         var armour = Make<ArmoreScripts>("Armour");
         armour.HealthAdd = 50; armour.RadResist = 1;
         items.WeaponArray = new[] { weapon.gameObject }; items.ArmoreArray = new[] { armour.gameObject };
+        items.MedicArray = new[] { Make<MedicalEquip_Scripts>("Medkit").gameObject };
+        items.QuestArray = new[] { Make<ItemQuest_Scripts>("Quest").gameObject };
+        ms.Item_All = items.gameObject;
+        var dead = Make<DeathSquade_Scripts>("Dead");
+        dead.gameObject.AddComponent<Secret_Map_Scr>().ArraySecretItem = new GameObject[10];
+        dead.MyBoy = Enumerable.Range(0, 3).Select(i => Child(dead.gameObject, "Boy")).ToArray();
+        ms.Prefab_DeathSquade = Prefab(dead.gameObject);
+        var tower = Make<Tower_Scripts>("Tower");
+        tower.tag = "Tower";
+        tower.MyWarriors = new[] { Child(tower.gameObject, "Gun").transform };
+        tower.EnWarriors = new Transform[3];
+        tower.RangeMyimage = Child(tower.gameObject, "Range");
+        ms.Prefab_Tower = Prefab(tower.gameObject);
         free = Faction("Free", 0); enemy = Faction("Enemy", 1);
 
         var map = new GameObject("Map_0") { tag = "GlobalMap" };
@@ -350,5 +368,93 @@ public class W3CoreTests : Scene
         ms.MissionLocalReload();
         Assert.Equal((1, "All locations are under our control."), (ms.ThisSectormy, ms.t_Mis_Global_text.text));
         Assert.False(ms.MisChecker.activeSelf);
+    }
+
+    // A monster pack as its lair spawns it: the pack script on "Core", its members moving to "Mover".
+    GameObject PackPrefab()
+    {
+        var root = new GameObject("Pack");
+        var core = Child(root, "Core", "Monster");
+        var pack = core.AddComponent<MonsterNPC_Scripts>();
+        pack.MainObject = root; pack.MyMoverAll = Child(root, "Mover").transform;
+        pack.Warriors = new[] { Child(root, "Warrior_0") };
+        var member = pack.Warriors[0].AddComponent<MonsterWarrior_Scripts>();
+        member.Core = core; member.MyMover = pack.MyMoverAll; member.Movespeed = 1;
+        pack.ActiveWarriors = 1; pack.Health = pack.OldHealth = 60; pack.Damage = 5; pack.AttackSpeedConst = 1;
+        pack.MyAttackPrefab = Prefab(Make<BulletScripts>("Bite").gameObject);
+        pack.Array_sound_Attack = pack.Array_sound_Death = Clips();
+        return Prefab(root);
+    }
+
+    static void Touch(Component at, string message, Squade_Warrior squad)
+    {
+        Frames.Send(at.gameObject, message, squad.Warriors[0].GetComponent<CircleCollider2D>());
+    }
+
+    [Fact]
+    public void SquadMovesByDragAndFightsASquadATowerAndAPack()
+    {
+        WriteSave(new SaveClasses());
+        Game();
+        Frames.Run();
+        var mine = Squad(free, new Vector3(0, 0, 0));
+        var foe = Squad(enemy, new Vector3(1, 0, 0));
+        mine.DamageWar = 60;
+
+        mine.OnPointerDown(null);
+        Assert.Same(mine.gameObject, ms.SquadeInformer.GetComponent<SquadeInformerPanelScripts>().SquadeInformer);
+        mine.OnBeginDrag(null);
+        Input.mousePosition = new Vector3(0, 2, 0);
+        mine.OnDrag(null);
+        mine.OnEndDrag(null);
+        mine.OnPointerUp(null);
+        Assert.False(ms.SquadeInformer.activeSelf);
+        Assert.True(mine.MoveSquade);
+        Frames.Run(50);
+        Assert.Equal(1f, mine.Warriors[0].transform.position.y, 1);
+        Assert.Equal(0f, foe.Warriors[0].transform.position.y, 1);
+
+        Touch(mine, "OnTriggerEnter2D", foe);
+        Touch(foe, "OnTriggerEnter2D", mine);
+        Assert.True(mine.Fight && foe.Fight && !mine.MoveSquade);
+        Frames.Run(60);
+        Assert.NotNull(GameObject.Find("Bullet(Clone)"));
+        Frames.Run(100);
+        Assert.False(foe);
+        Assert.Equal((1, false, 1), (free.Kill, mine.Fight, mine.Hunger));
+
+        ms.Create_Tower(new Vector2(3, 0), "Enemy", 100, 0);
+        var tower = GameObject.FindWithTag("Tower").GetComponent<Tower_Scripts>();
+        Assert.Equal(1, ms.TowerOnMap);
+        Touch(tower, "OnTriggerEnter2D", mine);
+        Assert.Same(tower.gameObject, mine.EnemySquade);
+        Frames.Run(150);
+        Assert.Equal((false, 0), (tower == null ? false : true, ms.TowerOnMap));
+        Assert.True(mine.Health < mine.OldHealth);
+
+        ms.Create_Tower(new Vector2(3, 0), "Free", 2000, 0);
+        tower = GameObject.FindWithTag("Tower").GetComponent<Tower_Scripts>();
+        var weak = Squad(enemy, new Vector3(3, 1, 0));
+        weak.Health = 5;
+        Touch(tower, "OnTriggerEnter2D", weak);
+        Frames.Run(60);
+        Assert.False(weak);
+        Assert.False(tower.Fight);
+        var runner = Squad(enemy, new Vector3(3, 1, 0));
+        Touch(tower, "OnTriggerEnter2D", runner);
+        Touch(tower, "OnTriggerExit2D", runner);
+        Assert.False(tower.Fight);
+        UnityEngine.Object.Destroy(tower.gameObject);
+        Frames.Run(60);
+
+        var pack = UnityEngine.Object.Instantiate(PackPrefab()).transform.Find("Core").GetComponent<MonsterNPC_Scripts>();
+        ms.MonsterInLocal = 1;
+        Frames.Run();
+        Touch(pack, "OnTriggerEnter2D", mine);
+        Frames.Run(80);
+        Assert.Same(pack.gameObject, mine.EnemySquade);
+        Frames.Run(100);
+        Assert.False(pack);
+        Assert.Equal((1, 0), (free.KillMonster, ms.MonsterInLocal));
     }
 }
