@@ -255,7 +255,7 @@ public class W3CoreTests : Scene
         var map = new GameObject("Map_0") { tag = "GlobalMap" };
         var mis = map.AddComponent<MapMisPfb_scripts>();
         var spots = Enumerable.Range(0, 3).Select(i => Child(map, "Local_" + i, "Local")).ToArray();
-        foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
+        foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<CircleCollider2D>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
         spots[1].GetComponent<Local_Scripts>().ControlPref = "Enemy";
         spots[2].GetComponent<Local_Scripts>().ControlPref = spots[2].GetComponent<Local_Scripts>().BaseGroup = "Free";
         mis.Local_Troops = new[] { spots[0] }; mis.Local_Control = new[] { spots[1] }; mis.Local_Base = new[] { spots[2] };
@@ -456,5 +456,37 @@ public class W3CoreTests : Scene
         Frames.Run(100);
         Assert.False(pack);
         Assert.Equal((1, 0), (free.KillMonster, ms.MonsterInLocal));
+    }
+
+    [Fact]
+    public void SquadsCaptureALocationAndACaptureStopsWhenItsSquadDies()
+    {
+        WriteSave(new SaveClasses());
+        Game();
+        Frames.Run();
+        var mine = Squad(free, locals[0].transform.position);
+        Frames.Send(mine.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
+        Assert.Same(mine.gameObject, locals[0].collSquadeMy);
+        ms.Check_Zahvat(locals[0].gameObject, mine.gameObject);
+        var bar = locals[0].transform.Find("ZP");
+        Assert.Equal((true, Color.green), (locals[0].Zahvat, bar.GetComponent<Image>().color));
+        Frames.Run(19, 1f);
+        Assert.Equal("", locals[0].ControlPref);
+        Frames.Run(2, 1f);
+        Assert.Equal(("Free", "Faction 1", Color.green, false), (locals[0].ControlPref, locals[0].ControlName, locals[0].GetComponent<Image>().color, locals[0].Zahvat));
+        Assert.Null(locals[0].transform.Find("ZP"));
+        Assert.Equal((1, 1, 2500), (free.Local, ms.MisComplete, free.Money - SaveClasses.current.GroupsArray[0].Money));
+        Assert.Equal("Target: capture Location 2", ms.t_Mis_Global_text.text);
+
+        var foe = Squad(enemy, locals[0].transform.position);
+        Frames.Run();
+        Frames.Send(foe.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
+        Assert.Equal((true, "Enemy"), (locals[0].Zahvat, locals[0].PrefNameGroupZahvatchik));
+        Assert.Equal(Color.red, locals[0].transform.Find("ZP").GetComponent<Image>().color);
+        Frames.Run(5, 1f);
+        foe.Health = 0;
+        Frames.Run(2);
+        Assert.Equal((false, "Free"), (locals[0].Zahvat, locals[0].ControlPref));
+        Assert.Null(locals[0].transform.Find("ZP"));
     }
 }
