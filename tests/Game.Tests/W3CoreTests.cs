@@ -258,6 +258,11 @@ public class W3CoreTests : Scene
         foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<CircleCollider2D>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
         spots[1].GetComponent<Local_Scripts>().ControlPref = "Enemy";
         spots[2].GetComponent<Local_Scripts>().ControlPref = spots[2].GetComponent<Local_Scripts>().BaseGroup = "Free";
+        Child(map, "Anomaly", "Anomal").AddComponent<Anomalies_Scripts>().RadiationAdded = 5;
+        var lair = Child(map, "Lair", "Logovo");
+        lair.AddComponent<Image>(); lair.AddComponent<CircleCollider2D>();
+        var logovo = lair.AddComponent<Monster_Local_Scripts>();
+        logovo.MosterPrefabArray = new[] { PackPrefab() }; logovo.HealthLogovo = 100;
         mis.Local_Troops = new[] { spots[0] }; mis.Local_Control = new[] { spots[1] }; mis.Local_Base = new[] { spots[2] };
 
         slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
@@ -488,5 +493,47 @@ public class W3CoreTests : Scene
         Frames.Run(2);
         Assert.Equal((false, "Free"), (locals[0].Zahvat, locals[0].ControlPref));
         Assert.Null(locals[0].transform.Find("ZP"));
+    }
+
+    [Fact]
+    public void FactionSpawnsItsLeaderSquadsAndDefenceAndSpeaksThroughItsVoices()
+    {
+        WriteSave(new SaveClasses());
+        Game();
+        Frames.Run();
+        ms.ClassSquadeCreater = Enumerable.Range(0, 4).Select(i =>
+        {
+            var card = Build<SquadeUnitInfoScripts>("Card_" + i);
+            card.Squade_Prefab = squadPrefab; card.TimeToCreateSquade = 2; card.IndexSquade = i;
+            card.HP = 100; card.ActiveWarrior = 3; card.MasterIndex = 999;
+            return card.gameObject;
+        }).ToArray();
+        ms.Actor_creater_Prefab = ms.ClassSquadeCreater[0];
+        enemy.SquadeDefPrefab = squadPrefab;
+        enemy.Base_Local = locals[1].gameObject;
+        enemy.Restart();
+        var leader = GameObject.Find("Suqade_Enemy_Leader 2-1").transform.Find("Core").GetComponent<Squade_Warrior>();
+        Assert.Equal((1, 1, 0), (leader.ActivWarrior, enemy.MasterArray[0], leader.MasterInt));
+        Assert.Equal((true, 1), (enemy.Active, enemy.MyIndexCreaters));
+
+        Frames.Run(3, 1f);
+        var scouts = GameObject.Find("Suqade_Enemy_Scouts").transform.Find("Core").GetComponent<Squade_Warrior>();
+        Assert.True(scouts.MoveSquade && locals.Any(l => l.transform.position == scouts.Mover.position));
+        Assert.Equal((3, 1), (enemy.SquadeOnMapNowArray[0], ms.MonsterInLocal));
+        var guard = GameObject.Find("Def_Suqade_Enemy_Veterans").transform.Find("Core").GetComponent<Squade_Warrior>();
+        Assert.Equal((1, 1), (guard.SquadeDefence, enemy.SquadeonDefenceVal));
+        Assert.Equal((ms.ClassSquadeCreater[1], 2), (enemy.NowSquade, enemy.MyIndexCreaters));
+
+        enemy.Say_Move_Squade();
+        Assert.True(ms.SayAny);
+        Frames.Run(6, 1f);
+        Assert.False(ms.SayAny);
+        var monsters = Make<Monster_Replicator>("Monster_Voice");
+        monsters.Dog_Clips = monsters.Pdog_Clips = monsters.Boar_Clips = monsters.Snork_Clips = monsters.Burer_Clips = monsters.Bloodsucker_Clips = monsters.Controoler_Clips = Clips(20);
+        Frames.Run();
+        monsters.Say_Attack_Monster(6);
+        Assert.False(ms.SayAny);
+        monsters.Say_Move_Monster(0);
+        Assert.True(ms.SayAny);
     }
 }
