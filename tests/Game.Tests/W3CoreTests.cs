@@ -221,6 +221,7 @@ public class W3CoreTests : Scene
         ms.MisChecker = new GameObject("MisChecker");
         ms.Prefab_Bot_Message = ms.Prefab_Top_Message = ms.Prefab_Panl_Message = Prefab(MessagePrefab().gameObject);
         ms.PositionMessageBottom = new GameObject("Bottom");
+        ms.Prefab_localControl = Prefab(new GameObject("Control"));
         var hello = Fill(Make<HelloPanel_scripts>("Hello"));
         hello.gameObject.AddComponent<Animator>();
         ms.PrefabHello = Prefab(hello.gameObject);
@@ -255,11 +256,13 @@ public class W3CoreTests : Scene
         var map = new GameObject("Map_0") { tag = "GlobalMap" };
         var mis = map.AddComponent<MapMisPfb_scripts>();
         var spots = Enumerable.Range(0, 3).Select(i => Child(map, "Local_" + i, "Local")).ToArray();
+        for (int i = 0; i < 3; i++) spots[i].transform.position = new Vector3(2 * i, 2, 0);
         foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<CircleCollider2D>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
         spots[1].GetComponent<Local_Scripts>().ControlPref = "Enemy";
         spots[2].GetComponent<Local_Scripts>().ControlPref = spots[2].GetComponent<Local_Scripts>().BaseGroup = "Free";
         Child(map, "Anomaly", "Anomal").AddComponent<Anomalies_Scripts>().RadiationAdded = 5;
         var lair = Child(map, "Lair", "Logovo");
+        lair.transform.position = new Vector3(0, -2, 0);
         lair.AddComponent<Image>(); lair.AddComponent<CircleCollider2D>();
         var logovo = lair.AddComponent<Monster_Local_Scripts>();
         logovo.MosterPrefabArray = new[] { PackPrefab() }; logovo.HealthLogovo = 100;
@@ -535,5 +538,77 @@ public class W3CoreTests : Scene
         Assert.False(ms.SayAny);
         monsters.Say_Move_Monster(0);
         Assert.True(ms.SayAny);
+    }
+
+    [Fact]
+    public void LairSpawnsPacksByDifficultyAndASquadDestroysIt()
+    {
+        WriteSave(new SaveClasses());
+        PlayerPrefs.SetInt("W3_Skill", 2);
+        Game();
+        Frames.Run();
+        var lair = GameObject.FindWithTag("Logovo").GetComponent<Monster_Local_Scripts>();
+        var packs = GameObject.Find("C_NPM").transform.Cast<Transform>().Select(t => t.Find("Core").GetComponent<MonsterNPC_Scripts>()).ToArray();
+        Assert.Equal((2, 2), (packs.Length, ms.MonsterInLocal));
+        Assert.Equal((260, 320, 21, true), (packs[0].Health, packs[0].OldHealth, packs[0].Damage, packs[0].Move));
+        var member = packs[0].Warriors[0].transform;
+        float before = Vector3.Distance(member.position, packs[0].MyMoverAll.position);
+        Frames.Run(10);
+        Assert.True(Vector3.Distance(member.position, packs[0].MyMoverAll.position) < before);
+
+        var mine = Squad(free, lair.transform.position);
+        mine.DamageWar = 60;
+        Frames.Run();
+        Frames.Send(mine.gameObject, "OnTriggerEnter2D", lair.GetComponent<CircleCollider2D>());
+        Assert.True(mine.Fight);
+        Frames.Run(120);
+        Assert.Equal((0, false, false), (lair.Live, lair.GetComponent<Image>().enabled, mine.Fight));
+        Assert.NotNull(GameObject.Find("Control(Clone)"));
+        Assert.Equal("The monster lair is destroyed.", ms.Prefab_Bot_Message.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        lair.MonsterCreate();
+        Assert.Equal(2, ms.MonsterInLocal);
+        lair.LogovoOn();
+        Assert.Equal((1, 1000, true), (lair.Live, lair.HealthLogovo, lair.GetComponent<CircleCollider2D>().enabled));
+    }
+
+    [Fact]
+    public void MapCameraDragsZoomsFollowsAndTakesItsLimitsFromTheBorders()
+    {
+        var cam = Make<CameraScroller>("Camera");
+        cam.tag = "MainCamera";
+        cam.gameObject.AddComponent<Camera>();
+        cam.MinX = cam.MinY = -3; cam.MaxX = cam.MaxY = 3; cam.Speedfollow = 5; cam.orthoZoomSpeed = 0.01f;
+        Input.Axes["Mouse X"] = 10; Input.Axes["Mouse Y"] = 1;
+        cam.Drag();
+        Input.Axes.Clear();
+        Assert.Equal((3f, 1f), (cam.PositionFollow.x, cam.PositionFollow.y));
+        Frames.Run(100);
+        Assert.Equal((3f, -10f), (cam.transform.position.x, cam.transform.position.z), new Tolerance());
+
+        var border = Make<BorderCsreen_Scripts>("Edge");
+        border.BorderCode = 1;
+        cam.transform.position = new Vector3(2, 0, -10);
+        Frames.Send(border.gameObject, "OnBecameVisible");
+        Assert.Equal((2f, 2f), (cam.MaxX, cam.PositionFollow.x));
+        Frames.Send(border.gameObject, "OnBecameInvisible");
+        Assert.Equal(3f, cam.MaxX);
+
+        Input.Touches.Add(new Touch { position = new Vector2(0, 0) });
+        Input.Touches.Add(new Touch { position = new Vector2(10, 0), deltaPosition = new Vector2(5, 0) });
+        Frames.Run();
+        Input.Touches.Clear();
+        Assert.Equal(2.7f, cam.GetComponent<Camera>().orthographicSize);
+
+        cam.ObjectLook = new GameObject("Squad").transform;
+        cam.ObjectLook.position = new Vector3(10, -1, 0);
+        cam.Follow = true;
+        Frames.Run(100);
+        Assert.Equal((3f, -1f), (cam.transform.position.x, cam.transform.position.y), new Tolerance());
+    }
+
+    class Tolerance : IEqualityComparer<(float, float)>
+    {
+        public bool Equals((float, float) a, (float, float) b) { return Math.Abs(a.Item1 - b.Item1) < 0.01 && Math.Abs(a.Item2 - b.Item2) < 0.01; }
+        public int GetHashCode((float, float) a) { return 0; }
     }
 }
