@@ -496,6 +496,12 @@ public class W3CoreTests : Scene
         Frames.Run(2);
         Assert.Equal((false, "Free"), (locals[0].Zahvat, locals[0].ControlPref));
         Assert.Null(locals[0].transform.Find("ZP"));
+
+        free.Relative[1] = enemy.Relative[0] = 0;
+        var guest = Squad(enemy, locals[0].transform.position);
+        Frames.Run();
+        Frames.Send(guest.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
+        Assert.False(locals[0].Zahvat);
     }
 
     [Fact]
