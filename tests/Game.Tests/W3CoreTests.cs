@@ -617,4 +617,20 @@ public class W3CoreTests : Scene
         public bool Equals((float, float) a, (float, float) b) { return Math.Abs(a.Item1 - b.Item1) < 0.01 && Math.Abs(a.Item2 - b.Item2) < 0.01; }
         public int GetHashCode((float, float) a) { return 0; }
     }
+
+    [Fact]
+    public void DiplomacyOffersHelpForTheFactionsOwnLocationsAndAttackOnTheOthers()
+    {
+        WriteSave(new SaveClasses());
+        Game();
+        var panel = Fill(Make<FriendPanel_Scripts>("Friends"));
+        panel.ArrayAllPerc = Enumerable.Range(0, 20).Select(i => Make<Perc_Scripts>("Perc_" + i).gameObject).ToArray();
+        panel.Ddown = Make<Dropdown>("Drop");
+        panel.Panel_Info = new GameObject("Info");
+        Frames.Run();
+        panel.HelpToPos_Open();
+        Assert.Equal(new[] { "", "Location 3" }, panel.Ddown.options.Select(o => o.text));
+        panel.Attack_ToPos_Open();
+        Assert.Equal(new[] { "", "Location 1", "Location 2" }, panel.Ddown.options.Select(o => o.text).OrderBy(t => t));
+    }
 }
