@@ -260,7 +260,9 @@ public class W3CoreTests : Scene
         foreach (var l in spots) { l.AddComponent<Image>(); l.AddComponent<CircleCollider2D>(); l.AddComponent<Local_Scripts>().IndexLocal = l.name.Substring(6); }
         spots[1].GetComponent<Local_Scripts>().ControlPref = "Enemy";
         spots[2].GetComponent<Local_Scripts>().ControlPref = spots[2].GetComponent<Local_Scripts>().BaseGroup = "Free";
-        Child(map, "Anomaly", "Anomal").AddComponent<Anomalies_Scripts>().RadiationAdded = 5;
+        var anomaly = Child(map, "Anomaly", "Anomal");
+        anomaly.AddComponent<CircleCollider2D>();
+        anomaly.AddComponent<Anomalies_Scripts>().RadiationAdded = 5;
         var lair = Child(map, "Lair", "Logovo");
         lair.transform.position = new Vector3(0, -2, 0);
         lair.AddComponent<Image>(); lair.AddComponent<CircleCollider2D>();
@@ -309,6 +311,7 @@ public class W3CoreTests : Scene
 
         free.Money = 777;
         locals[0].ControlPref = "Free";
+        GameObject.FindWithTag("Anomal").GetComponent<Anomalies_Scripts>().ArtHave = 2;
         Squad(free, new Vector3(2, 3, 0)).Mover.position = new Vector3(5, 5, 0);
         var pause = Fill(Make<PauseMenuPfb_Scripts>("Pause"));
         pause.gameObject.AddComponent<Animator>();
@@ -337,7 +340,7 @@ public class W3CoreTests : Scene
 
         Frames.Reset();
         Game();
-        Assert.Equal((777, "Free"), (free.Money, locals[0].ControlPref));
+        Assert.Equal((777, "Free", 2), (free.Money, locals[0].ControlPref, GameObject.FindWithTag("Anomal").GetComponent<Anomalies_Scripts>().ArtHave));
         var squad = GameObject.FindWithTag("Squade").GetComponent<Squade_Warrior>();
         Assert.Equal((true, 2f, 5f), (squad.MySquade, squad.transform.position.x, squad.Mover.position.x));
         Assert.Equal("Target: capture Location 2", ms.t_Mis_Global_text.text);
@@ -421,6 +424,8 @@ public class W3CoreTests : Scene
         Frames.Run(50);
         Assert.Equal(1f, mine.Warriors[0].transform.position.y, 1);
         Assert.Equal(0f, foe.Warriors[0].transform.position.y, 1);
+        Frames.Send(mine.Warriors[0], "OnTriggerEnter2D", GameObject.FindWithTag("Anomal").GetComponent<CircleCollider2D>());
+        Assert.Equal(2, mine.Radiation);
 
         Touch(mine, "OnTriggerEnter2D", foe);
         Touch(foe, "OnTriggerEnter2D", mine);
