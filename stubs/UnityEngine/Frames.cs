@@ -51,8 +51,16 @@ namespace UnityEngine
         // Empties the scene, PlayerPrefs, the scene asked for and Time, as a fresh start of the game.
         public static void Reset()
         {
-            foreach (var g in GameObject.all.ToList()) g.DestroyTree();
+            foreach (var g in GameObject.all)
+            {
+                g.destroyed = true;
+                foreach (var c in g.components) c.destroyed = true;
+            }
+            GameObject.all.Clear();
             pending.Clear();
+            Input.Touches.Clear();
+            Input.Axes.Clear();
+            Input.mousePosition = default(Vector3);
             PlayerPrefs.DeleteAll();
             SceneManagement.SceneManager.requested = null;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;

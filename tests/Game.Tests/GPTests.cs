@@ -10,7 +10,7 @@ using Xunit;
 
 // The GP campaign's map scene: MS (Main_Scripts with the mission script), the player's group "Долг" and the group
 // "Свобода", a capture point, the unit shop and the squad prefab, built as the scene and its prefabs would hold them.
-public class GPTests : Scene, IDisposable
+public class GPTests : Scene
 {
     GameObject Prefabs;
     Main_Scripts MS;
@@ -19,9 +19,6 @@ public class GPTests : Scene, IDisposable
     GameObject SquadPfb, Armour;
 
     public GPTests() { Prefabs = new GameObject("Prefabs"); Prefabs.SetActive(false); }
-
-    // Squads go first, while the groups that their OnDestroy reports to are still there.
-    public void Dispose() { foreach (var s in GameObject.FindGameObjectsWithTag("Squade")) UnityEngine.Object.Destroy(s); }
 
     static Component Add(GameObject g, Type t) { return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(g, null); }
 
@@ -81,7 +78,6 @@ public class GPTests : Scene, IDisposable
 
         Armour = Fill(Prefab("Armour", "Untagged", typeof(GP_TraderArmoreItem_Scripts)).GetComponent<GP_TraderArmoreItem_Scripts>()).gameObject;
         SquadPfb = Prefab("Squade", "Squade", typeof(Image), typeof(CircleCollider2D), typeof(LineRenderer), typeof(AudioSource), typeof(Animator));
-        SquadPfb.GetComponent<LineRenderer>().positionCount = 2;
         var sq = Fill(SquadPfb.AddComponent<GP_Squade_Scripts>());
         sq.Art1 = sq.Art2 = sq.Art3 = 999;
         sq.MoveSpeed = 1;
@@ -384,7 +380,6 @@ public class GPTests : Scene, IDisposable
         Me.Money = 1234;
         squad.transform.position = new Vector3(2, 3, 0);
         save.Save_Game();
-        Dispose();
         Frames.Reset();
         Prefabs = new GameObject("Prefabs");
         Prefabs.SetActive(false);

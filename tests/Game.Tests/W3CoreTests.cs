@@ -216,7 +216,7 @@ public class W3CoreTests : Scene
         ms = Fill(Make<Main_Scripts>("MS"));
         ms.AmbientSound = Clips(); ms.WarfareClipArray = Clips(15);
         ms.MoveLiner = Make<LineRenderer>("Liner");
-        ms.MoveLiner.positionCount = 2; ms.MoveLiner.materials = new[] { new Material() };
+        ms.MoveLiner.materials = new[] { new Material() };
         ms.SquadeInformer = Fill(Make<SquadeInformerPanelScripts>("Informer")).gameObject;
         ms.MisChecker = new GameObject("MisChecker");
         ms.Prefab_Bot_Message = ms.Prefab_Top_Message = ms.Prefab_Panl_Message = Prefab(MessagePrefab().gameObject);
