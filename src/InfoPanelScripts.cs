@@ -33,7 +33,7 @@ public class InfoPanelScripts : MonoBehaviour
 	
 	public void SendMeMyBase()
 	{
-		AllPanel.GetComponent<AllPanelScripts>().Press_Close_Panel();
+		AllPanel.GetComponent<WarPanel_Scripts>().Press_Close();
 		Camera.main.GetComponent<CameraScroller>().ObjectLook = MGC.GetComponent<Group_Scripts>().Base_Local.transform;
 		Camera.main.GetComponent<CameraScroller>().Follow = true;
 	}

@@ -146,7 +146,7 @@ public class LeftPanelScripts : MonoBehaviour
             // Repair always restores full health, at a flat cost of 550 no matter how much was
             // lost.
             Structure_informer.GetComponent<Tower_Scripts>().Health = Structure_informer.GetComponent<Tower_Scripts>().HealthOld;
-            MGC.GetComponent<GroupScr_Class>().Money -= 550;
+            MGC.GetComponent<Group_Scripts>().Money -= 550;
         }
     }
     //Разрушить структуру

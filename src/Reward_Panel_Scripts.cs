@@ -208,6 +208,7 @@ public class Reward_Panel_Scripts : MonoBehaviour {
         this.rewardBasedVideo.OnAdFailedToLoad += this.HandleRewardBasedVideoFailedToLoad;
 
         this.rewardBasedVideo.OnAdOpening += this.HandleRewardBasedVideoOpened;
+        this.rewardBasedVideo.OnAdRewarded += this.HandleRewardBasedVideoRewarded;
     }
 
     // Use this for initialization

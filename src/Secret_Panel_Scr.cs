@@ -52,7 +52,7 @@ public class Secret_Panel_Scr : MonoBehaviour {
 			int Ind = 0;
 			for (int p = 0;p<SecretInformer.GetComponent<Secret_Map_Scr>().ArraySecretItem.Length;p++)
 			{
-				if (SecretInformer.GetComponent<Secret_Map_Scr>().ArraySecretItem[p] != null & Ind <= SecretInformer.GetComponent<Secret_Map_Scr>().ArraySecretItem.Length)
+				if (SecretInformer.GetComponent<Secret_Map_Scr>().ArraySecretItem[p] != null & Ind < AR_Secret_cont.Length)
 				{
 					AR_Secret_cont[Ind].GetComponent<Secret_Item_Scr>().Go_My_Item = SecretInformer.GetComponent<Secret_Map_Scr>().ArraySecretItem[p].gameObject;
 					AR_Secret_cont[Ind].GetComponent<UnityEngine.UI.Image>().enabled = true;
@@ -99,7 +99,7 @@ public class Secret_Panel_Scr : MonoBehaviour {
 			int Ind = 0;
 			for (int p = 0;p<SquadeInformer.GetComponent<Squade_Warrior>().InventArray.Length;p++)
 			{
-				if (SquadeInformer.GetComponent<Squade_Warrior>().InventArray[p] != null & Ind <= SquadeInformer.GetComponent<Squade_Warrior>().InventArray.Length)
+				if (SquadeInformer.GetComponent<Squade_Warrior>().InventArray[p] != null & Ind < AR_Player_cont.Length)
 				{
 					AR_Player_cont[Ind].GetComponent<Secret_Item_Scr>().Go_My_Item = SquadeInformer.GetComponent<Squade_Warrior>().InventArray[p].gameObject;
 					AR_Player_cont[Ind].GetComponent<UnityEngine.UI.Image>().enabled = true;
