@@ -28,14 +28,15 @@ public class W3PanelTests : Scene
         loader.SetActive(true);
 
         items = new GameObject("Items") { tag = "Items" }.AddComponent<ItemsScripts>();
-        items.WeaponArray = new[] { Item<WeaponScripts>("Weapon", 100), Item<WeaponScripts>("Weapon", 300) };
+        // Six weapons: a tower carries weapon 5.
+        items.WeaponArray = Enumerable.Range(0, 6).Select(i => Item<WeaponScripts>("Weapon", 100 + 200 * i)).ToArray();
         items.ArmoreArray = new[] { Item<ArmoreScripts>("Armore", 200), Item<ArmoreScripts>("Armore", 400) };
         items.MedicArray = new[] { Item<MedicalEquip_Scripts>("Medic", 50, "6_RKIT") };
         items.DetectorIcon = new[] { Item<DetectorItemScr>("Detector", 500) };
         items.ArtifactArray = new[] { Item<Artifact_Scripts>("Art", 1000), Item<Artifact_Scripts>("Art", 9000) };
         items.ArtifactArray[1].GetComponent<Artifact_Scripts>().Index = 1;
         items.QuestArray = new[] { Item<ItemQuest_Scripts>("Quest", 10) };
-        items.WeaponArray[1].GetComponent<WeaponScripts>().Wepaon_Index = 1;
+        for (int i = 0; i < 6; i++) items.WeaponArray[i].GetComponent<WeaponScripts>().Wepaon_Index = i;
         items.ArmoreArray[1].GetComponent<ArmoreScripts>().Index_Armore = 1;
         items.ArmoreArray[0].GetComponent<ArmoreScripts>().HealthAdd = 200;
 
@@ -125,6 +126,7 @@ public class W3PanelTests : Scene
         sq.Mover.SetParent(core.transform);
         warrior.GetComponent<WarriorScripts>().MyMover = sq.Mover;
         sq.Warriors = new[] { warrior };
+        sq.Enemy_Warriors = new GameObject[1];
         sq.InventArray = new GameObject[6];
         sq.Artarray = new[] { 999, 999, 999, 999 };
         sq.Group_Pref = pref;
@@ -206,5 +208,102 @@ public class W3PanelTests : Scene
         Assert.True(squad.MySquade);
         Assert.Equal(1, mgc.SquadeOnMapNowArray[1]);
         Assert.Null(creator.NowSquade);
+    }
+
+    // ---- 13. side panel ----
+
+    LeftPanelScripts LeftPanel()
+    {
+        var lp = Build<LeftPanelScripts>("LeftPanel", typeof(Animator));
+        Wire(lp, "Squade_Panel", "Local_Panel", "NoMySquadePanel", "mylocalpan", "neutrallocal", "enemylocal", "frendlocal",
+            "monsterlocal", "Panel_Structure", "FrendBase_MsPanel", "PanelTechesButton");
+        lp.RKIT_PFB = items.MedicArray[0];
+        lp.RKIT_PFB.GetComponent<MedicalEquip_Scripts>().HealthAdd = 20;
+        lp.BKIT_PFB = Item<MedicalEquip_Scripts>("Medic", 50, "2_BKIT");
+        lp.YKIT_PFB = Item<MedicalEquip_Scripts>("Medic", 50, "8_YKIT");
+        lp.gameObject.SetActive(true);
+        Frames.Run();
+        return lp;
+    }
+
+    [Fact]
+    public void SidePanelHealsWithKitsSendsTheSquadHomeAndBuildsAnOutpost()
+    {
+        var lp = LeftPanel();
+        var sq = Squad(null);
+        sq.Health = 50;
+        sq.InventArray[0] = sq.InventArray[3] = items.MedicArray[0];
+        lp.Squade_Informer = sq.gameObject;
+        lp.Show_Info_Squade();
+        Assert.Equal("2", lp.t_RKIT.text);
+        Assert.True(lp.PanelTechesButton.activeSelf);
+
+        lp.Press_Automed();
+        Frames.Run(3);
+        Assert.Equal(1, sq.AutoMed);
+        Assert.Equal(90, sq.Health);
+        Assert.Equal("0", lp.t_RKIT.text);
+        Assert.All(sq.InventArray, Assert.Null);
+
+        mgc.Base_Local = new GameObject("Base");
+        mgc.Base_Local.transform.position = new Vector3(3, 4, 0);
+        lp.Pres_BackToBasE();
+        Assert.Equal(new Vector3(3, 4, 0), sq.Mover.position);
+
+        ms.Prefab_Creater = Prefab("Creater", typeof(Structure_createor_Scripts));
+        ms.Prefab_Tower = Prefab("Tower", typeof(Tower_Scripts));
+        lp.PressMakeTower();
+        Assert.Equal(6500, mgc.Money);
+        Assert.False(sq.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("Close_Left", lp.GetComponent<Animator>().PlayedState);
+        var site = GameObject.Find("C_CNS").transform.GetChild(0).GetComponent<Structure_createor_Scripts>();
+        Frames.Run();
+        site.Construction_Complete();
+        var tower = GameObject.Find("C_CNS").transform.GetChild(1).GetComponent<Tower_Scripts>();
+        Assert.Equal("Stalker", tower.NameGroups_Pref);
+        Assert.Equal(1, ms.TowerOnMap);
+        Assert.True(sq.GetComponent<CircleCollider2D>().enabled);
+        Assert.Equal("E214", GameObject.FindWithTag("Mes_Bot").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+
+        // The tower's repair costs the group 550; destroying it frees its place.
+        lp.Structure_informer = tower.gameObject;
+        lp.Show_TowerInfo();
+        tower.Health = 500;
+        lp.RepeatTower();
+        Assert.Equal(2000, tower.Health);
+        Assert.Equal(5950, mgc.Money);
+        lp.DestroyTower();
+        Assert.False(tower);
+        Assert.Equal(0, ms.TowerOnMap);
+    }
+
+    [Fact]
+    public void SidePanelHandsInAFriendsMissionAtItsBase()
+    {
+        var lp = LeftPanel();
+        var duty = Faction("Duty", 1);
+        var local = new GameObject("Rostok") { tag = "Local" }.AddComponent<Local_Scripts>();
+        local.ControlPref = local.BaseGroup = "Duty";
+        var sq = Squad(null);
+        sq.InventArray[2] = items.ArtifactArray[1];
+        local.collSquadeMy = sq.gameObject;
+        ms.MT_Class = 1;
+        ms.MT_Group = "Duty";
+        ms.MT_ItemIndex = 1;
+        ms.MT_Item_Kol = 1;
+        ms.MT_Reward = 3000;
+        lp.Local_Informer = local.gameObject;
+        lp.Show_Local_Info();
+        Assert.True(lp.frendlocal.activeSelf);
+        Assert.True(lp.FrendBase_MsPanel.activeSelf);
+
+        lp.Press_Done_Mision();
+        Assert.Equal(13000, mgc.Money);
+        Assert.Equal(100, duty.Relative[0]);
+        Assert.Equal(100, mgc.Relative[1]);
+        Assert.Equal(0, ms.MT_Class);
+        Assert.Equal(1, ms.MisComplete);
+        Assert.Null(sq.InventArray[2]);
+        Assert.False(lp.FrendBase_MsPanel.activeSelf);
     }
 }
