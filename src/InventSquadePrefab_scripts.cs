@@ -103,7 +103,6 @@ public class InventSquadePrefab_scripts : MonoBehaviour {
         SquadeInformer.GetComponent<Squade_Warrior>().AF_HP_Restore -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().HP_RES;
         SquadeInformer.GetComponent<Squade_Warrior>().AF_HG_Restore -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().HUNGER_RESTORE;
         SquadeInformer.GetComponent<Squade_Warrior>().AF_RAD_Restore -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().RAD_RESTORE;
-        // RadResist is subtracted here, while fitting in Item_Down never adds it.
         SquadeInformer.GetComponent<Squade_Warrior>().RadResist -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().RADRESIST_ADD;
 
 

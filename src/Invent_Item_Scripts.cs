@@ -227,6 +227,7 @@ public class Invent_Item_Scripts : MonoBehaviour {
                                 SquadeInformer.GetComponent<Squade_Warrior>().AF_HP_Restore += MyItem.GetComponent<Artifact_Scripts>().HP_RES;
                                 SquadeInformer.GetComponent<Squade_Warrior>().AF_HG_Restore += MyItem.GetComponent<Artifact_Scripts>().HUNGER_RESTORE;
                                 SquadeInformer.GetComponent<Squade_Warrior>().AF_RAD_Restore += MyItem.GetComponent<Artifact_Scripts>().RAD_RESTORE;
+                                SquadeInformer.GetComponent<Squade_Warrior>().RadResist += MyItem.GetComponent<Artifact_Scripts>().RADRESIST_ADD;
 
                                 
                                 //container in plus index and art in cont

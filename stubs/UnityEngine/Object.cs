@@ -48,7 +48,10 @@ namespace UnityEngine
             return copy;
         }
 
-        public static void Destroy(Object obj)
+        // As in Unity, the object goes at the end of the frame, so the code that destroys it still reads it.
+        public static void Destroy(Object obj) { Frames.Later(() => DestroyNow(obj)); }
+
+        static void DestroyNow(Object obj)
         {
             if (!obj) return;
             if (obj is GameObject go) go.DestroyTree();
@@ -56,7 +59,7 @@ namespace UnityEngine
             else obj.destroyed = true;
         }
 
-        public static void Destroy(Object obj, float t) { Frames.Schedule(t, () => Destroy(obj)); }
+        public static void Destroy(Object obj, float t) { Frames.Schedule(t, () => DestroyNow(obj)); }
 
         public static void DontDestroyOnLoad(Object target) { }
 

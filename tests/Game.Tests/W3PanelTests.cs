@@ -144,13 +144,11 @@ public class W3PanelTests : Scene
     {
         foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            if (f.GetValue(script) is UnityEngine.Object o && o) continue;
+            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button) }.Contains(f.FieldType);
+            if (f.GetValue(script) is UnityEngine.Object o && o || !ui && !objects.Contains(f.Name)) continue;
             var go = new GameObject(f.Name);
-            if (f.FieldType == typeof(GameObject) && objects.Contains(f.Name)) f.SetValue(script, go);
-            else if (new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button) }.Contains(f.FieldType))
-                f.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null));
-            else { UnityEngine.Object.Destroy(go); continue; }
             go.transform.SetParent(script.transform);
+            f.SetValue(script, ui ? typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null) : go);
         }
         return script;
     }
@@ -273,6 +271,7 @@ public class W3PanelTests : Scene
         Assert.Equal(2000, tower.Health);
         Assert.Equal(5950, mgc.Money);
         lp.DestroyTower();
+        Frames.Run();
         Assert.False(tower);
         Assert.Equal(0, ms.TowerOnMap);
     }
@@ -305,5 +304,87 @@ public class W3PanelTests : Scene
         Assert.Equal(1, ms.MisComplete);
         Assert.Null(sq.InventArray[2]);
         Assert.False(lp.FrendBase_MsPanel.activeSelf);
+    }
+
+    // ---- 14. inventory ----
+
+    [Fact]
+    public void InventoryUsesAKitFitsAndTakesBackAnArtifactAndStartsTheDetector()
+    {
+        var lp = LeftPanel();
+        var inv = Prefab("Invent", typeof(InventSquadePrefab_scripts)).GetComponent<InventSquadePrefab_scripts>();
+        Wire(inv, "InfoPanel");
+        inv.Container_Item = Enumerable.Range(0, 6).Select(i => Slot<Invent_Item_Scripts>(inv, "Item" + i).gameObject).ToArray();
+        foreach (var item in inv.Container_Item) item.GetComponent<Invent_Item_Scripts>().MainPanel = inv.gameObject;
+        inv.ArrayArtCont = Enumerable.Range(0, 4).Select(i => Wire(Slot<InventArtContainer_Scripts>(inv, "Cont" + i), "BlockIcon")).ToArray()
+            .Select((c, i) => { c.MainInvent = inv.gameObject; c.ArtindexinArray = 999; c.IndexCont = i; return c.gameObject; }).ToArray();
+        lp.PrefabInvent = inv.gameObject;
+        items.ArmoreArray[0].GetComponent<ArmoreScripts>().ArtContainer = 1;
+        var art = items.ArtifactArray[0].GetComponent<Artifact_Scripts>();
+        art.HP_ADD = 10;
+        art.RADRESIST_ADD = 3;
+        var detector = items.DetectorIcon[0].GetComponent<DetectorItemScr>();
+        detector.ArtClassFind = 1000;
+        detector.PrefabFind = Prefab("Finder", typeof(ArtFind_Pfb_Scripts));
+        var sq = Squad(null);
+        sq.Health = 50;
+        sq.RadResist = 5;
+        sq.ArtFind_Skills = 1;
+        sq.InventArray[0] = items.MedicArray[0];
+        sq.InventArray[1] = art.gameObject;
+        sq.InventArray[2] = detector.gameObject;
+        lp.Squade_Informer = sq.gameObject;
+
+        lp.PressInvent();
+        Assert.Equal(0, Time.timeScale);
+        var open = GameObject.Find("Invent(Clone)").GetComponent<InventSquadePrefab_scripts>();
+        var cells = open.Container_Item.Select(c => c.GetComponent<Invent_Item_Scripts>()).ToArray();
+        cells[0].Item_Down();
+        Assert.Equal("E51: 50$", open.t_costItem.text);
+        Assert.Equal(50, sq.Health);
+        cells[0].Item_Down();
+        Assert.Equal(70, sq.Health);
+        Assert.Null(sq.InventArray[0]);
+        Assert.Equal(0, sq.RadResist);
+
+        // Fitting the artifact and taking it back leaves the squad as it was.
+        cells[1].Item_Down();
+        Assert.Equal(new[] { 0, 999, 999, 999 }, sq.Artarray);
+        Assert.Equal((80, 3), (sq.Health, sq.RadResist));
+        open.ArrayArtCont[0].GetComponent<InventArtContainer_Scripts>().PressToCont();
+        Assert.Equal((70, 0), (sq.Health, sq.RadResist));
+        Assert.Same(art.gameObject, sq.InventArray[0]);
+        Assert.False(sq.ArtHave);
+
+        // The detector: the squad searches the anomaly it stands in and finds the artifact.
+        var anomaly = new GameObject("Anomaly") { tag = "Anomal" }.AddComponent<Anomalies_Scripts>();
+        anomaly.ArtKol = 3;
+        anomaly.ArtArrayId = new[] { 0 };
+        sq.InventArray[0] = null;
+        cells[1].Item_Down();
+        Frames.Run();
+        Assert.True(sq.FindArt);
+        Assert.False(open);
+        Assert.Equal(1, Time.timeScale);
+        Frames.Run(11, 1);
+        Assert.False(sq.FindArt);
+        Assert.Same(art.gameObject, sq.InventArray[0]);
+        Assert.Equal(2, anomaly.ArtKol);
+        Assert.Null(sq.transform.Find("Finder(Clone)"));
+
+        // A dearer artifact than the detector finds stays in the anomaly.
+        anomaly.ArtArrayId = new[] { 1 };
+        detector.FindArtifact(sq.gameObject);
+        Frames.Run(11, 1);
+        Assert.Equal(2, anomaly.ArtKol);
+        Assert.False(sq.FindArt);
+    }
+
+    T Slot<T>(MonoBehaviour panel, string name) where T : MonoBehaviour
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(panel.transform);
+        go.AddComponent<Image>();
+        return go.AddComponent<T>();
     }
 }
