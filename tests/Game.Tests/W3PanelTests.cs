@@ -39,6 +39,7 @@ public class W3PanelTests : Scene
         for (int i = 0; i < 6; i++) items.WeaponArray[i].GetComponent<WeaponScripts>().Wepaon_Index = i;
         items.ArmoreArray[1].GetComponent<ArmoreScripts>().Index_Armore = 1;
         items.ArmoreArray[0].GetComponent<ArmoreScripts>().HealthAdd = 200;
+        items.ArmoreArray[1].GetComponent<ArmoreScripts>().HealthAdd = 400;
 
         foreach (var name in new[] { "F_SX", "M_SX", "R_SX", "E_SX", "C_NPC", "C_CNS", "C_MAP" }) new GameObject(name).AddComponent<AudioSource>();
         ms = Build<Main_Scripts>("MS");
@@ -386,5 +387,78 @@ public class W3PanelTests : Scene
         go.transform.SetParent(panel.transform);
         go.AddComponent<Image>();
         return go.AddComponent<T>();
+    }
+
+    // ---- 15. trade ----
+
+    GameObject[] Slots(Shop_Panel_Scripts shop, string name, int count, bool player = false)
+    {
+        return Enumerable.Range(0, count).Select(i => Slot<Shop_Panel_Item_Scripts>(shop, name + i))
+            .Select(c => { c.MainPanelScr = shop.gameObject; c.Invent_Player = player; return c.gameObject; }).ToArray();
+    }
+
+    [Fact]
+    public void TradeBuysWeaponArmourAndKitsSellsKitsAndKeepsGoldItemsLocked()
+    {
+        var shop = Prefab("Shop", typeof(Shop_Panel_Scripts)).GetComponent<Shop_Panel_Scripts>();
+        Wire(shop, "Go_PanelBuy", "StatArWeapon", "StatDescript", "But_InfoPanel_Buy", "But_InfoPanel_Trade", "GoldMark");
+        shop.T_Weapon_Container = Slots(shop, "W", 2);
+        shop.T_Armore_container = Slots(shop, "A", 2);
+        shop.T_Equip_Container = Slots(shop, "E", 2);
+        shop.S_Equip_Container = Slots(shop, "S", 6, true);
+        shop.Cont_Squade_Weapon = Slots(shop, "SW", 1, true)[0];
+        shop.Cont_Squade_Armore = Slots(shop, "SA", 1, true)[0];
+        ms.PrefabShop = shop.gameObject;
+        var gold = Item<WeaponScripts>("Weapon", 10);
+        gold.GetComponent<WeaponScripts>().GoldStatus = 1;
+        var trader = new GameObject("Trader").AddComponent<TraderMap_Scripts>();
+        trader.Trader_Array = new[] { items.WeaponArray[1], gold, items.ArmoreArray[1], items.MedicArray[0] };
+        var sq = Squad(null);
+        sq.UP_W_Damage = 4;
+        var button = new GameObject("BTrade").AddComponent<SquadeTradePref_Scripts>();
+        button.TagPanel = "Shop";
+        button.CollOnject = trader.gameObject;
+        button.SquadeInformer = sq.gameObject;
+
+        button.ShowTrader();
+        Assert.Equal(0, Time.timeScale);
+        var open = GameObject.Find("Shop(Clone)").GetComponent<Shop_Panel_Scripts>();
+        Assert.Equal("10000 $", open.Tx_Money.text);
+        Shop_Panel_Item_Scripts Cell(GameObject[] slots, int i) => slots[i].GetComponent<Shop_Panel_Item_Scripts>();
+
+        Cell(open.T_Weapon_Container, 0).Press_Item();
+        Assert.Equal("E51: $ 300", open.Tx_BuyPanel_CostItem.text);
+        open.Press_Buy();
+        Assert.Equal((1, 0, 9700), (sq.Index_Weapon, sq.UP_W_Damage, mgc.Money));
+        Cell(open.T_Armore_container, 0).Press_Item();
+        open.Press_Buy();
+        Assert.Equal((1, 9300), (sq.Index_Armore, mgc.Money));
+        Cell(open.T_Equip_Container, 0).Press_Item();
+        open.Press_Buy();
+        Assert.Same(items.MedicArray[0], sq.InventArray[0]);
+        Assert.Equal(9250, mgc.Money);
+
+        // Selling the kit pays its cost back, without the markup.
+        ms.Skill = 2;
+        Cell(open.S_Equip_Container, 0).Press_Item();
+        Assert.True(open.But_InfoPanel_Trade.activeSelf);
+        open.Press_Trade();
+        Assert.Null(sq.InventArray[0]);
+        Assert.Equal(9300, mgc.Money);
+
+        // The gold weapon stays locked: a message offers the paid version and nothing is bought.
+        Cell(open.T_Weapon_Container, 1).Press_Item();
+        Assert.True(open.GoldMark.activeSelf);
+        open.Press_Buy();
+        Assert.Equal((1, 9300), (sq.Index_Weapon, mgc.Money));
+        Assert.False(ms.GoldStatus);
+        Assert.False(PlayerPrefs.HasKey("Gold"));
+        var offer = GameObject.Find("Message(Clone)");
+        Assert.Equal("E195", offer.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+
+        open.Press_Exit();
+        Frames.Run();
+        Assert.False(open);
+        Assert.Equal(1, Time.timeScale);
     }
 }
