@@ -139,13 +139,13 @@ public class W3PanelTests : Scene
         return sq;
     }
 
-    // Gives each unset Text, Image, Slider and Button field (and the GameObject fields named) an
+    // Gives each unset Text, Image, Slider, Button and Toggle field (and the GameObject fields named) an
     // object of its own under the script's object, as the scene's panel would hold them.
     static T Wire<T>(T script, params string[] objects) where T : MonoBehaviour
     {
         foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button) }.Contains(f.FieldType);
+            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(Toggle) }.Contains(f.FieldType);
             if (f.GetValue(script) is UnityEngine.Object o && o || !ui && !objects.Contains(f.Name)) continue;
             var go = new GameObject(f.Name);
             go.transform.SetParent(script.transform);
@@ -459,6 +459,55 @@ public class W3PanelTests : Scene
         open.Press_Exit();
         Frames.Run();
         Assert.False(open);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    // ---- 16. upgrades ----
+
+    [Fact]
+    public void UpgradesBuyWeaponArmourArtifactAndLevelModsUpToTheirCaps()
+    {
+        var tech = Prefab("Tech", typeof(UpgradePanel_Scripts)).GetComponent<UpgradePanel_Scripts>();
+        Wire(tech, "Pan_tech_W", "Pan_tech_A", "Ch_Arm", "Ch_Wpn", "Pn_UP", "pn_Skill");
+        tech.Sl_W_Damage.maxValue = 10;
+        tech.Sl_A_Health.maxValue = 150;
+        ms.PrefabPanelTech = tech.gameObject;
+        var sq = Squad(null);
+        var button = new GameObject("BTech").AddComponent<SquadeTradePref_Scripts>();
+        button.TagPanel = "Tech";
+        button.SquadeInformer = sq.gameObject;
+        button.ShowTrader();
+        Assert.Equal(0, Time.timeScale);
+        var open = GameObject.Find("Tech(Clone)").GetComponent<UpgradePanel_Scripts>();
+        Assert.Equal("10000 $", open.t_mmoney.text);
+
+        open.Press_weapon_mod();
+        for (int i = 0; i < 3; i++) { open.Prss_UP_DMG(); open.Prss_DoneUp(); }
+        Assert.Equal((10, 10), (sq.UP_W_Damage, sq.DamageWar));
+        Assert.Equal(8000, mgc.Money);
+        Assert.Equal("E205", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.False(open.Pn_UP.activeSelf);
+
+        open.Press_Armore_mod();
+        open.Prss_UP_HP();
+        open.Prss_DoneUp();
+        Assert.Equal((50, 150, 150), (sq.UP_A_Health, sq.Health, sq.OldHealth));
+        open.Press_Art_up();
+        open.Prss_DoneUp();
+        Assert.Equal(1, sq.ArtFind_Skills);
+        Assert.True(open.Tog_Skill_art.isOn);
+        Assert.Equal(1500, mgc.Money);
+
+        // Without the money nothing is bought.
+        open.Press_Level_up();
+        open.Prss_DoneUp();
+        Assert.Equal(0, sq.LevelSquade);
+        mgc.Money = 2000;
+        open.Prss_DoneUp();
+        Assert.Equal((1, 0), (sq.LevelSquade, mgc.Money));
+        Assert.Equal("E221", open.t_skill_level.text);
+
+        open.DestroyPress();
         Assert.Equal(1, Time.timeScale);
     }
 }
