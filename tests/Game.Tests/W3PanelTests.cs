@@ -510,4 +510,68 @@ public class W3PanelTests : Scene
         open.DestroyPress();
         Assert.Equal(1, Time.timeScale);
     }
+
+    // ---- 17. stash and loot ----
+
+    [Fact]
+    public void LootOfADeadSquadOpensInTheStashPanelAndIsTakenIntoFreeSlots()
+    {
+        var stash = Prefab("Stash", typeof(Secret_Panel_Scr)).GetComponent<Secret_Panel_Scr>();
+        Wire(stash);
+        Secret_Item_Scr[] Cells(string name, int count) => Enumerable.Range(0, count)
+            .Select(i => { var c = Slot<Secret_Item_Scr>(stash, name + i); c.MainPanel = stash.gameObject; return c; }).ToArray();
+        stash.AR_Secret_cont = Cells("S", 4).Select(c => c.gameObject).ToArray();
+        stash.AR_Player_cont = Cells("P", 6).Select(c => c.gameObject).ToArray();
+        ms.SEcretPanelPfb = stash.gameObject;
+        var dead = Prefab("DeathSquade", typeof(DeathSquade_Scripts), typeof(Secret_Map_Scr), typeof(Image));
+        dead.tag = "Secret";
+        dead.GetComponent<DeathSquade_Scripts>().MyBoy = new[] { new GameObject("Boy0"), new GameObject("Boy1") };
+        foreach (var boy in dead.GetComponent<DeathSquade_Scripts>().MyBoy) { boy.transform.SetParent(dead.transform); boy.SetActive(false); }
+        dead.GetComponent<Secret_Map_Scr>().ArraySecretItem = new GameObject[9];
+
+        // What Main_Scripts.Create_Death_Stalkere does when its roll leaves loot.
+        var loot = UnityEngine.Object.Instantiate(dead).GetComponent<DeathSquade_Scripts>();
+        loot.kol = 1;
+        loot.Create_Stalker_Loot(0);
+        Assert.True(loot.MyBoy[0].activeSelf);
+        Assert.Equal(6, loot.GetComponent<Secret_Map_Scr>().ArraySecretItem.Count(i => i));
+
+        var sq = Squad(null);
+        for (int i = 1; i < 6; i++) sq.InventArray[i] = items.QuestArray[0];
+        sq.DeathButton = new GameObject("BDeath");
+        var button = sq.DeathButton.AddComponent<SquadeTradePref_Scripts>();
+        button.TagPanel = "Death";
+        button.CollOnject = loot.gameObject;
+        button.SquadeInformer = sq.gameObject;
+        button.ShowTrader();
+        Frames.Run();
+        Assert.False(sq.DeathButton);
+        var open = GameObject.Find("Stash(Clone)").GetComponent<Secret_Panel_Scr>();
+        var shown = open.AR_Secret_cont.Select(c => c.GetComponent<Secret_Item_Scr>()).ToArray();
+        Assert.All(shown, c => Assert.Same(items.MedicArray[0], c.Go_My_Item));
+
+        shown[0].PressItem();
+        Assert.Same(items.MedicArray[0], sq.InventArray[0]);
+        Assert.Null(loot.GetComponent<Secret_Map_Scr>().ArraySecretItem[0]);
+        Assert.Same(items.MedicArray[0], open.AR_Player_cont[0].GetComponent<Secret_Item_Scr>().Go_My_Item);
+        shown[1].PressItem();
+        Assert.Equal("E57", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Same(items.MedicArray[0], shown[1].Go_My_Item);
+        open.Close();
+        Frames.Run();
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(loot);
+
+        // A stash taken empty goes from the map.
+        var map = loot.GetComponent<Secret_Map_Scr>();
+        for (int i = 2; i < 9; i++) map.ArraySecretItem[i] = null;
+        sq.InventArray[5] = null;
+        ms.ShowSecretShop(loot.gameObject, sq.gameObject);
+        open = GameObject.Find("Stash(Clone)").GetComponent<Secret_Panel_Scr>();
+        open.AR_Secret_cont[0].GetComponent<Secret_Item_Scr>().PressItem();
+        open.Close();
+        Frames.Run();
+        Assert.False(loot);
+        Assert.False(open);
+    }
 }
