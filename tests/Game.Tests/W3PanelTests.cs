@@ -53,9 +53,10 @@ public class W3PanelTests : Scene
         ms.text_NameGroupThis_Pref = "Stalker";
         ms.Prefab_Bot_Message = Message("Mes_Bot");
         ms.Prefab_Top_Message = Message("Mes_Top");
-        ms.Prefab_Panl_Message = Message("Untagged");
+        ms.Prefab_Panl_Message = Message("Mes_Panel");
         ms.SquadeInformer = new GameObject("SquadeInformer");
         ms.PositionMessageBottom = new GameObject("MessagesAt");
+        ms.t_CountMesText = Make<Text>("CountMes");
         ms.MonsterInLocal = 99;
         mgc = Faction("Stalker", 0);
         mgc.Bot = false;
@@ -91,6 +92,12 @@ public class W3PanelTests : Scene
         return go;
     }
 
+    // The text of the last message of that kind on screen.
+    static string Said(string tag = "Mes_Panel")
+    {
+        return GameObject.FindGameObjectsWithTag(tag).Last().GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text;
+    }
+
     Group_Scripts Faction(string pref, int index)
     {
         var gc = new GameObject(pref + "_GC").AddComponent<Group_Scripts>();
@@ -108,30 +115,33 @@ public class W3PanelTests : Scene
         gc.Replicator = new GameObject("Replic");
         gc.Replicator.AddComponent<ReplicGroup_Scripts>().Ready_Clip_Array = new[] { new AudioClip() };
         gc.Money = 10000;
+        if (GameObject.Find("MS")) gc.Restart();
         return gc;
     }
 
     // A squad as its prefab holds it: the core with Squade_Warrior and a child "Warrior_0".
-    Squade_Warrior Squad(Transform parent, string pref = "Stalker")
+    Squade_Warrior Squad(Transform parent, string pref = "Stalker", int count = 1)
     {
         var core = new GameObject("Squade_" + pref) { tag = "Squade" };
         core.transform.SetParent(parent);
         var sq = core.AddComponent<Squade_Warrior>();
         core.AddComponent<CircleCollider2D>();
-        var warrior = new GameObject("Warrior_0");
-        warrior.transform.SetParent(core.transform);
-        warrior.AddComponent<Image>();
-        warrior.AddComponent<CircleCollider2D>();
-        warrior.AddComponent<WarriorScripts>().Core = core;
         sq.Mover = new GameObject("Mover").transform;
         sq.Mover.SetParent(core.transform);
-        warrior.GetComponent<WarriorScripts>().MyMover = sq.Mover;
-        sq.Warriors = new[] { warrior };
-        sq.Enemy_Warriors = new GameObject[1];
+        sq.Warriors = Enumerable.Range(0, count).Select(i => new GameObject("Warrior_" + i)).ToArray();
+        foreach (var warrior in sq.Warriors)
+        {
+            warrior.transform.SetParent(core.transform);
+            warrior.AddComponent<Image>();
+            warrior.AddComponent<CircleCollider2D>();
+            warrior.AddComponent<WarriorScripts>().Core = core;
+            warrior.GetComponent<WarriorScripts>().MyMover = sq.Mover;
+        }
+        sq.Enemy_Warriors = new GameObject[count];
         sq.InventArray = new GameObject[6];
         sq.Artarray = new[] { 999, 999, 999, 999 };
         sq.Group_Pref = pref;
-        sq.ActivWarrior = 1;
+        sq.ActivWarrior = count;
         sq.MasterInt = 999;
         sq.Weapon = items.WeaponArray[0];
         sq.Armore = items.ArmoreArray[0];
@@ -139,13 +149,13 @@ public class W3PanelTests : Scene
         return sq;
     }
 
-    // Gives each unset Text, Image, Slider, Button and Toggle field (and the GameObject fields named) an
+    // Gives each unset Text, Image, Slider, Button, Toggle and Dropdown field (and the GameObject fields named) an
     // object of its own under the script's object, as the scene's panel would hold them.
     static T Wire<T>(T script, params string[] objects) where T : MonoBehaviour
     {
         foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
-            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(Toggle) }.Contains(f.FieldType);
+            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(Toggle), typeof(Dropdown) }.Contains(f.FieldType);
             if (f.GetValue(script) is UnityEngine.Object o && o || !ui && !objects.Contains(f.Name)) continue;
             var go = new GameObject(f.Name);
             go.transform.SetParent(script.transform);
@@ -193,7 +203,7 @@ public class W3PanelTests : Scene
         // No base: the bar fills and a message tells so.
         Frames.Run(60);
         Assert.False(creator.Created);
-        Assert.Equal("E28", GameObject.FindWithTag("Mes_Bot").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("E28", Said("Mes_Bot"));
         creator.Press_Cancel_Now();
         Assert.Equal(10000, mgc.Money);
 
@@ -262,7 +272,7 @@ public class W3PanelTests : Scene
         Assert.Equal("Stalker", tower.NameGroups_Pref);
         Assert.Equal(1, ms.TowerOnMap);
         Assert.True(sq.GetComponent<CircleCollider2D>().enabled);
-        Assert.Equal("E214", GameObject.FindWithTag("Mes_Bot").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("E214", Said("Mes_Bot"));
 
         // The tower's repair costs the group 550; destroying it frees its place.
         lp.Structure_informer = tower.gameObject;
@@ -453,8 +463,7 @@ public class W3PanelTests : Scene
         Assert.Equal((1, 9300), (sq.Index_Weapon, mgc.Money));
         Assert.False(ms.GoldStatus);
         Assert.False(PlayerPrefs.HasKey("Gold"));
-        var offer = GameObject.Find("Message(Clone)");
-        Assert.Equal("E195", offer.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("E195", Said());
 
         open.Press_Exit();
         Frames.Run();
@@ -485,7 +494,7 @@ public class W3PanelTests : Scene
         for (int i = 0; i < 3; i++) { open.Prss_UP_DMG(); open.Prss_DoneUp(); }
         Assert.Equal((10, 10), (sq.UP_W_Damage, sq.DamageWar));
         Assert.Equal(8000, mgc.Money);
-        Assert.Equal("E205", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("E205", Said());
         Assert.False(open.Pn_UP.activeSelf);
 
         open.Press_Armore_mod();
@@ -555,7 +564,7 @@ public class W3PanelTests : Scene
         Assert.Null(loot.GetComponent<Secret_Map_Scr>().ArraySecretItem[0]);
         Assert.Same(items.MedicArray[0], open.AR_Player_cont[0].GetComponent<Secret_Item_Scr>().Go_My_Item);
         shown[1].PressItem();
-        Assert.Equal("E57", GameObject.Find("Message(Clone)").GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("E57", Said());
         Assert.Same(items.MedicArray[0], shown[1].Go_My_Item);
         open.Close();
         Frames.Run();
@@ -573,5 +582,108 @@ public class W3PanelTests : Scene
         Frames.Run();
         Assert.False(loot);
         Assert.False(open);
+    }
+
+    // ---- 18. diplomacy and faction services ----
+
+    [Fact]
+    public void DiplomacyMakesPeaceAndWarAndBuysARadarHitAndAHelicopter()
+    {
+        var duty = Faction("Duty", 1);
+        var zombie = Faction("Zombie", 2);
+        slv.Group_Class = new[] { mgc.gameObject, duty.gameObject, zombie.gameObject };
+        slv.WG_Text = new TextAsset("<Texts><Perc_name Perc_0=\"War\" Perc_1=\"Peace\" Perc_14=\"Radar\" Perc_15=\"Helicopter\"/></Texts>");
+        var camera = new GameObject("Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        var follow = camera.AddComponent<CameraScroller>();
+        follow.enabled = false;
+        var panel = Build<FriendPanel_Scripts>("Diplomacy", typeof(Animator));
+        Wire(panel, "Perc_panel", "Panel_Info");
+        panel.ArrayAllPerc = Enumerable.Range(0, 20).Select(i => Wire(Slot<Perc_Scripts>(panel, "Perc" + i))).ToArray()
+            .Select(p => { p.gameObject.AddComponent<Button>(); p.PercCost = 1000; p.NeedRelative = -10000; return p.gameObject; }).ToArray();
+        foreach (var perc in panel.ArrayAllPerc)
+        {
+            new GameObject("Text").transform.SetParent(perc.transform);
+            perc.transform.Find("Text").gameObject.AddComponent<Text>();
+            new GameObject("Block").transform.SetParent(perc.transform);
+        }
+        panel.Prefab_radarHit = Prefab("RadarHit", typeof(RadarHit_Scripts), typeof(AudioSource));
+        panel.Prefab_Helicopter = Prefab("Helicopter", typeof(Helicopter_Scripts), typeof(AudioSource));
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().MyHelixc = panel.Prefab_Helicopter.transform;
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Movespeed = 1;
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().HeliDamage = 10;
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().TTAOld = 100;
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().BulletHelicopter = Prefab("Bullet", typeof(BulletScripts));
+        var row = Wire(Build<FrendItem_Scripts>("DutyRow"));
+        row.MainPanel = panel.gameObject;
+        row.PanelPerc = panel.Perc_panel;
+        row.IndexGroup = 1;
+        row.MyActivePercArray = panel.ArrayAllPerc;
+        panel.gameObject.SetActive(true);
+        row.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal("Peace", panel.ArrayAllPerc[1].GetComponent<Perc_Scripts>().MyTextName);
+
+        duty.Relative[0] = mgc.Relative[1] = -5000;
+        row.REsRelat();
+        row.OnPointerClick(null);
+        Assert.True(panel.Perc_panel.activeSelf);
+        Assert.Equal("Peace", panel.ArrayAllPerc[1].transform.Find("Text").GetComponent<Text>().text);
+        Assert.False(panel.button_Task.interactable);
+        panel.Peas_Open();
+        Assert.True(panel.But_Apply.interactable);
+        panel.Press_Apply_Perc();
+        Assert.Equal((0, 0, 9000), (duty.Relative[0], mgc.Relative[1], mgc.Money));
+        Assert.Equal("E152", row.t_relattometext.text);
+        Assert.Equal("E157", Said("Mes_Top"));
+
+        ms.MT_Group = "Duty";
+        ms.MT_Class = 1;
+        panel.WAR_Open();
+        panel.Press_Apply_Perc();
+        Assert.Equal((-5000, -5000), (duty.Relative[0], mgc.Relative[1]));
+        Assert.Equal(0, ms.MT_Class);
+        Assert.Equal("E234", Said("Mes_Bot"));
+
+        // A radar hit on a zone turns a full enemy squad that enters it into zombies.
+        var rostok = new GameObject("Rostok") { tag = "Local" }.AddComponent<Local_Scripts>();
+        rostok.NameLocal = "Rostok";
+        rostok.transform.position = new Vector3(2, 2, 0);
+        panel.RadarHit_Open();
+        panel.Press_Apply_Perc();
+        Assert.Equal("E159", Said());
+        Assert.Equal(9000, mgc.Money);
+        panel.RadarHit_Open();
+        panel.Ddown.value = 1;
+        panel.t_IP_DropLabel.text = "Rostok";
+        panel.Press_Apply_Perc();
+        Assert.Equal(8000, mgc.Money);
+        var radar = GameObject.Find("RadarHit(Clone)");
+        Assert.Equal(new Vector3(2, 2, 0), radar.transform.position);
+        Assert.Same(rostok.transform, follow.ObjectLook);
+        var enemy = Squad(null, "Duty", 2);
+        enemy.TGC = duty.gameObject;
+        Frames.Run();
+        Frames.Send(radar, "OnTriggerEnter2D", enemy.GetComponent<CircleCollider2D>());
+        Assert.Equal(("Zombie", "Zombie group", 50), (enemy.Group_Pref, enemy.Group_Text, enemy.Health));
+
+        // The helicopter flies to the zone, fires at enemy squads there and leaves after 30 s.
+        panel.Helic_Call_Open();
+        panel.Ddown.value = 1;
+        panel.t_IP_DropLabel.text = "Rostok";
+        panel.Press_Apply_Perc();
+        Assert.Equal(7000, mgc.Money);
+        var heli = GameObject.Find("Helicopter(Clone)").GetComponent<Helicopter_Scripts>();
+        Frames.Run(2, 1);
+        Assert.Equal(Math.Sqrt(104) - 2, Vector2.Distance(heli.transform.position, rostok.transform.position), 3);
+        ms.C_Enemy = Color.red;
+        zombie.Relative[0] = -5000;
+        zombie.RefreshColor();
+        enemy.RefreshColor();
+        Frames.Send(heli.gameObject, "OnTriggerEnter2D", enemy.GetComponent<CircleCollider2D>());
+        Frames.Run();
+        Assert.Equal(40, enemy.Health);
+        Frames.Run(30, 1);
+        Assert.False(heli);
     }
 }
