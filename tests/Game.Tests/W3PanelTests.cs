@@ -33,9 +33,10 @@ public class W3PanelTests : Scene
         items.ArmoreArray = new[] { Item<ArmoreScripts>("Armore", 200), Item<ArmoreScripts>("Armore", 400) };
         items.MedicArray = new[] { Item<MedicalEquip_Scripts>("Medic", 50, "6_RKIT") };
         items.DetectorIcon = new[] { Item<DetectorItemScr>("Detector", 500) };
-        items.ArtifactArray = new[] { Item<Artifact_Scripts>("Art", 1000), Item<Artifact_Scripts>("Art", 9000) };
-        items.ArtifactArray[1].GetComponent<Artifact_Scripts>().Index = 1;
-        items.QuestArray = new[] { Item<ItemQuest_Scripts>("Quest", 10) };
+        // The task board draws from 39 artifacts and 14 quest items.
+        items.ArtifactArray = Enumerable.Range(0, 39).Select(i => Item<Artifact_Scripts>("Art", i == 1 ? 9000 : 1000)).ToArray();
+        for (int i = 0; i < 39; i++) items.ArtifactArray[i].GetComponent<Artifact_Scripts>().Index = i;
+        items.QuestArray = Enumerable.Range(0, 14).Select(i => Item<ItemQuest_Scripts>("Quest", 10)).ToArray();
         for (int i = 0; i < 6; i++) items.WeaponArray[i].GetComponent<WeaponScripts>().Wepaon_Index = i;
         items.ArmoreArray[1].GetComponent<ArmoreScripts>().Index_Armore = 1;
         items.ArmoreArray[0].GetComponent<ArmoreScripts>().HealthAdd = 200;
@@ -57,6 +58,7 @@ public class W3PanelTests : Scene
         ms.SquadeInformer = new GameObject("SquadeInformer");
         ms.PositionMessageBottom = new GameObject("MessagesAt");
         ms.t_CountMesText = Make<Text>("CountMes");
+        ms.t_Mis_Two = Make<Text>("MisTwo");
         ms.MonsterInLocal = 99;
         mgc = Faction("Stalker", 0);
         mgc.Bot = false;
@@ -685,5 +687,53 @@ public class W3PanelTests : Scene
         Assert.Equal(40, enemy.Health);
         Frames.Run(30, 1);
         Assert.False(heli);
+    }
+
+    // ---- 19. faction tasks ----
+
+    [Fact]
+    public void FactionTaskIsOfferedAcceptedShownAndCancelled()
+    {
+        var duty = Faction("Duty", 1);
+        duty.NameSquadeText = new[] { "Boss", "Trader", "Guard" };
+        var board = Prefab("Tasks", typeof(Task_Panel_Scripts)).GetComponent<Task_Panel_Scripts>();
+        Wire(board, "PanelSureGet", "PanelMission", "Pan_CalcelTask");
+        board.Array_Mission_Prime = Enumerable.Range(0, 3).Select(i => Wire(Slot<Task_mission_Scripts>(board, "Task" + i)))
+            .Select(t => { t.MainParent = board.gameObject; return t.gameObject; }).ToArray();
+        var diplomacy = Build<FriendPanel_Scripts>("Diplomacy");
+        diplomacy.PrefabTask = board.gameObject;
+        diplomacy.MGC_TargetGroup = duty.gameObject;
+        Time.timeScale = 0;
+
+        diplomacy.Press_Task();
+        Frames.Run();
+        Assert.False(diplomacy);
+        var open = GameObject.Find("Tasks(Clone)").GetComponent<Task_Panel_Scripts>();
+        Assert.Equal("Trader: E230", open.T_hello.text);
+        Assert.True(open.PanelMission.activeSelf);
+        var task = open.Array_Mission_Prime[2].GetComponent<Task_mission_Scripts>();
+        Assert.InRange(task.MissioClass, 1, 2);
+        Assert.Equal(1000 + (task.MissioClass == 1 ? 1000 : 10) * task.Item_kol, task.RewardBaks);
+
+        task.OnPointerClick(null);
+        Assert.True(open.PanelSureGet.activeSelf);
+        open.Accept_Mission();
+        Assert.Equal((task.MissioClass, task.Item_Index, task.Item_kol, task.RewardBaks, "Duty"),
+            (ms.MT_Class, ms.MT_ItemIndex, ms.MT_Item_Kol, ms.MT_Reward, ms.MT_Group));
+        Assert.Equal(task.t_Name_Mis.text, Said("Mes_Top"));
+        Assert.True(ms.t_Mis_Two.gameObject.activeSelf);
+        Assert.EndsWith("E236Duty group", ms.t_Mis_Two.text);
+        Frames.Run();
+        Assert.False(open);
+        Assert.Equal(1, Time.timeScale);
+
+        // The group that gave the task lets the player drop it.
+        open = UnityEngine.Object.Instantiate(board.gameObject).GetComponent<Task_Panel_Scripts>();
+        open.MGC_Misiioner = duty.gameObject;
+        open.Refresh();
+        Assert.Equal("Guard: E232", open.T_hello.text);
+        Assert.True(open.Pan_CalcelTask.activeSelf);
+        open.PRess_Cancel_Mission();
+        Assert.Equal((0, ""), (ms.MT_Class, ms.MT_Group));
     }
 }
