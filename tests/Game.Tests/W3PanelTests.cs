@@ -59,6 +59,8 @@ public class W3PanelTests : Scene
         ms.PositionMessageBottom = new GameObject("MessagesAt");
         ms.t_CountMesText = Make<Text>("CountMes");
         ms.t_Mis_Two = Make<Text>("MisTwo");
+        ms.t_Mis_Global_text = Make<Text>("MisGlobal");
+        ms.MisChecker = new GameObject("MisChecker");
         ms.MonsterInLocal = 99;
         mgc = Faction("Stalker", 0);
         mgc.Bot = false;
@@ -614,6 +616,7 @@ public class W3PanelTests : Scene
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().MyHelixc = panel.Prefab_Helicopter.transform;
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Movespeed = 1;
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().HeliDamage = 10;
+        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Array_AttackStart = new[] { new AudioClip() };
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().TTAOld = 100;
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().BulletHelicopter = Prefab("Bullet", typeof(BulletScripts));
         var row = Wire(Build<FrendItem_Scripts>("DutyRow"));
@@ -735,5 +738,118 @@ public class W3PanelTests : Scene
         Assert.True(open.Pan_CalcelTask.activeSelf);
         open.PRess_Cancel_Mission();
         Assert.Equal((0, ""), (ms.MT_Class, ms.MT_Group));
+    }
+
+    // ---- 20. PDA ----
+
+    Local_Scripts Zone(string name, string owner, string baseOf, float x)
+    {
+        var zone = new GameObject(name) { tag = "Local" }.AddComponent<Local_Scripts>();
+        zone.NameLocal = name;
+        zone.ControlPref = owner;
+        zone.BaseGroup = baseOf;
+        zone.transform.position = new Vector3(x, 0, 0);
+        return zone;
+    }
+
+    // A text row of a list, with the "Sel" mark that shows the chosen one.
+    T Row<T>(MonoBehaviour panel, string name) where T : MonoBehaviour
+    {
+        var row = Slot<T>(panel, name);
+        row.gameObject.AddComponent<Text>();
+        new GameObject("Sel").transform.SetParent(row.transform);
+        row.transform.Find("Sel").gameObject.SetActive(false);
+        return row;
+    }
+
+    [Fact]
+    public void PdaListsMissionsSquadsWarAndStatisticsAndPointsTheCamera()
+    {
+        var duty = Faction("Duty", 1);
+        var troops = Zone("Farm", "Duty", "", 1);
+        var control = Zone("Bridge", "Stalker", "", 2);
+        var dutyBase = Zone("Rostok", "Duty", "Duty", 3);
+        duty.Base_Local = dutyBase.gameObject;
+        mgc.Base_Local = Zone("Camp", "Stalker", "Stalker", 4).gameObject;
+        var map = new GameObject("Map") { tag = "GlobalMap" }.AddComponent<MapMisPfb_scripts>();
+        map.Local_Troops = new[] { troops.gameObject };
+        map.Local_Control = new[] { control.gameObject };
+        map.Local_Base = new[] { dutyBase.gameObject };
+        var camera = new GameObject("Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        var follow = camera.AddComponent<CameraScroller>();
+        follow.enabled = false;
+        PlayerPrefs.SetString("Wmes_0", "Duty attacks");
+        ms.MesCount = 1;
+
+        var pda = Build<WarPanel_Scripts>("PDA", typeof(Animator));
+        pda.tag = "AllPanel";
+        Wire(pda, "Panel_Mission", "SubPanel_Troop", "SubPanel_Control", "SubPanel_Base", "ContentSquades", "Panel_Squades",
+            "War_Panel", "Mes_Panel", "PrefMes");
+        pda.MesWarningArray = new GameObject[5];
+        new GameObject("txt").AddComponent<Text>().transform.SetParent(pda.PrefMes.transform);
+        Text[] Rows(string name) => Enumerable.Range(0, 2).Select(i => Row<PDA_Mission_Scripts>(pda, name + i).GetComponent<Text>()).ToArray();
+        pda.t_TroopsMis_Array = Rows("T");
+        pda.t_ControlMis_Array = Rows("C");
+        pda.t_BaseMis_Array = Rows("B");
+        var enemyRow = Slot<Slider>(pda, "Enemy0").gameObject;
+        foreach (var child in new[] { "TNG", "TNB", "GS" }) new GameObject(child).transform.SetParent(enemyRow.transform);
+        enemyRow.transform.Find("TNG").gameObject.AddComponent<Text>();
+        enemyRow.transform.Find("TNB").gameObject.AddComponent<Text>();
+        enemyRow.transform.Find("GS").gameObject.AddComponent<Slider>();
+        enemyRow.SetActive(false);
+        pda.ArrayGroupEnemyonWar = new[] { enemyRow };
+        pda.Prefab_SquadePoint = Wire(Prefab("Point", typeof(PDA_Squade_Scripts)).GetComponent<PDA_Squade_Scripts>()).gameObject;
+        var info = Build<InfoPanelScripts>("Info");
+        info.transform.SetParent(pda.transform);
+        pda.Info_Panel = info.gameObject;
+        Wire(info);
+        info.ic_Hero = new[] { Make<Image>("H0"), Make<Image>("H1"), Make<Image>("H2") };
+        info.Act_Stat = new[] { Make<Text>("S0"), Make<Text>("S1"), Make<Text>("S2") };
+        pda.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal("E93", pda.t_MP_title.text);
+        Assert.Equal("Duty attacks", pda.PrefMes.transform.parent.GetChild(pda.PrefMes.transform.parent.childCount - 1).Find("txt").GetComponent<Text>().text);
+        Assert.False(PlayerPrefs.HasKey("Wmes_0"));
+        Assert.False(ms.t_CountMesText.enabled);
+
+        // Missions: the zones the player does not hold; picking one makes it the target.
+        pda.Press_Show_MisPanel();
+        Assert.Equal(new[] { "E89Farm", "" }, pda.t_TroopsMis_Array.Select(t => t.text));
+        Assert.Equal(new[] { "", "" }, pda.t_ControlMis_Array.Select(t => t.text));
+        Assert.Equal("E89Rostok", pda.t_BaseMis_Array[0].text);
+        pda.t_BaseMis_Array[0].GetComponent<PDA_Mission_Scripts>().Press_MisText();
+        Assert.Same(dutyBase.gameObject, ms.TargetLocal);
+        Assert.Equal("E41Rostok", ms.t_Mis_Global_text.text);
+        Assert.Equal(dutyBase.transform.position, ms.MisChecker.transform.position);
+        pda.t_TroopsMis_Array[0].GetComponent<PDA_Mission_Scripts>().Press_MisText();
+        Assert.False(pda.t_BaseMis_Array[0].transform.Find("Sel").gameObject.activeSelf);
+        Assert.True(pda.t_TroopsMis_Array[0].transform.Find("Sel").gameObject.activeSelf);
+
+        // Squads: one row for each of the player's squads, hurt ones marked.
+        var mine = Squad(null);
+        mine.Health = 60;
+        Squad(null, "Duty");
+        pda.Press_Show_SquadesPanel();
+        var point = pda.ContentSquades.transform.GetChild(0).GetComponent<PDA_Squade_Scripts>();
+        Assert.Equal(1, pda.ContentSquades.transform.childCount);
+        Assert.Equal("E88", point.t_sost_squade.text);
+        point.ShowButton();
+        Assert.Same(mine.transform, follow.ObjectLook);
+        Assert.Equal("Close", pda.GetComponent<Animator>().PlayedState);
+
+        pda.Press_Show_WarPanel();
+        Assert.True(enemyRow.activeSelf);
+        Assert.Equal("Rostok", enemyRow.transform.Find("TNB").GetComponent<Text>().text);
+
+        // Statistics; "my base" closes the PDA and shows the base.
+        Time.timeScale = 0;
+        mgc.Kill = 4;
+        pda.Press_InfoPanel();
+        Assert.Equal("E184", info.t_killenemy.text);
+        Assert.Equal("E118", info.Act_Stat[0].text);
+        info.SendMeMyBase();
+        Assert.Same(mgc.Base_Local.transform, follow.ObjectLook);
+        Assert.Equal(1, Time.timeScale);
     }
 }
