@@ -67,6 +67,9 @@ public class W3PanelTests : Scene
         ms.MGC = mgc.gameObject;
         ms.gameObject.SetActive(true);
         mgc.Restart();
+        // What the loader's Awake finds before it loads the saved game (issue 3).
+        typeof(SaveLoadGame_Scr).GetField("MS", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slv, ms.gameObject);
+        typeof(SaveLoadGame_Scr).GetField("ItemsPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slv, items.gameObject);
     }
 
     // ---- the scene's parts ----
@@ -170,12 +173,19 @@ public class W3PanelTests : Scene
 
     // ---- 12. training ----
 
-    [Fact]
-    public void TrainingQueuesACardChargesItTrainsAndSpawnsTheSquadAtTheBase()
+    CreaterSquade_Scr Creater()
     {
-        var card = Build<SquadeUnitInfoScripts>("Card", typeof(Image), typeof(Button));
-        var creator = Build<CreaterSquade_Scr>("Creater", typeof(Animator));
-        Wire(card);
+        var creator = Wire(Build<CreaterSquade_Scr>("Creater", typeof(Animator)));
+        creator.WaitSquades = new GameObject[5];
+        creator.WaitSquades_Nulls = Enumerable.Range(0, 5).Select(i => Make<Image>("Wait" + i)).ToArray();
+        creator.gameObject.SetActive(true);
+        return creator;
+    }
+
+    // A card of the training panel: 1500 $, one second.
+    SquadeUnitInfoScripts Card(CreaterSquade_Scr creator)
+    {
+        var card = Wire(Build<SquadeUnitInfoScripts>("Card", typeof(Image), typeof(Button)));
         card.Creater_Panel = creator.gameObject;
         card.Cost_Squade = 1500;
         card.TimeToCreateSquade = 1;
@@ -183,12 +193,16 @@ public class W3PanelTests : Scene
         card.NameSquade = "Rookies";
         card.IndexSquade = 1;
         card.ActiveWarrior = 1;
+        return card;
+    }
+
+    [Fact]
+    public void TrainingQueuesACardChargesItTrainsAndSpawnsTheSquadAtTheBase()
+    {
+        var creator = Creater();
+        var card = Card(creator);
         card.InventSquade = new[] { items.MedicArray[0] };
         card.Squade_Prefab = Squad(prefabs.transform).gameObject;
-        Wire(creator);
-        creator.WaitSquades = new GameObject[5];
-        creator.WaitSquades_Nulls = Enumerable.Range(0, 5).Select(i => Make<Image>("Wait" + i)).ToArray();
-        creator.gameObject.SetActive(true);
         card.gameObject.SetActive(true);
         Frames.Run();
         Assert.Equal("E92" + "1500 $", card.Text_Cost.text);
@@ -851,5 +865,56 @@ public class W3PanelTests : Scene
         info.SendMeMyBase();
         Assert.Same(mgc.Base_Local.transform, follow.ObjectLook);
         Assert.Equal(1, Time.timeScale);
+    }
+
+    // ---- 21. travel ----
+
+    [Fact]
+    public void TravelSavesCarriesThePlayersSquadsAndAsksForTheNextSector()
+    {
+        SaveClasses.current = new SaveClasses();
+        slv.Name_Maps = new[] { "Swamp", "Factory" };
+        slv.Prb_Maps = new[] { Prefab("Swamp"), Prefab("Factory") };
+        slv.Group_Class = new[] { mgc.gameObject };
+        var creator = Creater();
+        slv.creatorSquade = ms.CreatorPanel = creator.gameObject;
+        var changer = Wire(Prefab("Changer", typeof(LocalChangerManager)).GetComponent<LocalChangerManager>());
+        changer.AllmapSpriteprewiew = new[] { new Sprite(), new Sprite() };
+        changer.PrefabChangerMap = Wire(Prefab("Loading", typeof(SceneChangerScripta)).GetComponent<SceneChangerScripta>()).gameObject;
+        ms.PrefabMapChanger = changer.gameObject;
+        var arrow = Build<LocalChangerArrowScripts>("Troop", typeof(Image));
+        arrow.NextLocal_Index = 1;
+        arrow.gameObject.SetActive(true);
+        var mine = Squad(GameObject.Find("C_NPC").transform);
+        mine.SquadeMain = mine.gameObject;
+        mine.MySquade = true;
+        var other = Squad(null, "Duty");
+        Frames.Run();
+        Frames.Send(arrow.gameObject, "OnTriggerEnter2D", mine.GetComponent<CircleCollider2D>());
+        Frames.Send(arrow.gameObject, "OnTriggerEnter2D", other.GetComponent<CircleCollider2D>());
+        Assert.Equal(new[] { mine.gameObject }, arrow.ArraySquadeDD.Where(g => g));
+
+        // A squad in training is refunded before the save.
+        var card = Card(creator);
+        card.gameObject.SetActive(true);
+        Frames.Run();
+        card.Press_Create_Squade();
+        arrow.Onclick();
+        var dialog = GameObject.Find("Changer(Clone)").GetComponent<LocalChangerManager>();
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(("Factory", "E42 E73"), (dialog.t_GoToText.text, dialog.t_Descr.text));
+
+        dialog.Press_GO();
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(10000, mgc.Money);
+        Assert.Equal(("Factory", 1), (PlayerPrefs.GetString("W3_Map"), PlayerPrefs.GetInt("W3_MapIndex")));
+        Assert.Equal(("SquadeDD", false), (mine.tag, mine.GetComponent<CircleCollider2D>().enabled));
+        Assert.Null(mine.transform.parent);
+        Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/SysfileWarGroups3.dg"));
+        Assert.Equal(10000, SaveClasses.current.GroupsArray[0].Money);
+        var loading = GameObject.Find("Loading(Clone)").GetComponent<SceneChangerScripta>();
+        Assert.Equal("Factory", loading.T_LoadText.text);
+        loading.LoadScene();
+        Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.Requested);
     }
 }
