@@ -28,18 +28,18 @@ public class ArtFind_Pfb_Scripts : MonoBehaviour
 			for (int a = 0; a < ArrayAnomal.Length; a++)
 			{
 				// Only the anomaly the squad stands in, and only while it still holds artifacts.
-				if (Vector2.Distance (ArrayAnomal [a].transform.position, transform.position) <= 0.5f && ArrayAnomal [a].GetComponent<Anomalies_Scripts> ().ArtKol > 0)
+				if (Vector2.Distance (ArrayAnomal [a].transform.position, transform.position) <= 0.5f && ArrayAnomal [a].GetComponent<Anomalies_Scripts> ().ArtHave > 0)
 				{
 					int[] ArtId = ArrayAnomal [a].GetComponent<Anomalies_Scripts> ().ArtArrayId;
 					GameObject Art = GameObject.FindWithTag ("Items").GetComponent<ItemsScripts> ().ArtifactArray [ArtId [Random.Range (0, ArtId.Length)]];
-					if (Art.GetComponent<Artifact_Scripts> ().Cost <= DetectorfindMax)
+					if (Art.GetComponent<Artifact_Scripts> ().Price_Art <= DetectorfindMax)
 					{
 						for (int i = 0; i < SquadeFinder.GetComponent<Squade_Warrior> ().InventArray.Length; i++)
 						{
 							if (SquadeFinder.GetComponent<Squade_Warrior> ().InventArray [i] == null)
 							{
 								SquadeFinder.GetComponent<Squade_Warrior> ().InventArray [i] = Art;
-								ArrayAnomal [a].GetComponent<Anomalies_Scripts> ().ArtKol--;
+								ArrayAnomal [a].GetComponent<Anomalies_Scripts> ().ArtHave--;
 								i = 1000;
 							}
 						}

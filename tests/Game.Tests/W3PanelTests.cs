@@ -87,7 +87,8 @@ public class W3PanelTests : Scene
         var go = Prefab(name ?? tag, typeof(T));
         go.tag = tag;
         var script = go.GetComponent<T>();
-        typeof(T).GetField("Cost").SetValue(script, cost);
+        // An artifact's price is Price_Art, which issue 3 joins its Cost to.
+        foreach (var field in new[] { "Cost", "Price_Art" }) typeof(T).GetField(field)?.SetValue(script, cost);
         return go;
     }
 
@@ -387,7 +388,7 @@ public class W3PanelTests : Scene
 
         // The detector: the squad searches the anomaly it stands in and finds the artifact.
         var anomaly = new GameObject("Anomaly") { tag = "Anomal" }.AddComponent<Anomalies_Scripts>();
-        anomaly.ArtKol = 3;
+        anomaly.ArtHave = 3;
         anomaly.ArtArrayId = new[] { 0 };
         sq.InventArray[0] = null;
         cells[1].Item_Down();
@@ -398,14 +399,14 @@ public class W3PanelTests : Scene
         Frames.Run(11, 1);
         Assert.False(sq.FindArt);
         Assert.Same(art.gameObject, sq.InventArray[0]);
-        Assert.Equal(2, anomaly.ArtKol);
+        Assert.Equal(2, anomaly.ArtHave);
         Assert.Null(sq.transform.Find("Finder(Clone)"));
 
         // A dearer artifact than the detector finds stays in the anomaly.
         anomaly.ArtArrayId = new[] { 1 };
         detector.FindArtifact(sq.gameObject);
         Frames.Run(11, 1);
-        Assert.Equal(2, anomaly.ArtKol);
+        Assert.Equal(2, anomaly.ArtHave);
         Assert.False(sq.FindArt);
     }
 
@@ -730,7 +731,8 @@ public class W3PanelTests : Scene
         Assert.True(open.PanelMission.activeSelf);
         var task = open.Array_Mission_Prime[2].GetComponent<Task_mission_Scripts>();
         Assert.InRange(task.MissioClass, 1, 2);
-        Assert.Equal(1000 + (task.MissioClass == 1 ? 1000 : 10) * task.Item_kol, task.RewardBaks);
+        int price = task.MissioClass == 2 ? 10 : task.Item_Index == 1 ? 9000 : 1000;
+        Assert.Equal(1000 + price * task.Item_kol, task.RewardBaks);
 
         task.OnPointerClick(null);
         Assert.True(open.PanelSureGet.activeSelf);
