@@ -919,4 +919,95 @@ public class W3PanelTests : Scene
         loading.LoadScene();
         Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.Requested);
     }
+
+    // ---- 22. tutorial ----
+
+    Test_Squade_Scripts StudySquad(Study_Scripts study, string name, string pref, bool active)
+    {
+        var go = new GameObject(name) { tag = "Squade" };
+        go.SetActive(active);
+        go.AddComponent<CircleCollider2D>();
+        var sq = go.AddComponent<Test_Squade_Scripts>();
+        sq.MainGo = go;
+        sq.StudyScriptsGo = study.gameObject;
+        sq.Group_Pref = pref;
+        sq.Weapon = items.WeaponArray[1];
+        sq.Move = sq.Death = sq.Attack = new[] { new AudioClip() };
+        sq.Warriors = new[] { new GameObject(name + "Warrior") };
+        sq.Warriors[0].AddComponent<Image>().color = Color.red;
+        sq.Warriors[0].AddComponent<WarriorScripts>().MyMover = sq.Mover = new GameObject(name + "Mover").transform;
+        sq.Enemy_Warriors = new GameObject[1];
+        sq.ActivWarrior = 1;
+        sq.Health = sq.OldHealth = 20;
+        return sq;
+    }
+
+    [Fact]
+    public void TutorialRunsTheMoveCaptureAndKillMissionsAndStartsTheCampaign()
+    {
+        items.WeaponArray[1].GetComponent<WeaponScripts>().Damage = 10;
+        items.WeaponArray[1].GetComponent<WeaponScripts>().PrefabBullet = Prefab("Bullet", typeof(BulletScripts));
+        var camera = new GameObject("Camera") { tag = "MainCamera" };
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraScroller>().enabled = false;
+        var study = Build<Study_Scripts>("Study", typeof(Animator));
+        Wire(study, "MyBase", "NeutralPos", "EnemyBase", "My_R_squade", "My_S_Squade_1", "My_S_Squade_2", "PanelStudy_Mis",
+            "PanelStudy_Done", "TargetMoveMis", "PanelMisZahvat", "PanelMisZahvatDOne", "Panel_Killmis", "Panel_Kill_MisDone");
+        study.Array_Study_Text = new[] { Make<Text>("Lesson0") };
+        study.TextENG = new[] { "Drag the squad" };
+        var loader = Prefab("Loader");
+        new GameObject("Core").AddComponent<Small_Loader_Scripts>().transform.SetParent(loader.transform);
+        study.PrefabLoader = loader;
+        study.gameObject.SetActive(true);
+        var mine = StudySquad(study, "Monolith", "Monolith", true);
+        mine.MySquade = true;
+        study.En_Squade_1 = StudySquad(study, "Enemy1", "Duty", false).gameObject;
+        study.En_Squade_2 = StudySquad(study, "Enemy2", "Duty", false).gameObject;
+        Frames.Run();
+        Assert.Equal(1, PlayerPrefs.GetInt("Std"));
+        Assert.Equal("Drag the squad", study.Array_Study_Text[0].text);
+
+        study.Press_Next();
+        Assert.True(study.GetComponent<Animator>().GetBool("Next"));
+        study.ZoomToBase();
+        Frames.Run(50);
+        Assert.Equal(1.3f, Camera.main.orthographicSize, 3);
+
+        // Move: the squad reaches the mark.
+        var mark = new GameObject("MoveTargetMission").AddComponent<CircleCollider2D>();
+        Frames.Send(mine.gameObject, "OnTriggerEnter2D", mark);
+        Assert.True(study.PanelStudy_Done.activeSelf);
+        Assert.False(study.TargetMoveMis.activeSelf);
+
+        // Capture: the squad stands in the halt until the bar fills.
+        var halt = new GameObject("Halt") { tag = "Local" }.AddComponent<Test_Local_Scripts>();
+        halt.gameObject.AddComponent<Image>();
+        halt.MisGetPolustanok = true;
+        halt.ZahvatPFB = Prefab("Bar", typeof(Image), typeof(ZahvatPrecess_Scripts));
+        halt.ZahvatPFB.GetComponent<Image>().fillAmount = 0;
+        halt.ZahvatEndPfb = Prefab("Done");
+        Frames.Send(mine.gameObject, "OnTriggerEnter2D", halt.gameObject.AddComponent<CircleCollider2D>());
+        Assert.True(halt.Zahvat);
+        Frames.Run(21, 1);
+        Assert.Equal(("Monolith", Color.red), (halt.GroupsColl, halt.GetComponent<Image>().color));
+        Assert.True(study.PanelMisZahvatDOne.activeSelf);
+        Assert.Null(halt.transform.Find("ZP"));
+
+        // Kill: two enemy squads come to the base and fall.
+        study.Enable_Squade();
+        Assert.True(study.En_Squade_1.activeSelf);
+        foreach (var enemy in new[] { study.En_Squade_1, study.En_Squade_2 })
+        {
+            Frames.Send(mine.gameObject, "OnTriggerEnter2D", enemy.GetComponent<CircleCollider2D>());
+            Frames.Run(3, 1);
+            Assert.False(enemy);
+        }
+        Assert.Equal(2, study.KillEnemy);
+        Assert.True(study.Panel_Kill_MisDone.activeSelf);
+
+        study.ToNewGame();
+        var core = GameObject.Find("Loader(Clone)").transform.Find("Core").GetComponent<Small_Loader_Scripts>();
+        core.LoadScene();
+        Assert.Equal("NewCompaning", UnityEngine.SceneManagement.SceneManager.Requested);
+    }
 }
