@@ -1010,4 +1010,83 @@ public class W3PanelTests : Scene
         core.LoadScene();
         Assert.Equal("NewCompaning", UnityEngine.SceneManagement.SceneManager.Requested);
     }
+
+    // ---- 23. ads and links ----
+
+    [Fact]
+    public void AdPanelOffersLoadedAdsAndPaysTheGroupForWatchingThem()
+    {
+        var panel = Wire(Build<Ads_Panel_Script>("AdsPanel"));
+        panel.But_Inter.interactable = panel.But_Video.interactable = false;
+        var ads = Build<Ads_Script>("Ads");
+        ads.Ads_Panel = panel.gameObject;
+        panel.Ads = ads.gameObject;
+        panel.gameObject.SetActive(true);
+        ads.gameObject.SetActive(true);
+        Frames.Run();
+
+        ads.request_video();
+        ads.request_inter_time();
+        Assert.False(panel.But_Video.interactable);
+        Frames.Run();
+        Assert.True(panel.But_Video.interactable);
+        Assert.True(panel.But_Inter.interactable);
+        panel.Press_Show_Video();
+        Assert.Equal(20000, mgc.Money);
+        Assert.Equal("+ 10000 $", panel.t_Reward.text);
+        panel.Press_Show_Inter();
+        Assert.Equal(25000, mgc.Money);
+        Assert.False(panel.But_Inter.interactable);
+
+        // Without network the ads fail to load and the panel keeps its buttons off.
+        Application.internetReachability = NetworkReachability.NotReachable;
+        panel.But_Inter.interactable = panel.But_Video.interactable = true;
+        ads.request_inter_infinity();
+        ads.request_video();
+        Frames.Run();
+        Assert.False(panel.But_Inter.interactable);
+        Assert.False(panel.But_Video.interactable);
+        Assert.Equal(25000, mgc.Money);
+    }
+
+    [Fact]
+    public void RewardPanelPaysForTheVideoAndTheInterstitialAndLinksOpenTheirPages()
+    {
+        var creator = Creater();
+        var card = Card(creator);
+        card.gameObject.SetActive(true);
+        ms.ClassSquadeCreater = new[] { card.gameObject, card.gameObject };
+        var reward = Wire(Build<Reward_Panel_Scripts>("Reward"), "Panel_Get_Rew");
+        reward.Panel_Get_Rew.SetActive(false);
+        reward.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal("Reward for watching the video.", reward.tv_name.text);
+        Assert.Equal("Ad is ready, pleas click here!", reward.tv_sbuttontext.text);
+        Assert.Equal("Advertising is ready, click here!", reward.ti_sbuttontext.text);
+
+        reward.ShowRewardBasedVideo();
+        Assert.True(reward.Panel_Get_Rew.activeSelf);
+        Assert.Equal(17500, mgc.Money);
+        Assert.Equal("$ 17500", card.T_TopMoney.text);
+        reward.Show_RewardInterstitial();
+        Assert.Equal(20000, mgc.Money);
+        reward.ShowRewardBasedVideo();
+        Assert.Equal(20000, mgc.Money);
+
+        // The promo banner and the messages' store button open their pages.
+        var promo = Wire(Build<MM_ADSITEM_Scripts>("Promo"), "titlepanel");
+        promo.Array_Icons_ADSs = new Sprite[1];
+        promo.Array_NameADS_en = new[] { "Our group" };
+        promo.Array_DescrADS_en = new[] { "Join us" };
+        promo.FB = new Sprite();
+        promo.gameObject.SetActive(true);
+        Frames.Run();
+        Assert.Equal(("Our group", "Open"), (promo.t_Title_ADS.text, promo.t_link_ADS.text));
+        Assert.Same(promo.FB, promo.Icon_ADS.sprite);
+        promo.Press_Link();
+        Assert.Equal("https://www.facebook.com/groups/sellevel", Application.OpenedURL);
+        var message = UnityEngine.Object.Instantiate(ms.Prefab_Panl_Message).GetComponent<PanelMessage_Scripts>();
+        message.GoToPlayMarket();
+        Assert.StartsWith("https://play.google.com/store/apps/details?id=", Application.OpenedURL);
+    }
 }
