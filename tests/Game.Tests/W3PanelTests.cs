@@ -238,7 +238,16 @@ public partial class W3PanelTests : Scene
         Assert.Equal("E92" + "1500 $", card.Text_Cost.text);
         Assert.Equal(300, card.HP);
 
-        card.Press_Create_Squade();
+        // The card's info panel pauses the game and trains from there too.
+        ms.InfoSquadePanel = Wire(Prefab("SquadeInfo", typeof(SquadeUnitInfoPanel_Scripts)).GetComponent<SquadeUnitInfoPanel_Scripts>()).gameObject;
+        items.WeaponArray[0].GetComponent<WeaponScripts>().Name_Weapon = "Pistol";
+        card.Press_OpenInfo_SquadE();
+        Assert.Equal(0, Time.timeScale);
+        var info = GameObject.Find("SquadeInfo(Clone)").GetComponent<SquadeUnitInfoPanel_Scripts>();
+        Assert.Equal("E146Pistol. E147. E1481", info.t_shortInfo.text);
+        info.Press_Create_On_InfoPanel();
+        info.Press_Close_panel();
+        Assert.Equal(1, Time.timeScale);
         card.Press_Create_Squade();
         Assert.Equal(7000, mgc.Money);
         Assert.Same(card.gameObject, creator.NowSquade);
@@ -260,6 +269,7 @@ public partial class W3PanelTests : Scene
         card.Press_Create_Squade();
         Frames.Run(60);
         var squad = GameObject.Find("Suqade_Stalker_Rookies").GetComponent<Squade_Warrior>();
+        Assert.Equal(new Vector3(3, 4, 0), squad.transform.position);
         Assert.Equal(1, squad.Index_Squade);
         Assert.Same(items.MedicArray[0], squad.InventArray[0]);
         Assert.True(squad.MySquade);
