@@ -277,6 +277,35 @@ public partial class W3PanelTests : Scene
         Assert.Null(creator.NowSquade);
     }
 
+    [Fact]
+    public void AMasterIsTrainedOnceAndNoSquadComesPastItsTypesLimit()
+    {
+        var creator = Creater();
+        var card = Card(creator);
+        card.Master = true;
+        card.MasterIndex = 1;
+        card.IndexSquade = 4;
+        card.gameObject.SetActive(true);
+        Frames.Run();
+        var button = card.GetComponent<Button>();
+        Assert.Equal((true, "E33"), (button.interactable, card.t_But_Create.text));
+
+        card.Press_Create_Squade();
+        Assert.Equal(3, mgc.MasterArray[1]);
+        Assert.Equal((false, "E36"), (button.interactable, card.t_But_Create.text));
+
+        mgc.Base_Local = new GameObject("Base");
+        mgc.SquadeOnMapNowArray[4] = 1;
+        Frames.Run(60);
+        Assert.Equal("E29", Said("Mes_Bot"));
+        Assert.Same(card.gameObject, creator.NowSquade);
+        Assert.Null(GameObject.Find("Suqade_Stalker_Rookies"));
+
+        creator.Press_Cancel_Now();
+        Assert.Equal((0, 10000), (mgc.MasterArray[1], mgc.Money));
+        Assert.Equal((true, "E33"), (button.interactable, card.t_But_Create.text));
+    }
+
     // ---- 13. side panel ----
 
     LeftPanelScripts LeftPanel()
