@@ -505,7 +505,7 @@ public partial class W3PanelTests : Scene
     {
         var shop = Prefab("Shop", typeof(Shop_Panel_Scripts)).GetComponent<Shop_Panel_Scripts>();
         Wire(shop, "Go_PanelBuy", "StatArWeapon", "StatDescript", "But_InfoPanel_Buy", "But_InfoPanel_Trade", "GoldMark");
-        shop.T_Weapon_Container = Slots(shop, "W", 2);
+        shop.T_Weapon_Container = Slots(shop, "W", 3);
         shop.T_Armore_container = Slots(shop, "A", 2);
         shop.T_Equip_Container = Slots(shop, "E", 2);
         shop.S_Equip_Container = Slots(shop, "S", 6, true);
@@ -515,7 +515,8 @@ public partial class W3PanelTests : Scene
         var gold = Item<WeaponScripts>("Weapon", 10);
         gold.GetComponent<WeaponScripts>().GoldStatus = 1;
         var trader = new GameObject("Trader").AddComponent<TraderMap_Scripts>();
-        trader.Trader_Array = new[] { items.WeaponArray[1], gold, items.ArmoreArray[1], items.MedicArray[0] };
+        trader.Trader_Array = new[] { items.WeaponArray[1], gold, items.ArmoreArray[1], items.MedicArray[0], items.WeaponArray[2] };
+        items.WeaponArray[2].GetComponent<WeaponScripts>().Level = 3;
         var sq = Squad(null);
         sq.UP_W_Damage = 4;
         var button = new GameObject("BTrade").AddComponent<SquadeTradePref_Scripts>();
@@ -557,6 +558,16 @@ public partial class W3PanelTests : Scene
         Assert.False(ms.GoldStatus);
         Assert.False(PlayerPrefs.HasKey("Gold"));
         Assert.Equal("E195", Said());
+
+        // A weapon above the squad's level is not sold to it, and weapons are not bought back.
+        Cell(open.T_Weapon_Container, 2).Press_Item();
+        open.Press_Buy();
+        Assert.Equal("E226E223", Said());
+        Assert.Equal((1, 9300), (sq.Index_Weapon, mgc.Money));
+        open.Cont_Squade_Weapon.GetComponent<Shop_Panel_Item_Scripts>().Press_Item();
+        open.Press_Trade();
+        Assert.Equal("E55", Said());
+        Assert.Equal(9300, mgc.Money);
 
         open.Press_Exit();
         Frames.Run();
