@@ -33,6 +33,7 @@ public class Monster_Scripts : MonoBehaviour
 	/// </summary>
 	public void CheckHealth(int DamageInpt, int IdGpAttacker)
 	{
+		if (Health < 1) { return; }  // already dead: it goes at the end of the frame
 		Health -= DamageInpt - Armore * DamageInpt / 100;
 		if (Health < 1)
 		{
@@ -43,6 +44,7 @@ public class Monster_Scripts : MonoBehaviour
 
 	void Update()
 	{
+		if (Health < 1) { return; }
 		if (AttackTarget)
 		{
 			MovePosition = AttackTarget.position;

@@ -37,16 +37,11 @@ namespace UnityEngine
         }
 
         // Calls a message (a button's handler, an animation event, OnTriggerEnter2D, ...) on every script of the
-        // object that declares it, as Unity would. As in Unity, what the message destroys goes at the end of it.
+        // object that declares it, as Unity would.
         public static void Send(GameObject target, string message, params object[] args)
         {
-            bool outer = doomed == null;
-            if (outer) doomed = new List<Object>();
-            try { foreach (var mb in target.components.OfType<MonoBehaviour>().ToList()) Call(mb, message, args); }
-            finally { if (outer) { var d = doomed; doomed = null; d.ForEach(Object.Destroy); } }
+            foreach (var mb in target.components.OfType<MonoBehaviour>().ToList()) Call(mb, message, args);
         }
-
-        internal static List<Object> doomed;
 
         // Empties the scene, PlayerPrefs, the scene asked for and Time, as a fresh start of the game.
         public static void Reset()

@@ -54,7 +54,6 @@ namespace UnityEngine
         static void DestroyNow(Object obj)
         {
             if (!obj) return;
-            if (Frames.doomed != null) { Frames.doomed.Add(obj); return; }
             if (obj is GameObject go) go.DestroyTree();
             else if (obj is Component c && !(c is Transform)) c.gameObject.RemoveComponent(c);
             else obj.destroyed = true;

@@ -343,6 +343,7 @@ public class ArenaTests : Scene
         for (int i = 1; i < 4; i++) Client.Join(new Participant { ParticipantId = "p" + i, DisplayName = "Rival" + i });
         var offer = lobby.now_gameaccept_panel;
         Client.Leave("p2");
+        Frames.Run();
         Assert.False(offer);
         Assert.Equal("leave", Client.Asked.Last());
         Assert.True(lobby.btn_back.activeSelf);
@@ -378,6 +379,7 @@ public class ArenaTests : Scene
         Assert.False(rival.attack);
 
         Client.Receive("p2", "pdth&2");
+        Frames.Run();
         Assert.True(go.Players[2].lose);
         Assert.False(go.Players[2].actor);
         Client.Receive("p3", "blow&start");
@@ -552,9 +554,11 @@ public class ArenaTests : Scene
         Assert.Equal(1, me.Inventory[0].Id);
         Assert.Equal("wn&0&2", Client.Sent.Last().text);
         Assert.Equal("WEAPON: GUN2", inv.t_wpn_label.text);
+        Frames.Run();
         DoubleClick(Rows<arena_inventory_item_scripts>(inv.Pf_cont).Single(r => r.TagItem == "Equip"));
         Assert.Equal(150, go.now_healer.GetComponent<arena_healpfb_scripts>().health_added);
         Assert.Equal("", me.Inventory[1].TagItem);
+        Frames.Run();
         Assert.False(inv);
 
         go.Money = 1500;
@@ -576,6 +580,7 @@ public class ArenaTests : Scene
         trade.press_buy_now();
         Assert.Equal(500, go.Money);
         Assert.Contains(me.Inventory, i => i.TagItem == "Weapon" && i.Id == 3);
+        Frames.Run();
         DoubleClick(Rows<arena_tradepanel_item_scripts>(trade.Pref_my_item).Single(r => r.Id == 3));
         trade.press_sel_now();
         Assert.Equal(1000, go.Money);
@@ -601,7 +606,9 @@ public class ArenaTests : Scene
         var panel = Clone("arena_secret_getpanel_scripts").GetComponent<arena_secret_getpanel_scripts>();
         Assert.Equal("KIT1 (2)", Rows<arena_inventory_item_scripts>(panel.pref_item).Single().t_count.text);
         Rows<arena_inventory_item_scripts>(panel.pref_item).Single().use_arena();
+        Frames.Run();
         Rows<arena_inventory_item_scripts>(panel.pref_item).Single().use_arena();
+        Frames.Run();
         Assert.Equal(2, me.Inventory.Single(i => i.TagItem == "Equip").CountItems);
         Assert.False(stash.activeSelf);
         Assert.Contains("close", panel.GetComponent<Animator>().Triggers);
@@ -616,7 +623,11 @@ public class ArenaTests : Scene
         Assert.Same(finder, me.nowartfinding);
         Frames.Run();
         int tries = 0;
-        for (; me.nowartfinding; tries++) finder.GetComponent<arena_artfindindpref_scripts>().check_to_find();
+        for (; me.nowartfinding && tries < 20; tries++)
+        {
+            finder.GetComponent<arena_artfindindpref_scripts>().check_to_find();
+            Frames.Run();
+        }
         Assert.InRange(tries, 5, 9);
         int found = me.Inventory.Where(i => i.TagItem == "Art" && i.Id == 7).Sum(i => i.CountItems);
         Assert.Equal(3 - found, anomaly.GetComponent<Anomalies_Scripts>().ArtHave);
@@ -647,6 +658,7 @@ public class ArenaTests : Scene
         Frames.Send(go.blow_preab, "kills_warriors");
         Assert.Equal(new[] { false, true, true, true }, go.Players.Select(p => p.lose));
         Assert.Equal(9999, go.Players[3].id_killerme);
+        Frames.Run();
         Assert.False(go.Players[3].actor);
         Assert.False(go.gameover);
         go.blow_preab.GetComponent<arena_blowout_scripts>().end_game();
@@ -686,6 +698,7 @@ public class ArenaTests : Scene
         var bullet = Clone("arena_bullet_scripts");
         Assert.True(bullet);
         Frames.Send(bullet, "OnTriggerEnter2D", Spot<Image>("Block").AddComponent<CircleCollider2D>());
+        Frames.Run();
         Assert.False(bullet);
 
         Frames.Run(350);

@@ -225,7 +225,8 @@ public class GPTests : Scene
         Assert.Equal(1, Me.Killenemy);
         Assert.Equal(25, Me.Exp);
         Assert.False(mine.WarriorSquade[0].GetComponent<GP_Warrior_Scripts>().Fight);
-        Assert.Equal(300 - 3 * 10, mine.Health);
+        // the last hit comes in the frame in which their squad dies, before it goes at the frame's end
+        Assert.Equal(300 - 4 * 10, mine.Health);
     }
 
     // 48: a spawner puts out monsters made stronger by the surges and the skill; a monster fights the squad it meets,
@@ -610,6 +611,7 @@ public class GPTests : Scene
         offer.Press_To_Message();
         Assert.Equal("От кого: Командир группировки Свобода.", offer.t_NameGroup.text);
         offer.Press_NO();
+        Frames.Run();
         Assert.False(offer);
         Assert.Equal(-5000, They.RelativeValue[0]);
 
@@ -753,6 +755,7 @@ public class GPTests : Scene
         Assert.Same(Point.transform, Camera.main.GetComponent<CameraScroller>().ObjectLook);
         Assert.True(marker.transform.position.x > 3.9f);
         study.Press_Start();
+        Frames.Run();
         Assert.All(hud, h => Assert.True(h.activeSelf));
         Assert.False(study);
         Assert.Equal(1, PlayerPrefs.GetInt("SDBComplete"));
@@ -785,6 +788,7 @@ public class GPTests : Scene
         surge.sound_Surge_Start();
         Assert.False(control.GetComponent<Animator>().GetBool("Open"));
         surge.KillSquade();
+        Frames.Run();
         Assert.False(caught);
         Assert.True(safe && zone);
         Assert.False(safe.SaveFromSurge);
@@ -799,8 +803,8 @@ public class GPTests : Scene
         Assert.Null(MS.GetComponent<Ads_Script>().RewardInter);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         surge.SurgeDestroy();
-        Assert.False(surge);
         Frames.Run(3);
+        Assert.False(surge);
         Assert.NotNull(MS.GetComponent<Ads_Script>().RewardInter);
         Assert.False(MS.GetComponent<Ads_Script>().RewardInter.IsLoaded());
     }
@@ -864,6 +868,7 @@ public class GPTests : Scene
         Assert.Equal("Найден артефакт: Ночная звезда", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
         var finder = GameObject.Find("FindArt(Clone)");
         Exit(mine, Point);
+        Frames.Run();
         Assert.False(finder);
     }
     // 49: an enemy squad that takes the player's base leaves the group without one, and the player is told.

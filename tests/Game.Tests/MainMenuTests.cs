@@ -105,6 +105,7 @@ public class MainMenuTests : Scene
         var loader = GameObject.Find("Loader(Clone)");
         loader.GetComponent<SceneReloader_Scripts>().LoadScene();
         loader.GetComponent<SceneReloader_Scripts>().destroy_panel();
+        Frames.Run();
         return SceneManager.Requested;
     }
 
@@ -140,6 +141,7 @@ public class MainMenuTests : Scene
 
         menu.CheckAllSaveGame();
         menu.CheckAllSaveGame();
+        Frames.Run();
         var rows = menu.Prefab_SaveGame.transform.parent.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToList();
         Assert.Equal("FACTION 5", Assert.Single(rows).GetComponent<OtherSaveGame_Scripts>().t_nameGroups.text);
         Assert.False(menu.Btn_load_SF.activeSelf);
@@ -296,6 +298,7 @@ public class MainMenuTests : Scene
         var offer = GameObject.Find("Offer(Clone)").GetComponent<mm_wc_info_script>();
         Assert.Equal("PAID CONTENT", offer.t_lb_panel.text);
         offer.press_open_wc();
+        Frames.Run();
         Assert.True(menu.sPanel_Shop.activeSelf);
         Assert.Null(GameObject.Find("Offer(Clone)"));
 

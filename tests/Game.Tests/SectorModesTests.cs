@@ -88,19 +88,23 @@ public partial class SectorTests
         var pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
         Assert.Equal("PISTOL  <COLOR=GREY>(2)</COLOR>", pistol.t_label_item.text);
         pistol.OnPointerClick(null);
+        Frames.Run();
         var inv1 = one.GetComponent<Squade_Scripts>().Inventory;
         var inv2 = two.GetComponent<Squade_Scripts>().Inventory;
         Assert.Equal(("Weapon", 1), (inv1[0].TagItem, inv1[0].CountItems));
         Assert.Equal(("Weapon", 1), (inv2[0].TagItem, inv2[0].CountItems));
         panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>().OnPointerClick(null);
+        Frames.Run();
         Assert.Equal("", inv1[0].TagItem);
         Assert.Equal(2, inv2[0].CountItems);
         Assert.Equal(1, panel.Cont_2.transform.childCount - 1);
 
         Time.timeScale = 0;
         UnityEngine.Object.Destroy(two);
+        Frames.Run();
         pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
         pistol.OnPointerClick(null);
+        Frames.Run();
         Assert.Equal(1, inv1.Count(i => i.TagItem == "Art"));
         Assert.False(panel);
         Assert.Equal(1, Time.timeScale);
@@ -134,6 +138,7 @@ public partial class SectorTests
         Assert.Equal(mutants.Count, surv.MonsterLive);
         Assert.All(mutants, m => Assert.Equal(15, m.Damage));
         foreach (var m in mutants) m.CheckHealth(1000, 0);
+        Frames.Run();
         Assert.Equal(2, surv.Wawe);
         Assert.Equal((3000, 3000), (gcs[0].money, gcs[1].money));
         Assert.Equal(new[] { "Close", "Open" }, surv.GetComponent<Animator>().Triggers);

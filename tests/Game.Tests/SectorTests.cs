@@ -297,6 +297,7 @@ public partial class SectorTests : Scene
         Frames.Send(b, "kills_warriors");
         Frames.Send(b, "ends_blow");
         Frames.Send(b, "destroy_blow");
+        Frames.Run();
         Assert.False(exposed);
         Assert.False(exposedSquad);
         Assert.True(sheltered);

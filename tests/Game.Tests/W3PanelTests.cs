@@ -61,6 +61,7 @@ public partial class W3PanelTests : Scene
         ms.t_Mis_Two = Make<Text>("MisTwo");
         ms.t_Mis_Global_text = Make<Text>("MisGlobal");
         ms.MisChecker = new GameObject("MisChecker");
+        ms.PrefabZahvatLocal = Prefab("Zahvat", typeof(Image), typeof(ZahvatPrecess_Scripts));
         ms.MonsterInLocal = 99;
         mgc = Faction("Stalker", 0);
         mgc.Bot = false;
@@ -415,6 +416,7 @@ public partial class W3PanelTests : Scene
         sq.CollisionLocal = local.gameObject;
         lp.Press_HardZahvat();
         Assert.Equal("Stalker", local.PrefNameGroupZahvatchik);
+        Assert.True(local.Zahvat && local.transform.Find("ZP"));
         Assert.Equal((-150, -150), (duty.Relative[0], mgc.Relative[1]));
     }
 
