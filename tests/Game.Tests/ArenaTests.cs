@@ -201,6 +201,7 @@ public class ArenaTests : Scene
         var menu = Build<mm_main_scripts>("MainMenu");
         menu.EventText = Enumerable.Range(0, 200).Select(i => "e" + i).ToArray();
         menu.MainAsource = Make<AudioSource>("MenuAudio");
+        menu.t_money = Make<Text>("Money");
         menu.Prefab_loadScene = Prefab<SceneReloader_Scripts>().gameObject;
         mm_main_scripts.MainMenuClass = menu;
         PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online] = new System.Collections.Generic.Dictionary<string, long> { { "p1", 3000 }, { "p0", 1500 }, { "p2", 900 } };
@@ -249,6 +250,7 @@ public class ArenaTests : Scene
     public void LobbySignsInListsLeadersShowsRatingRankAndShop()
     {
         var lobby = Lobby();
+        var menu = mm_main_scripts.MainMenuClass;
         Assert.True(lobby.panel_play.activeSelf);
         Assert.False(lobby.preload_panel.activeSelf);
         Assert.Equal("Player", lobby.t_name_google.text);
@@ -268,8 +270,15 @@ public class ArenaTests : Scene
         lobby.press_to_icon_on_shop(1);
         Assert.True(lobby.panl_shop_buy_icon.activeSelf);
         Assert.Equal("E27 100 <COLOR=ORANGE>RUB</COLOR>", lobby.t_shop_price.text);
+        PlayerPrefs.SetInt("pfmn", 150);
+        lobby.press_buy_icon();
+        Assert.Equal((50, 1), (PlayerPrefs.GetInt("pfmn"), PlayerPrefs.GetInt("mpic_1")));
         lobby.press_to_icon_on_shop(0);
         Assert.Same(lobby.prefab_icons.GetComponent<Panel_Select_Icons>().array_mp_npc[0].Visual, lobby.ic_my_face.sprite);
+        // The weapon bought is charged, not the portrait picked last.
+        lobby.prics_weapons = new[] { 10, 40 };
+        lobby.pres_to_weapon(1);
+        Assert.Equal("10", menu.t_money.text);
         lobby.ipf_name_stalker.text = "Fox";
         lobby.press_close_shop();
         Assert.Equal("Fox", PlayerPrefs.GetString("mmnst"));
