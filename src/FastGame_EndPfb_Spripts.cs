@@ -1,10 +1,8 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// End card of the survival, operation and team-fight modes: pays AddBaks into the profile's money
-/// and leads back to the main menu.
+/// End card of the survival, operation and team-fight modes: pays AddBaks into the profile's money.
 /// </summary>
 public class FastGame_EndPfb_Spripts : MonoBehaviour
 {
@@ -15,11 +13,5 @@ public class FastGame_EndPfb_Spripts : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("pfmn", PlayerPrefs.GetInt("pfmn") + AddBaks);
 		t_resinfo.text = t_resinfo.text + "\n+" + AddBaks + " RUB";
-	}
-
-	public void Press_ToMenu()
-	{
-		Time.timeScale = 1;
-		SceneManager.LoadScene(0);
 	}
 }

@@ -8,13 +8,10 @@ using UnityEngine.UI;
 public class IteractionPanel_Scripts : MonoBehaviour
 {
 	public Text t_task;
-	public GameObject NowNpc;
-	public Task_Svcls NowTask;
 
 	public void Press_Npc(GameObject Npc)
 	{
-		NowNpc = Npc;
-		NowTask = MainMethods_Scripts.GetNewTask(Npc.GetComponentInParent<Local_Scripts>().LocalId);
+		Task_Svcls NowTask = MainMethods_Scripts.GetNewTask(Npc.GetComponentInParent<Local_Scripts>().LocalId);
 		string itm_name = NowTask.TagNeedItem == "Equip" ? Loader.itmc.all_equip[NowTask.IdNeedItem].Name : Loader.itmc.all_artifact[NowTask.IdNeedItem].Name;
 		t_task.text = (itm_name + " x" + NowTask.CountNeedItem + "  " + NowTask.MoneyReward + " RUB").ToUpper();
 	}

@@ -273,9 +273,7 @@ public partial class SectorTests
         entry.Npc_Onmap = npc;
         entry.MainPanel = panel.gameObject;
         entry.OnPointerClick(null);
-        Assert.Same(npc, panel.NowNpc);
-        Assert.Equal(1, panel.NowTask.NpcReturnId);
-        Assert.EndsWith(panel.NowTask.MoneyReward + " RUB", panel.t_task.text);
+        Assert.Matches(@" X\d+  \d+ RUB$", panel.t_task.text);
     }
 
     [Fact]
