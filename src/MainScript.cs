@@ -59,7 +59,7 @@ public class MainScript : MonoBehaviour
 
 	/// <summary>
 	/// One game hour: the blowout warning an hour ahead, then the blowout; the map darkens in the
-	/// evening (18-21) and the night (22-5).
+	/// evening (18-21) and the night (22-4); the menu starts a game at 5 in the morning and at 1 in the night.
 	/// </summary>
 	void NextHour()
 	{
@@ -80,8 +80,8 @@ public class MainScript : MonoBehaviour
 	void SetDayStatus()
 	{
 		int ds = 0;
-		if (Hour >= 18 || Hour < 6) { ds = 1; }
-		if (Hour >= 22 || Hour < 6) { ds = 2; }
+		if (Hour >= 18 || Hour < 5) { ds = 1; }
+		if (Hour >= 22 || Hour < 5) { ds = 2; }
 		if (ds != DayStatus)
 		{
 			DayStatus = ds;
