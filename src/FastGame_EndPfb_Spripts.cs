@@ -12,6 +12,5 @@ public class FastGame_EndPfb_Spripts : MonoBehaviour
 	public void Rstart()
 	{
 		PlayerPrefs.SetInt("pfmn", PlayerPrefs.GetInt("pfmn") + AddBaks);
-		t_resinfo.text = t_resinfo.text + "\n+" + AddBaks + " RUB";
 	}
 }

@@ -146,7 +146,7 @@ public partial class SectorTests
         mine.GetDamage_stalker(1000);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("GAME OVER", card.t_title_endgame.text);
-        Assert.Equal("WAVES SURVIVED: 1\n+500 RUB", card.t_resinfo.text);
+        Assert.Equal("WAVES SURVIVED: 1", card.t_resinfo.text);
         Assert.Equal(500, PlayerPrefs.GetInt("pfmn"));
     }
 
@@ -173,7 +173,7 @@ public partial class SectorTests
 
         First(Squad(0, new Vector3(0, 0, 0))).GetDamage_stalker(1000);
         Assert.Equal("GAME OVER", card.t_title_endgame.text);
-        Assert.Equal("YOUR SQUADS ARE LOST\n+0 RUB", card.t_resinfo.text);
+        Assert.Equal("YOUR SQUADS ARE LOST", card.t_resinfo.text);
     }
 
     [Fact]
@@ -204,7 +204,7 @@ public partial class SectorTests
         tf.PressHideShow();
         tf.PressHideShow();
         Assert.Equal("YOUR TEAM WON", card.t_title_endgame.text);
-        Assert.Equal("GROUP LEVEL 2\n+1500 RUB", card.t_resinfo.text);
+        Assert.Equal("GROUP LEVEL 2", card.t_resinfo.text);
         Assert.Equal(1505, PlayerPrefs.GetInt("pfmn"));
     }
 
