@@ -1,14 +1,15 @@
 // Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): banner, interstitial and rewarded video. Ads are
-// not fetched or drawn; an ad asked for loads at the next frame (or fails to when Application.internetReachability
-// says there is no network), and Show raises the events that the service would raise. Not Google's code.
+// not fetched or drawn; an interstitial or video asked for loads at the next frame (or fails to when
+// Application.internetReachability says there is no network), and Show raises the events that the service would
+// raise. Not Google's code.
 using System;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
 {
-    public class AdFailedToLoadEventArgs : EventArgs { public string Message { get; set; } }
-    public enum AdPosition { Top, Bottom }
-    public enum Gender { Unknown, Male, Female }
+    public class AdFailedToLoadEventArgs : EventArgs { }
+    public enum AdPosition { Top }
+    public enum Gender { Male }
     public class AdSize { public static readonly AdSize SmartBanner = new AdSize(); }
 
     public class AdRequest
@@ -25,16 +26,14 @@ namespace GoogleMobileAds.Api
 
     public static class MobileAds { public static void Initialize(string appId) { } }
 
+    // Nothing is drawn, and the game reads nothing back from its banner.
     public class BannerView
     {
-        // Stand-in only: whether the banner has loaded and is on screen.
-        public bool Loaded { get; private set; }
-        public bool Shown { get; private set; }
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-        public void LoadAd(AdRequest request) { Shown = Loaded = Frames.Online; }
-        public void Show() { Shown = Loaded; }
-        public void Hide() { Shown = false; }
-        public void Destroy() { Shown = Loaded = false; }
+        public void LoadAd(AdRequest request) { }
+        public void Show() { }
+        public void Hide() { }
+        public void Destroy() { }
     }
 
     public class InterstitialAd
@@ -50,7 +49,7 @@ namespace GoogleMobileAds.Api
             {
                 loaded = Frames.Online;
                 if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
             });
         }
 
@@ -82,7 +81,7 @@ namespace GoogleMobileAds.Api
             {
                 loaded = Frames.Online;
                 if (loaded) OnAdLoaded?.Invoke(this, EventArgs.Empty);
-                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "Network Error" });
+                else OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
             });
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Google Play Games plugin (GooglePlayGames, its BasicApi and Multiplayer namespaces) and for
 // UnityEngine.Social: sign-in answers for one local player while there is network; leaderboards keep the scores
-// reported; achievements count their steps; a real-time room holds the participants that the host or a test puts in
+// reported; a real-time room holds the participants that the host or a test puts in
 // it, keeps what the game sends to all, and calls the game's own RealTimeMultiplayerListener as the service would.
 // The service's answers to the game's requests come at the end of the next frame. Not Google's code.
 using System;
@@ -57,11 +57,11 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         readonly Participant self;
         RealTimeMultiplayerListener listener;
         uint opponents;
-        // Stand-in only: the room (the local player first), what the game asked for last ("quick", "invite", "inbox",
-        // "accept <id>", "decline <id>", "leave"), the invitations waiting for the player, and what the game sent.
+        readonly List<Invitation> invitations = new List<Invitation>();
+        // Stand-in only: the room (the local player first), what the game asked for ("quick", "invite", "inbox",
+        // "accept <id>", "decline <id>", "leave"), and what the game sent.
         public List<Participant> Room { get; } = new List<Participant>();
         public List<string> Asked { get; } = new List<string>();
-        public List<Invitation> Invitations { get; } = new List<Invitation>();
         public List<(bool reliable, string text)> Sent { get; } = new List<(bool, string)>();
 
         internal RealTimeClient(Participant self) { this.self = self; }
@@ -82,18 +82,18 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         public void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener)
         {
             Open("accept " + invitationId, 1, listener);
-            Invitations.RemoveAll(i => i.InvitationId == invitationId);
+            invitations.RemoveAll(i => i.InvitationId == invitationId);
         }
 
         public void DeclineInvitation(string invitationId)
         {
             Asked.Add("decline " + invitationId);
-            Invitations.RemoveAll(i => i.InvitationId == invitationId);
+            invitations.RemoveAll(i => i.InvitationId == invitationId);
         }
 
         public void GetAllInvitations(Action<Invitation[]> callback)
         {
-            var now = Invitations.ToArray();
+            var now = invitations.ToArray();
             Frames.Later(() => callback(now));
         }
 
@@ -141,7 +141,7 @@ namespace GooglePlayGames.BasicApi.Multiplayer
         // Stand-in only: another player invites this one; the game hears of it through its invitation delegate.
         public void Invite(Invitation invitation)
         {
-            Invitations.Add(invitation);
+            invitations.Add(invitation);
             PlayGamesPlatform.Instance.config?.invitationDelegate?.Invoke(invitation, false);
         }
     }
@@ -149,9 +149,9 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
 namespace GooglePlayGames.BasicApi
 {
-    public enum LeaderboardCollection { Public, Social }
+    public enum LeaderboardCollection { Public }
     public enum LeaderboardStart { TopScores, PlayerCentered }
-    public enum LeaderboardTimeSpan { Daily, Weekly, AllTime }
+    public enum LeaderboardTimeSpan { AllTime }
 
     public class LeaderboardScoreData
     {
@@ -189,21 +189,19 @@ namespace GooglePlayGames
         internal PlayGamesClientConfiguration config;
         bool signedIn;
 
-        // Stand-in only: the local player; the other players the service knows (id to name); each leaderboard's
-        // scores (player id to score); each achievement's steps.
-        public Participant LocalPlayer { get; } = new Participant { DisplayName = "Player", ParticipantId = "p0" };
+        internal Participant LocalPlayer { get; } = new Participant { DisplayName = "Player", ParticipantId = "p0" };
+        // Stand-in only: the other players the service knows (id to name); each leaderboard's scores (player id to score).
         public Dictionary<string, string> Users { get; } = new Dictionary<string, string>();
         public Dictionary<string, Dictionary<string, long>> Boards { get; } = new Dictionary<string, Dictionary<string, long>>();
-        public Dictionary<string, int> Achievements { get; } = new Dictionary<string, int>();
 
         PlayGamesPlatform() { RealTime = new RealTimeClient(LocalPlayer); }
 
-        // Stand-in only: a fresh service, as at a fresh start of the game.
-        public static void ResetInstance() { Instance = new PlayGamesPlatform(); }
+        // A fresh service, as at a fresh start of the game.
+        internal static void ResetInstance() { Instance = new PlayGamesPlatform(); }
 
         public static void InitializeInstance(PlayGamesClientConfiguration configuration) { Instance.config = configuration; }
         public static PlayGamesPlatform Activate() { return Instance; }
-        public IRealTimeMultiplayerClient RealTime { get; set; }
+        public IRealTimeMultiplayerClient RealTime { get; }
 
         public void Authenticate(Action<bool> callback, bool silent)
         {
@@ -222,7 +220,6 @@ namespace GooglePlayGames
 
         public void IncrementAchievement(string achievementId, int steps, Action<bool> callback)
         {
-            Achievements[achievementId] = (Achievements.TryGetValue(achievementId, out var s) ? s : 0) + steps;
             Frames.Later(() => callback(signedIn));
         }
 

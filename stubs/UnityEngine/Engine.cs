@@ -23,7 +23,7 @@ namespace UnityEngine
         public static void SetString(string key, string value) { values[key] = value; }
     }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -68,8 +68,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        public static int width { get; } = 1280;
+        public static int height { get; } = 720;
     }
 
     public class Animator : Behaviour
@@ -157,7 +157,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

@@ -75,7 +75,7 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
-        public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+        internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         internal void SetActiveSilently(bool value) { active = value; }
 
@@ -222,7 +222,7 @@ namespace UnityEngine
             set { localPosition = parentTransform != null ? value - parentTransform.position : value; }
         }
 
-        public Transform parent { get { return parentTransform; } set { SetParent(value); } }
+        public Transform parent { get { return parentTransform; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
@@ -279,7 +279,7 @@ namespace UnityEngine
         static bool Serialized(FieldInfo f)
         {
             return !f.IsStatic && !f.IsInitOnly && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType)
-                && (f.IsPublic || f.IsDefined(typeof(SerializeField)));
+                && f.IsPublic;
         }
 
         static IEnumerable<FieldInfo> Fields(Type type, bool all)

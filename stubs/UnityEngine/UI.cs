@@ -53,9 +53,8 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
+            public OptionData(Sprite image) { }
             public string text { get; set; }
-            public Sprite image { get; set; }
         }
     }
 
@@ -64,10 +63,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public class PointerEventData
-    {
-        public Vector2 position { get; set; }
-    }
+    public class PointerEventData { }
 
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
@@ -83,12 +79,10 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         internal static object requested;
-        // Stand-in only: the scene asked for last (a name or a build index), and a hook for the host to load it.
+        // Stand-in only: the scene asked for last (a name or a build index), for the host to read.
         public static object Requested { get { return requested; } }
-        public static event Action<object> SceneRequested;
-        public static void LoadScene(string sceneName) { Ask(sceneName); }
-        public static void LoadScene(int sceneBuildIndex) { Ask(sceneBuildIndex); }
-        static void Ask(object scene) { requested = scene; SceneRequested?.Invoke(scene); }
+        public static void LoadScene(string sceneName) { requested = sceneName; }
+        public static void LoadScene(int sceneBuildIndex) { requested = sceneBuildIndex; }
     }
 }
 
