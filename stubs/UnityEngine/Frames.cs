@@ -73,7 +73,7 @@ namespace UnityEngine
 
         internal static void Schedule(float delay, Action call) { pending.Add((Time.time + delay, call)); }
 
-        // For the outside services: a call at the end of the next frame, whatever the time scale.
+        // For Destroy and the outside services: a call at the end of the next frame, whatever the time scale.
         internal static void Later(Action call) { pending.Add((float.NegativeInfinity, call)); }
         internal static bool Online { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
 

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UI, EventSystems, SceneManagement, AI and SocialPlatforms namespaces: plain holders of the
 // values that src/ sets and reads, and the scene that was asked for. Not Unity's code.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
