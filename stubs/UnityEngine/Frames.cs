@@ -73,7 +73,7 @@ namespace UnityEngine
 
         internal static void Schedule(float delay, Action call) { pending.Add((Time.time + delay, call)); }
 
-        // For the outside services: a call at the end of the next frame, whatever the time scale.
+        // For Destroy and the outside services: a call at the end of the next frame, whatever the time scale.
         internal static void Later(Action call) { pending.Add((float.NegativeInfinity, call)); }
         internal static bool Online { get { return Application.internetReachability != NetworkReachability.NotReachable; } }
 
@@ -116,7 +116,7 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         public static float deltaTime { get; internal set; } = 0.02f;
         public static float unscaledDeltaTime { get; internal set; } = 0.02f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
