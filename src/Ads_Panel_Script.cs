@@ -10,7 +10,6 @@ public class Ads_Panel_Script : MonoBehaviour
 	public GameObject Ads;
 	public Button But_Inter;
 	public Button But_Video;
-	public Text t_Reward;
 
 	public void Inter_is_Ready ()
 	{
@@ -48,6 +47,5 @@ public class Ads_Panel_Script : MonoBehaviour
 	{
 		GameObject MGC = GameObject.Find ("MS").GetComponent<Main_Scripts> ().MGC;
 		MGC.GetComponent<Group_Scripts> ().Money += Money;
-		t_Reward.text = "+ " + Money + " $";
 	}
 }

@@ -21,9 +21,6 @@ public class GP_ArtFind_Scripts : MonoBehaviour {
 			Art.GetComponent<GP_Artifact_Scripts> ().kolatr++;
 			MS.GetComponent<Main_Scripts> ().AllartGet++;
 			AnomalFind.GetComponent<GP_Local_Scripts> ().ArtefactHave--;
-			GameObject Messt = Instantiate (MS.GetComponent<Main_Scripts> ().SmallMesPrefb, transform.position, Quaternion.identity) as GameObject;
-			Messt.GetComponent<GP_SmallMessage> ().ThisMessText.text = "Найден артефакт: " + Art.GetComponent<GP_Artifact_Scripts> ().nameArt;
-			Messt.GetComponent<GP_SmallMessage> ().IconSmallMes.sprite = Art.GetComponent<GP_Artifact_Scripts> ().ArtIcon;
 		}
 	}
 }

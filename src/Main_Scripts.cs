@@ -650,14 +650,14 @@ public void ShowTechShop(GameObject SquadeInformer){
 	// сложность: бонус здоровья отрядов ботов и лимит отрядов игрока
 	public void CheckToHard(){DivHealthSkill=100*skillLevel;Limitsquade=5-skillLevel;}
 
-	// отряд SquadeCaller (группа Group_1) встретил отряд группы Group_2: бой только с врагом (-2500 и ниже)
+	// отряд SquadeCaller (группа Group_1) встретил отряд группы Group_2: бой только с врагом (ниже -2500)
 	public void CheckToEnemyforFight(){
-		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<=-2500){SquadeCaller.GetComponent<GP_Squade_Scripts>().Fight();}
+		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<-2500){SquadeCaller.GetComponent<GP_Squade_Scripts>().Fight();}
 		else{SquadeCaller.GetComponent<GP_Squade_Scripts>().MyTargetAttack=null;}}
 
 	// отряд группы Group_1 на точке CallerLocal группы Group_2: захват только вражеской точки
 	public void CheckToEnemyforZahvat(){
-		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<=-2500){CallerLocal.GetComponent<GP_Local_Scripts>().ZahvatStart();}}
+		if(GameObject.Find(Group_1).GetComponent<GP_Group_Scripts>().RelativeValue[GameObject.Find(Group_2).GetComponent<GP_Group_Scripts>().Identider]<-2500){CallerLocal.GetComponent<GP_Local_Scripts>().ZahvatStart();}}
 
 	// сообщения отряда группы Mes_NameGroup о Mes_Caller
 	public void Message_Squade_Attack(){MessageSquadeGo("Ведем бой с противником!");}
@@ -683,9 +683,7 @@ public void ShowTechShop(GameObject SquadeInformer){
 	public void ZahvalMyBase(){
 		GameObject MyGroup=GameObject.Find(text_NameGroupThis);
 		MyGroup.GetComponent<GP_Group_Scripts>().Base.GetComponent<GP_Local_Scripts>().BaseGroup=string.Empty;
-		MyGroup.GetComponent<GP_Group_Scripts>().Base=null;
-		GameObject Messt=Instantiate (SmallMesPrefb, transform.position , Quaternion.identity) as GameObject;
-		Messt.GetComponent<GP_SmallMessage>().ThisMessText.text="Ваша база захвачена!";}
+		MyGroup.GetComponent<GP_Group_Scripts>().Base=null;}
 
 	// все карты под контролем - конец игры
 	public void checkToAllMapControl(){if(mapcontrol>=allmap){Instantiate (PrefabGameEnd, transform.position , Quaternion.identity);}}

@@ -865,13 +865,12 @@ public class GPTests : Scene
         Assert.Equal(1, arts[1].kolatr);
         Assert.Equal(1, MS.AllartGet);
         Assert.Equal(0, Point.ArtefactHave);
-        Assert.Equal("Найден артефакт: Ночная звезда", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
         var finder = GameObject.Find("FindArt(Clone)");
         Exit(mine, Point);
         Frames.Run();
         Assert.False(finder);
     }
-    // 49: an enemy squad that takes the player's base leaves the group without one, and the player is told.
+    // 49: an enemy squad that takes the player's base leaves the group without one.
     [Fact]
     public void EnemyTakesThePlayersBase()
     {
@@ -889,6 +888,5 @@ public class GPTests : Scene
         Assert.Null(Me.Base);
         Assert.Equal("", Point.BaseGroup);
         Assert.Equal(0, Me.ZahvatPosition);
-        Assert.Equal("Ваша база захвачена!", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
     }
 }

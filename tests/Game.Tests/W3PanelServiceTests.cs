@@ -419,7 +419,6 @@ public partial class W3PanelTests
         Assert.True(panel.But_Inter.interactable);
         panel.Press_Show_Video();
         Assert.Equal(20000, mgc.Money);
-        Assert.Equal("+ 10000 $", panel.t_Reward.text);
         panel.Press_Show_Inter();
         Assert.Equal(25000, mgc.Money);
         Assert.False(panel.But_Inter.interactable);
