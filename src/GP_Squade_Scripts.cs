@@ -816,7 +816,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 		if (!MySquade) {
 
 			
-				Effect_ASource.PlayOneShot (MS.GetComponent<Main_Scripts> ().GunfireArray [Random.Range (0, MS.GetComponent<Main_Scripts> ().GunfireArray.Length)]);
+				Effect_ASource.PlayOneShot (MS.GetComponent<Main_Scripts> ().WarfareClipArray [Random.Range (0, MS.GetComponent<Main_Scripts> ().WarfareClipArray.Length)]);
 
 		}
 

@@ -131,7 +131,7 @@ public class Local_Scripts : MonoBehaviour,IPointerClickHandler
     public void RefreshLocal()
     {
         GameObject GC = GameObject.Find(ControlPref + "_GC");
-        if (ControlPref != string.Empty && GC)
+        if (GC)
         {
             ControlName = GC.GetComponent<Group_Scripts>().Group_Name_Text;
             GetComponent<Image>().color = GC.GetComponent<Group_Scripts>().ColorToActor;

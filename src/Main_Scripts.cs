@@ -635,7 +635,6 @@ public void ShowTechShop(GameObject SquadeInformer){
 	public GameObject PrefabGoFrend;
 	public GameObject PrefabGameEnd;
 	public Sprite AcorIcon;
-	public AudioClip[] GunfireArray;
 	public AudioClip[] MonsterRoar;
 	public AudioClip[] SqadeDeath;
 	// параметры проверок и сообщений: их задает вызывающий перед вызовом

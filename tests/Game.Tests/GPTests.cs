@@ -62,7 +62,7 @@ public class GPTests : Scene
         MS = Build<Main_Scripts>("MS", typeof(AudioSource), typeof(GP_MissionMain_Scripts), typeof(Ads_Script), typeof(GP_Ad_Scr));
         MS.text_NameGroupThis = "Долг";
         MS.F_SX = MS.M_SX = MS.R_SX = MS.E_SX = MS.GetComponent<AudioSource>();
-        MS.AmbientSound = MS.GunfireArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
+        MS.AmbientSound = MS.WarfareClipArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
         MS.C_Frend = Color.green; MS.C_Enemy = Color.red; MS.C_Neutral = Color.white;
         MS.allmap = 18;
         MS.SmallMesPrefb = Fill(Prefab("SmallMes", "Mes_Small", typeof(GP_SmallMessage)).GetComponent<GP_SmallMessage>()).gameObject;
