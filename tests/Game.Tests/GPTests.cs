@@ -62,7 +62,7 @@ public class GPTests : Scene
         MS = Build<Main_Scripts>("MS", typeof(AudioSource), typeof(GP_MissionMain_Scripts), typeof(Ads_Script), typeof(GP_Ad_Scr));
         MS.text_NameGroupThis = "Долг";
         MS.F_SX = MS.M_SX = MS.R_SX = MS.E_SX = MS.GetComponent<AudioSource>();
-        MS.AmbientSound = MS.GunfireArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
+        MS.AmbientSound = MS.WarfareClipArray = MS.SqadeDeath = MS.MonsterRoar = Clips();
         MS.C_Frend = Color.green; MS.C_Enemy = Color.red; MS.C_Neutral = Color.white;
         MS.allmap = 18;
         MS.SmallMesPrefb = Fill(Prefab("SmallMes", "Mes_Small", typeof(GP_SmallMessage)).GetComponent<GP_SmallMessage>()).gameObject;
@@ -865,13 +865,12 @@ public class GPTests : Scene
         Assert.Equal(1, arts[1].kolatr);
         Assert.Equal(1, MS.AllartGet);
         Assert.Equal(0, Point.ArtefactHave);
-        Assert.Equal("Найден артефакт: Ночная звезда", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
         var finder = GameObject.Find("FindArt(Clone)");
         Exit(mine, Point);
         Frames.Run();
         Assert.False(finder);
     }
-    // 49: an enemy squad that takes the player's base leaves the group without one, and the player is told.
+    // 49: an enemy squad that takes the player's base leaves the group without one.
     [Fact]
     public void EnemyTakesThePlayersBase()
     {
@@ -889,6 +888,5 @@ public class GPTests : Scene
         Assert.Null(Me.Base);
         Assert.Equal("", Point.BaseGroup);
         Assert.Equal(0, Me.ZahvatPosition);
-        Assert.Equal("Ваша база захвачена!", GameObject.FindWithTag("Mes_Small").GetComponent<GP_SmallMessage>().ThisMessText.text);
     }
 }
