@@ -187,7 +187,7 @@ namespace GooglePlayGames
 
         public static PlayGamesPlatform Instance { get; private set; } = new PlayGamesPlatform();
         internal PlayGamesClientConfiguration config;
-        bool signedIn;
+        internal bool signedIn;
 
         internal Participant LocalPlayer { get; } = new Participant { DisplayName = "Player", ParticipantId = "p0" };
         // Stand-in only: the other players the service knows (id to name); each leaderboard's scores (player id to score).
@@ -250,10 +250,12 @@ namespace UnityEngine
         // The leaderboard keeps the local player's best score reported.
         public static void ReportScore(long score, string board, Action<bool> callback)
         {
+            // Only a signed-in player's score is kept, and the best one stays.
+            bool reported = PlayGamesPlatform.Instance.signedIn;
             var scores = PlayGamesPlatform.Instance.Board(board);
             string id = PlayGamesPlatform.Instance.LocalPlayer.ParticipantId;
-            scores[id] = Math.Max(score, scores.TryGetValue(id, out var best) ? best : long.MinValue);
-            Frames.Later(() => callback(true));
+            if (reported) scores[id] = Math.Max(score, scores.TryGetValue(id, out var best) ? best : long.MinValue);
+            Frames.Later(() => callback(reported));
         }
 
         public static void LoadUsers(string[] userIds, Action<IUserProfile[]> callback)

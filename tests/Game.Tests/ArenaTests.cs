@@ -80,6 +80,7 @@ public class ArenaTests : Scene
     // data and the player has closed the all-loaded panel, so the match runs.
     arena_go Match(bool started = true)
     {
+        PlayGamesPlatform.Instance.Authenticate(signedIn => { }, true);  // signed in at the lobby
         PlayerPrefs.SetInt("icmp", 1);
         PlayerPrefs.SetInt("mymmrt", 2500);
         PlayerPrefs.SetString("mmnst", "Wolf");
