@@ -21,13 +21,6 @@ public class ArenaTests : Scene
         prefabs.gameObject.SetActive(false);
     }
 
-    static string Lang()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src/Resources/arena_event_lang.txt"))) dir = dir.Parent;
-        return File.ReadAllText(Path.Combine(dir.FullName, "src/Resources/arena_event_lang.txt"));
-    }
-
     // Gives a script's empty UI fields (texts, images, sliders, toggles, inputs, rects, objects) children of their
     // own, as its scene or prefab would.
     static T Ui<T>(T script, params string[] skip) where T : Component
@@ -39,7 +32,7 @@ public class ArenaTests : Scene
             var go = new GameObject(f.Name);
             go.transform.SetParent(script.transform);
             object value = t == typeof(GameObject) ? go : t == typeof(RectTransform) ? go.transform
-                : typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(go, null);
+                : Add(go, t);
             f.SetValue(script, value);
         }
         return script;
@@ -88,7 +81,7 @@ public class ArenaTests : Scene
 
         var clip = new AudioClip();
         var go = Build<arena_go>("GO");
-        go.arena_event_lang = new[] { new TextAsset(Lang()) };
+        go.arena_event_lang = new[] { Res("arena_event_lang.txt") };
         go.asource = Make<AudioSource>("Audio");
         go.back_music = go.ac_whine = new[] { clip };
         go.prefab_items = ItemTables().gameObject;

@@ -20,8 +20,6 @@ public class GPTests : Scene
 
     public GPTests() { Prefabs = new GameObject("Prefabs"); Prefabs.SetActive(false); }
 
-    static Component Add(GameObject g, Type t) { return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(g, null); }
-
     // A prefab: kept under an inactive holder, so only its copies wake and run.
     GameObject Prefab(string name, string tag, params Type[] with)
     {
@@ -42,16 +40,6 @@ public class GPTests : Scene
         }
         return c;
     }
-
-    // A text that ships under src/Resources/, as the scene's TextAsset would hold it.
-    static TextAsset Text(string file)
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "Resources", file))) dir = dir.Parent;
-        return new TextAsset(File.ReadAllText(Path.Combine(dir.FullName, "src", "Resources", file)));
-    }
-
-    static AudioClip[] Clips() { return new[] { new AudioClip() }; }
 
     void Map(bool point = true)
     {
@@ -583,7 +571,7 @@ public class GPTests : Scene
         Assert.Equal(5 * 100 + 50, They.ActorGO.GetComponent<GP_Squade_Scripts>().Health);
 
         var dialog = Fill(Build<GP_Info_GroupsPanel_Scripts>("InfoGroups"), "Panel_Say_Frend", "Panel_Say_Enemy", "Panel_Say_NoContact", "F_Main", "F_Relative", "F_SureWar", "F_Help", "F_Help_Thanks", "F_Help_By", "E_Main", "E_EndWar", "E_SurePeach");
-        dialog.GT_TextGroupsComm = Text("GT_TextGroupsComm.xml");
+        dialog.GT_TextGroupsComm = Res("GT_TextGroupsComm.xml");
         var entry = Build<GP_Relative_Group_Scripts>("Entry");
         entry.ThisGroupClassScr = They.gameObject;
         entry.InfoGroupPanel = dialog.gameObject;
@@ -650,7 +638,7 @@ public class GPTests : Scene
         Guide();
         MS.Artarray = new[] { new GameObject("Art_0").AddComponent<GP_Artifact_Scripts>().gameObject };
         var commander = Fill(Build<GP_CommanderPanel_Scripts>("Commander"), "BlockText_NoMission", "BlockText_All", "BlockText_MissHave", "blockIHaveArtmis");
-        commander.GT_endsText = Text("GT_endsText.xml");
+        commander.GT_endsText = Res("GT_endsText.xml");
         commander.Saveloader = save.gameObject;
         commander.gameObject.SetActive(true);
         Frames.Run();
@@ -818,7 +806,7 @@ public class GPTests : Scene
         var scm = Build<Small_Loader_Scripts>("SCM", typeof(Animator));
         scm.gameObject.SetActive(true);
         var end = Fill(Prefab("GameEnd", "GameEnd", typeof(GP_GameEndPrefab_Scripts)).GetComponent<GP_GameEndPrefab_Scripts>());
-        end.GT_endsText = Text("GT_endsText.xml");
+        end.GT_endsText = Res("GT_endsText.xml");
         end.GroupcommSprite = new Sprite[2];
         MS.PrefabGameEnd = end.gameObject;
         MS.allmap = 2;

@@ -12,8 +12,7 @@ using Xunit;
 // The Loader generation's main menu ("MainMenuScene"): jobs 35-39 of issue 6.
 public class MainMenuTests : Scene
 {
-    static readonly TextAsset Texts = new TextAsset(File.ReadAllText(Path.Combine(
-        AppContext.BaseDirectory, "../../../../../src/Resources/mm_main_text.xml")));
+    static readonly TextAsset Texts = Res("mm_main_text.xml");
 
     // What the scene gives a script: each UI field left empty gets its own element under it; a button shows a Text.
     static S Ui<S>(S script) where S : Component
@@ -23,7 +22,7 @@ public class MainMenuTests : Scene
             {
                 var go = new GameObject(f.Name);
                 go.transform.SetParent(script.transform);
-                var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null);
+                var c = Add(go, f.FieldType);
                 if (c is Selectable s) s.targetGraphic = go.AddComponent<Text>();
                 f.SetValue(script, c);
             }

@@ -17,15 +17,6 @@ public partial class SectorTests : Scene
     GameUI_Scripts ui;
     GameObject prefabs;
 
-    static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
-
-    static string Texts()
-    {
-        string d = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(d, "src", "Resources"))) d = Path.GetDirectoryName(d);
-        return File.ReadAllText(Path.Combine(d, "src", "Resources", "sector_event_lang.txt"));
-    }
-
     // A prefab: kept under an inactive holder, so that it is out of play and its copies start active.
     GameObject Prefab(string name, string tag = "Untagged") { var go = new GameObject(name) { tag = tag }; go.transform.SetParent(prefabs.transform); return go; }
 
@@ -83,7 +74,7 @@ public partial class SectorTests : Scene
         go.SetActive(false);
         go.AddComponent<Loader>().pref_voice = voice.gameObject;
         lngc = go.AddComponent<Language_Scripts>();
-        lngc.sector_event_lang = new[] { new TextAsset(Texts()) };
+        lngc.sector_event_lang = new[] { Res("sector_event_lang.txt") };
         lngc.Items_Prefab = items.gameObject;
         lngc.GameUI = ui.gameObject;
         lngc.MapCnvs = new GameObject("Map").transform;

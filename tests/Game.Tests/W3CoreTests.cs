@@ -10,21 +10,13 @@ using Xunit;
 
 public class W3CoreTests : Scene
 {
-    // A text that ships under src/Resources, as the scene hands it to a TextAsset field.
-    static TextAsset Res(string name)
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "Resources", name + ".xml"))) dir = dir.Parent;
-        return new TextAsset(File.ReadAllText(Path.Combine(dir.FullName, "src", "Resources", name + ".xml")));
-    }
-
     // The scene's widgets: every empty Text, Image, Button, Slider and AudioSource field of the script gets its own.
     static T Fill<T>(T script) where T : MonoBehaviour
     {
         foreach (var f in script.GetType().GetFields().Where(f => f.GetValue(script) == null))
         {
             if (f.FieldType == typeof(Text) || f.FieldType == typeof(Image) || f.FieldType == typeof(Button) || f.FieldType == typeof(Slider) || f.FieldType == typeof(AudioSource))
-                f.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(new GameObject(f.Name), null));
+                f.SetValue(script, Add(new GameObject(f.Name), f.FieldType));
         }
         return script;
     }
@@ -45,7 +37,7 @@ public class W3CoreTests : Scene
     {
         foreach (var n in new[] { "R_SX", "M_SX", "E_SX" }) Make<AudioSource>(n);
         var ui = Fill(Build<NewGame_MainScr>("NewGame", typeof(Animator)));
-        ui.TA_EngLang = ui.TA_RusLang = Res("Text_Lang_Main_Game");
+        ui.TA_EngLang = ui.TA_RusLang = Res("Text_Lang_Main_Game.xml");
         ui.MyAudio = new GameObject("Audio");
         ui.MyAudio.SetActive(false);
         ui.FrendIconContainer = new[] { Make<Image>("F0") };
@@ -108,7 +100,7 @@ public class W3CoreTests : Scene
         PlayerPrefs.SetString("W3_Group", "Free");
 
         var gm = Fill(Build<GMMain_Scripts>("GM", typeof(Animator)));
-        gm.TA_EngLang = gm.TA_RusLang = Res("Text_Lang_Main_Game");
+        gm.TA_EngLang = gm.TA_RusLang = Res("Text_Lang_Main_Game.xml");
         gm.GlobeEventText = new string[6];
         gm.AllGroupArray = new[] { "Free", "Enemy" };
         gm.AllGroupArrayLocalied = new string[2];
@@ -149,8 +141,6 @@ public class W3CoreTests : Scene
     Group_Scripts free, enemy;
     Local_Scripts[] locals;
     GameObject squadPrefab, zahvatPrefab;
-
-    static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
 
     static GameObject Child(GameObject parent, string name, string tag = "Untagged")
     {
@@ -272,7 +262,7 @@ public class W3CoreTests : Scene
 
         slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
         slv.tag = "SaveLoadObject";
-        slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text");
+        slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text.xml");
         slv.Event_Text = new string[240]; slv.Name_Maps = new string[18];
         slv.Group_Class = new[] { free.gameObject, enemy.gameObject };
         slv.Warrior_SquadeAll = Enumerable.Range(0, 7).Select(i => Build<SquadeUnitInfoScripts>("Card_" + i, typeof(Image)).gameObject).ToArray();

@@ -79,7 +79,7 @@ public partial class W3PanelTests : Scene
     {
         var go = new GameObject(name);
         go.transform.SetParent(prefabs.transform);
-        foreach (var type in with) typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+        foreach (var type in with) Add(go, type);
         return go;
     }
 
@@ -197,7 +197,7 @@ public partial class W3PanelTests : Scene
             if (f.GetValue(script) is UnityEngine.Object o && o || !ui && !objects.Contains(f.Name)) continue;
             var go = new GameObject(f.Name);
             go.transform.SetParent(script.transform);
-            f.SetValue(script, ui ? typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null) : go);
+            f.SetValue(script, ui ? Add(go, f.FieldType) : go);
         }
         return script;
     }
