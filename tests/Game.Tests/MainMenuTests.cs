@@ -39,7 +39,7 @@ public class MainMenuTests : Scene
 
     static T[] Many<T>(int n, Func<int, T> make) { return Enumerable.Range(0, n).Select(make).ToArray(); }
 
-    // The menu object with the prefabs and panels that the scene gives it; the own-faction panel is built whole.
+    // The menu object with the prefabs and panels that the scene gives it; the own-faction panel up to its paid lock.
     static mm_main_scripts Menu()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
@@ -58,35 +58,11 @@ public class MainMenuTests : Scene
         menu.Prefab_wc_info = Ui(Build<mm_wc_info_script>("Offer")).gameObject;
         menu.Prefab_loadScene = new GameObject("Loader").AddComponent<SceneReloader_Scripts>().gameObject;
 
-        var icons = Build<Panel_Select_Icons>("PanelSelect_Icons");
-        icons.ArrayIconsWarrior = Many(50, i => new Sprite());
-        icons.ArrayIconGroups = Many(8, i => new Sprite());
-        icons.rct_content = icons.gameObject.GetComponent<RectTransform>();
-        icons.Preficon = Ui(Build<mm_icon_scr>("Icon", typeof(Image))).gameObject;
-        icons.Pref_gpicon = Ui(Build<mm_icon_scr>("GpIcon", typeof(Image))).gameObject;
-        icons.Preficon.transform.SetParent(icons.transform);
-        icons.Pref_gpicon.transform.SetParent(icons.transform);
-        var items = Make<Items>("Items");
-        // The lists hold more room than items, as lists that grew do.
-        items.all_weapon = new List<Weapon_Class>(8);
-        items.all_weapon.AddRange(Many(4, i => new Weapon_Class { Price = i * 100, Icon = new Sprite() }));
-        items.all_armore = new List<Armore_Class>(8);
-        items.all_armore.AddRange(Many(3, i => new Armore_Class { Price = i * 100, Icon = new Sprite() }));
         var my = Ui(Build<mm_profile_my_groups_scripts>("MyGroups", typeof(AudioSource)));
         my.transform.SetParent(menu.transform);
-        my.PanelSelect_Icons = icons.gameObject;
-        my.Items_prefab = items.gameObject;
         my.Panel_Null = Child(my, "Panel_Null", false);
         my.Panel_Group = Child(my, "Panel_Group", false);
-        my.PanelchangeEquip = Child(my, "PanelchangeEquip", false);
-        my.WarriorIcons = Many(5, i => Make<Image>("WarriorIcon"));
-        my.WarriorIconIds = new int[5]; my.Weapons = new int[5]; my.Armores = new int[5];
-        my.Weapon_Max_Prices = new[] { 200, 200, 200, 200, 300 };
-        my.Armore_Max_Prices = new[] { 300, 300, 300, 300, 300 };
-        my.ArrayVociesSample = Many(3, i => new AudioClip());
-        my.array_t_label_relat_group = Many(13, i => Make<Text>("Relation"));
         menu.sPanel_My_groups = my.gameObject;
-        icons.gameObject.SetActive(true);
         return menu;
     }
 
