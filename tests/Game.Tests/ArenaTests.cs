@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.Multiplayer;
@@ -21,21 +20,11 @@ public class ArenaTests : Scene
         prefabs.gameObject.SetActive(false);
     }
 
-    // Gives a script's empty UI fields (texts, images, sliders, toggles, inputs, rects, objects) children of their
-    // own, as its scene or prefab would.
+    // Fill with every GameObject and RectTransform field of the script but those skipped, as its scene or prefab holds them.
     static T Ui<T>(T script, params string[] skip) where T : Component
     {
-        foreach (var f in typeof(T).GetFields().Where(f => f.GetValue(script) == null && !skip.Contains(f.Name)))
-        {
-            var t = f.FieldType;
-            if (t != typeof(GameObject) && t != typeof(RectTransform) && !typeof(Graphic).IsAssignableFrom(t) && !typeof(Selectable).IsAssignableFrom(t)) continue;
-            var go = new GameObject(f.Name);
-            go.transform.SetParent(script.transform);
-            object value = t == typeof(GameObject) ? go : t == typeof(RectTransform) ? go.transform
-                : Add(go, t);
-            f.SetValue(script, value);
-        }
-        return script;
+        var objects = typeof(T).GetFields().Where(f => f.FieldType == typeof(GameObject) || f.FieldType == typeof(RectTransform));
+        return Fill(script, objects.Select(f => f.Name).Except(skip).ToArray());
     }
 
     // A prefab: kept under an inactive holder so that only its copies run.

@@ -29,18 +29,6 @@ public class GPTests : Scene
         return g;
     }
 
-    // The UI the scene gives a script: each empty text, image, slider, button and input, and the named panels.
-    static T Fill<T>(T c, params string[] panels) where T : Component
-    {
-        foreach (var f in c.GetType().GetFields())
-        {
-            if (f.GetValue(c) != null) continue;
-            if (typeof(Graphic).IsAssignableFrom(f.FieldType) || typeof(Selectable).IsAssignableFrom(f.FieldType)) f.SetValue(c, Add(new GameObject(f.Name), f.FieldType));
-            else if (panels.Contains(f.Name)) { var g = new GameObject(f.Name); g.SetActive(false); f.SetValue(c, g); }
-        }
-        return c;
-    }
-
     void Map(bool point = true)
     {
         new GameObject("Camera") { tag = "MainCamera" }.AddComponent<Camera>().gameObject.AddComponent<CameraScroller>();

@@ -14,21 +14,6 @@ public class MainMenuTests : Scene
 {
     static readonly TextAsset Texts = Res("mm_main_text.xml");
 
-    // What the scene gives a script: each UI field left empty gets its own element under it; a button shows a Text.
-    static S Ui<S>(S script) where S : Component
-    {
-        foreach (var f in typeof(S).GetFields())
-            if ((typeof(Graphic).IsAssignableFrom(f.FieldType) || typeof(Selectable).IsAssignableFrom(f.FieldType)) && f.GetValue(script) == null)
-            {
-                var go = new GameObject(f.Name);
-                go.transform.SetParent(script.transform);
-                var c = Add(go, f.FieldType);
-                if (c is Selectable s) s.targetGraphic = go.AddComponent<Text>();
-                f.SetValue(script, c);
-            }
-        return script;
-    }
-
     static GameObject Child(Component of, string name, bool active = true)
     {
         var go = new GameObject(name);
@@ -43,7 +28,7 @@ public class MainMenuTests : Scene
     static mm_main_scripts Menu()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-        var menu = Ui(Build<mm_main_scripts>("MainPanel", typeof(AudioSource)));
+        var menu = Fill(Build<mm_main_scripts>("MainPanel", typeof(AudioSource)));
         menu.Lang_Text = new[] { Texts, Texts };
         menu.EventText = new string[171];
         menu.AllGroupsarray = Many(13, i => new mm_group_class { SmlIcn = new Sprite(), IdLocalStart = i + 2 });
@@ -51,14 +36,14 @@ public class MainMenuTests : Scene
         menu.Btn_load_SF = Child(menu, "Btn_load_SF");
         menu.sPanel_Shop = Child(menu, "Shop", false);
         menu.PanelPlay = Child(menu, "PanelPlay", false);
-        var row = Ui(Build<OtherSaveGame_Scripts>("Row"));
+        var row = Fill(Build<OtherSaveGame_Scripts>("Row"));
         row.transform.SetParent(Child(menu, "SaveList").transform);
         menu.Prefab_SaveGame = row.gameObject;
-        menu.Prefab_Message = Ui(Build<Message_Scripts>("Message")).gameObject;
-        menu.Prefab_wc_info = Ui(Build<mm_wc_info_script>("Offer")).gameObject;
+        menu.Prefab_Message = Fill(Build<Message_Scripts>("Message")).gameObject;
+        menu.Prefab_wc_info = Fill(Build<mm_wc_info_script>("Offer")).gameObject;
         menu.Prefab_loadScene = new GameObject("Loader").AddComponent<SceneReloader_Scripts>().gameObject;
 
-        var my = Ui(Build<mm_profile_my_groups_scripts>("MyGroups", typeof(AudioSource)));
+        var my = Fill(Build<mm_profile_my_groups_scripts>("MyGroups", typeof(AudioSource)));
         my.transform.SetParent(menu.transform);
         my.Panel_Null = Child(my, "Panel_Null", false);
         my.Panel_Group = Child(my, "Panel_Group", false);
@@ -86,7 +71,7 @@ public class MainMenuTests : Scene
 
     static mm_playpanel_scripts Play(mm_main_scripts menu)
     {
-        var play = Ui(menu.PanelPlay.AddComponent<mm_playpanel_scripts>());
+        var play = Fill(menu.PanelPlay.AddComponent<mm_playpanel_scripts>());
         play.MainPanel = menu.gameObject;
         play.wgp_info = Child(play, "wgp_info", false);
         play.wgp_globalmap = Child(play, "wgp_globalmap", false);
@@ -217,7 +202,7 @@ public class MainMenuTests : Scene
         PlayerPrefs.SetInt("mutechat", 1);
         PlayerPrefs.SetInt("icmid", 1);
         var menu = Menu();
-        var set = Ui(Build<mm_setting_panel_scripts>("Settings"));
+        var set = Fill(Build<mm_setting_panel_scripts>("Settings"));
         set.block_img = Child(set, "block_img");
         set.icon_selecter_stk = Many(2, i => Child(set, "stk"));
         set.icon_selecter_mut = Many(2, i => Child(set, "mut"));

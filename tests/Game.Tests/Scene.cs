@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +24,25 @@ public abstract class Scene
     }
 
     protected static T Make<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+    // The UI that the scene gives a script: each empty text, image, button, slider, toggle, dropdown, input and audio
+    // source field gets an object of its own under the script (a button shows a text), and so does each GameObject
+    // or RectTransform field named.
+    protected static T Fill<T>(T script, params string[] objects) where T : Component
+    {
+        foreach (var f in script.GetType().GetFields().Where(f => !(f.GetValue(script) is UnityEngine.Object o && o)))
+        {
+            var t = f.FieldType;
+            bool ui = typeof(Graphic).IsAssignableFrom(t) || typeof(Selectable).IsAssignableFrom(t) || t == typeof(AudioSource);
+            if (!ui && !((t == typeof(GameObject) || t == typeof(RectTransform)) && objects.Contains(f.Name))) continue;
+            var go = new GameObject(f.Name);
+            go.transform.SetParent(script.transform);
+            var value = ui ? Add(go, t) : t == typeof(GameObject) ? go : (object)go.transform;
+            if (value is Selectable button) button.targetGraphic = go.AddComponent<Text>();
+            f.SetValue(script, value);
+        }
+        return script;
+    }
 
     protected static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
 

@@ -10,17 +10,6 @@ using Xunit;
 
 public class W3CoreTests : Scene
 {
-    // The scene's widgets: every empty Text, Image, Button, Slider and AudioSource field of the script gets its own.
-    static T Fill<T>(T script) where T : MonoBehaviour
-    {
-        foreach (var f in script.GetType().GetFields().Where(f => f.GetValue(script) == null))
-        {
-            if (f.FieldType == typeof(Text) || f.FieldType == typeof(Image) || f.FieldType == typeof(Button) || f.FieldType == typeof(Slider) || f.FieldType == typeof(AudioSource))
-                f.SetValue(script, Add(new GameObject(f.Name), f.FieldType));
-        }
-        return script;
-    }
-
     static PanelMessage_Scripts MessagePrefab()
     {
         var panel = Fill(Build<PanelMessage_Scripts>("Message"));
@@ -60,7 +49,7 @@ public class W3CoreTests : Scene
         gold.Pres();
         Assert.Null(ui.Go_GheckGroups);
         Assert.True(Copy(message).GoldShow);
-        Assert.Contains("blocked", message.Tx_DescrMes.text);
+        Assert.Contains("blocked", Copy(message).Tx_DescrMes.text);
 
         free.Pres();
         Assert.Equal("Show_Info", ui.GetComponent<Animator>().PlayedState);
@@ -130,7 +119,7 @@ public class W3CoreTests : Scene
         Assert.Equal("GM_M_Anim_Play", gm.GetComponent<Animator>().PlayedState);
         gm.instanceLoads();
         Assert.Equal(("Map_1", 1), (PlayerPrefs.GetString("W3_Map"), PlayerPrefs.GetInt("W3_MapIndex")));
-        Assert.Equal(("Game", "Sector 2"), (Copy(changer).Scenename, changer.T_LoadText.text));
+        Assert.Equal(("Game", "Sector 2"), (Copy(changer).Scenename, Copy(changer).T_LoadText.text));
         gm.PressBackMenu();
         Assert.Equal("MainMenu", SceneManager.Requested);
     }
@@ -565,7 +554,7 @@ public class W3CoreTests : Scene
         Frames.Run(120);
         Assert.Equal((0, false, false), (lair.Live, lair.GetComponent<Image>().enabled, mine.Fight));
         Assert.NotNull(GameObject.Find("Control(Clone)"));
-        Assert.Equal("The monster lair is destroyed.", ms.Prefab_Bot_Message.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("The monster lair is destroyed.", Copy(ms.Prefab_Bot_Message.GetComponent<PanelMessage_Scripts>()).Tx_DescrMes.text);
         lair.MonsterCreate();
         Assert.Equal(2, ms.MonsterInLocal);
         lair.LogovoOn();

@@ -18,8 +18,8 @@ public partial class W3PanelTests
         slv.WG_Text = new TextAsset("<Texts><Perc_name Perc_0=\"War\" Perc_1=\"Peace\" Perc_14=\"Radar\" Perc_15=\"Helicopter\"/></Texts>");
         var follow = MapCamera();
         var panel = Build<FriendPanel_Scripts>("Diplomacy", typeof(Animator));
-        Wire(panel, "Perc_panel", "Panel_Info");
-        panel.ArrayAllPerc = Enumerable.Range(0, 20).Select(i => Wire(Slot<Perc_Scripts>(panel, "Perc" + i))).ToArray()
+        Fill(panel, "Perc_panel", "Panel_Info");
+        panel.ArrayAllPerc = Enumerable.Range(0, 20).Select(i => Fill(Slot<Perc_Scripts>(panel, "Perc" + i))).ToArray()
             .Select(p => { p.gameObject.AddComponent<Button>(); p.PercCost = 1000; p.NeedRelative = -10000; return p.gameObject; }).ToArray();
         foreach (var perc in panel.ArrayAllPerc)
         {
@@ -35,7 +35,7 @@ public partial class W3PanelTests
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Array_AttackStart = new[] { new AudioClip() };
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().TTAOld = 100;
         panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().BulletHelicopter = Prefab("Bullet", typeof(BulletScripts));
-        var row = Wire(Build<FrendItem_Scripts>("DutyRow"));
+        var row = Fill(Build<FrendItem_Scripts>("DutyRow"));
         row.MainPanel = panel.gameObject;
         row.PanelPerc = panel.Perc_panel;
         row.IndexGroup = 1;
@@ -116,8 +116,8 @@ public partial class W3PanelTests
         var duty = Faction("Duty", 1);
         duty.NameSquadeText = new[] { "Boss", "Trader", "Guard" };
         var board = Prefab("Tasks", typeof(Task_Panel_Scripts)).GetComponent<Task_Panel_Scripts>();
-        Wire(board, "PanelSureGet", "PanelMission", "Pan_CalcelTask");
-        board.Array_Mission_Prime = Enumerable.Range(0, 3).Select(i => Wire(Slot<Task_mission_Scripts>(board, "Task" + i)))
+        Fill(board, "PanelSureGet", "PanelMission", "Pan_CalcelTask");
+        board.Array_Mission_Prime = Enumerable.Range(0, 3).Select(i => Fill(Slot<Task_mission_Scripts>(board, "Task" + i)))
             .Select(t => { t.MainParent = board.gameObject; return t.gameObject; }).ToArray();
         var diplomacy = Build<FriendPanel_Scripts>("Diplomacy");
         diplomacy.PrefabTask = board.gameObject;
@@ -188,7 +188,7 @@ public partial class W3PanelTests
 
         var pda = Build<WarPanel_Scripts>("PDA", typeof(Animator));
         pda.tag = "AllPanel";
-        Wire(pda, "Panel_Mission", "SubPanel_Troop", "SubPanel_Control", "SubPanel_Base", "ContentSquades", "Panel_Squades",
+        Fill(pda, "Panel_Mission", "SubPanel_Troop", "SubPanel_Control", "SubPanel_Base", "ContentSquades", "Panel_Squades",
             "War_Panel", "Mes_Panel", "PrefMes");
         pda.MesWarningArray = new GameObject[5];
         new GameObject("txt").AddComponent<Text>().transform.SetParent(pda.PrefMes.transform);
@@ -203,11 +203,11 @@ public partial class W3PanelTests
         enemyRow.transform.Find("GS").gameObject.AddComponent<Slider>();
         enemyRow.SetActive(false);
         pda.ArrayGroupEnemyonWar = new[] { enemyRow };
-        pda.Prefab_SquadePoint = Wire(Prefab("Point", typeof(PDA_Squade_Scripts)).GetComponent<PDA_Squade_Scripts>()).gameObject;
+        pda.Prefab_SquadePoint = Fill(Prefab("Point", typeof(PDA_Squade_Scripts)).GetComponent<PDA_Squade_Scripts>()).gameObject;
         var info = Build<InfoPanelScripts>("Info");
         info.transform.SetParent(pda.transform);
         pda.Info_Panel = info.gameObject;
-        Wire(info);
+        Fill(info);
         info.ic_Hero = new[] { Make<Image>("H0"), Make<Image>("H1"), Make<Image>("H2") };
         info.Act_Stat = new[] { Make<Text>("S0"), Make<Text>("S1"), Make<Text>("S2") };
         pda.gameObject.SetActive(true);
@@ -268,9 +268,9 @@ public partial class W3PanelTests
         slv.Group_Class = new[] { mgc.gameObject };
         var creator = Creater();
         slv.creatorSquade = ms.CreatorPanel = creator.gameObject;
-        var changer = Wire(Prefab("Changer", typeof(LocalChangerManager)).GetComponent<LocalChangerManager>());
+        var changer = Fill(Prefab("Changer", typeof(LocalChangerManager)).GetComponent<LocalChangerManager>());
         changer.AllmapSpriteprewiew = new[] { new Sprite(), new Sprite() };
-        changer.PrefabChangerMap = Wire(Prefab("Loading", typeof(SceneChangerScripta)).GetComponent<SceneChangerScripta>()).gameObject;
+        changer.PrefabChangerMap = Fill(Prefab("Loading", typeof(SceneChangerScripta)).GetComponent<SceneChangerScripta>()).gameObject;
         ms.PrefabMapChanger = changer.gameObject;
         var arrow = Build<LocalChangerArrowScripts>("Troop", typeof(Image));
         arrow.NextLocal_Index = 1;
@@ -337,7 +337,7 @@ public partial class W3PanelTests
         items.WeaponArray[1].GetComponent<WeaponScripts>().PrefabBullet = Prefab("Bullet", typeof(BulletScripts));
         MapCamera();
         var study = Build<Study_Scripts>("Study", typeof(Animator));
-        Wire(study, "MyBase", "NeutralPos", "EnemyBase", "My_R_squade", "My_S_Squade_1", "My_S_Squade_2", "PanelStudy_Mis",
+        Fill(study, "MyBase", "NeutralPos", "EnemyBase", "My_R_squade", "My_S_Squade_1", "My_S_Squade_2", "PanelStudy_Mis",
             "PanelStudy_Done", "TargetMoveMis", "PanelMisZahvat", "PanelMisZahvatDOne", "Panel_Killmis", "Panel_Kill_MisDone");
         study.Array_Study_Text = new[] { Make<Text>("Lesson0") };
         study.TextENG = new[] { "Drag the squad" };
@@ -402,7 +402,7 @@ public partial class W3PanelTests
     [Fact]
     public void AdPanelOffersLoadedAdsAndPaysTheGroupForWatchingThem()
     {
-        var panel = Wire(Build<Ads_Panel_Script>("AdsPanel"));
+        var panel = Fill(Build<Ads_Panel_Script>("AdsPanel"));
         panel.But_Inter.interactable = panel.But_Video.interactable = false;
         var ads = Build<Ads_Script>("Ads");
         ads.Ads_Panel = panel.gameObject;
@@ -442,7 +442,7 @@ public partial class W3PanelTests
         var card = Card(creator);
         card.gameObject.SetActive(true);
         ms.ClassSquadeCreater = new[] { card.gameObject, card.gameObject };
-        var reward = Wire(Build<Reward_Panel_Scripts>("Reward"), "Panel_Get_Rew");
+        var reward = Fill(Build<Reward_Panel_Scripts>("Reward"), "Panel_Get_Rew");
         reward.Panel_Get_Rew.SetActive(false);
         reward.gameObject.SetActive(true);
         Frames.Run();
@@ -460,7 +460,7 @@ public partial class W3PanelTests
         Assert.Equal(20000, mgc.Money);
 
         // The promo banner and the messages' store button open their pages.
-        var promo = Wire(Build<MM_ADSITEM_Scripts>("Promo"), "titlepanel");
+        var promo = Fill(Build<MM_ADSITEM_Scripts>("Promo"), "titlepanel");
         promo.Array_Icons_ADSs = new Sprite[1];
         promo.Array_NameADS_en = new[] { "Our group" };
         promo.Array_DescrADS_en = new[] { "Join us" };

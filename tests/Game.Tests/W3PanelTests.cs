@@ -97,7 +97,7 @@ public partial class W3PanelTests : Scene
     {
         var go = Prefab("Message", typeof(PanelMessage_Scripts));
         go.tag = tag;
-        Wire(go.GetComponent<PanelMessage_Scripts>(), "GoldGetButton").GoldGetButton.AddComponent<Text>();
+        Fill(go.GetComponent<PanelMessage_Scripts>(), "GoldGetButton").GoldGetButton.AddComponent<Text>();
         return go;
     }
 
@@ -187,26 +187,11 @@ public partial class W3PanelTests : Scene
         return go.AddComponent<T>();
     }
 
-    // Gives each unset Text, Image, Slider, Button, Toggle and Dropdown field (and the GameObject fields named) an
-    // object of its own under the script's object, as the scene's panel would hold them.
-    static T Wire<T>(T script, params string[] objects) where T : MonoBehaviour
-    {
-        foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-        {
-            bool ui = new[] { typeof(Text), typeof(Image), typeof(Slider), typeof(Button), typeof(Toggle), typeof(Dropdown) }.Contains(f.FieldType);
-            if (f.GetValue(script) is UnityEngine.Object o && o || !ui && !objects.Contains(f.Name)) continue;
-            var go = new GameObject(f.Name);
-            go.transform.SetParent(script.transform);
-            f.SetValue(script, ui ? Add(go, f.FieldType) : go);
-        }
-        return script;
-    }
-
     // ---- 12. training ----
 
     CreaterSquade_Scr Creater()
     {
-        var creator = Wire(Build<CreaterSquade_Scr>("Creater", typeof(Animator)));
+        var creator = Fill(Build<CreaterSquade_Scr>("Creater", typeof(Animator)));
         creator.WaitSquades = new GameObject[5];
         creator.WaitSquades_Nulls = Enumerable.Range(0, 5).Select(i => Make<Image>("Wait" + i)).ToArray();
         creator.gameObject.SetActive(true);
@@ -216,7 +201,7 @@ public partial class W3PanelTests : Scene
     // A card of the training panel: 1500 $, one second.
     SquadeUnitInfoScripts Card(CreaterSquade_Scr creator)
     {
-        var card = Wire(Build<SquadeUnitInfoScripts>("Card", typeof(Image), typeof(Button)));
+        var card = Fill(Build<SquadeUnitInfoScripts>("Card", typeof(Image), typeof(Button)));
         card.Creater_Panel = creator.gameObject;
         card.Cost_Squade = 1500;
         card.TimeToCreateSquade = 1;
@@ -240,7 +225,7 @@ public partial class W3PanelTests : Scene
         Assert.Equal(300, card.HP);
 
         // The card's info panel pauses the game and trains from there too.
-        ms.InfoSquadePanel = Wire(Prefab("SquadeInfo", typeof(SquadeUnitInfoPanel_Scripts)).GetComponent<SquadeUnitInfoPanel_Scripts>()).gameObject;
+        ms.InfoSquadePanel = Fill(Prefab("SquadeInfo", typeof(SquadeUnitInfoPanel_Scripts)).GetComponent<SquadeUnitInfoPanel_Scripts>()).gameObject;
         items.WeaponArray[0].GetComponent<WeaponScripts>().Name_Weapon = "Pistol";
         card.Press_OpenInfo_SquadE();
         Assert.Equal(0, Time.timeScale);
@@ -312,7 +297,7 @@ public partial class W3PanelTests : Scene
     LeftPanelScripts LeftPanel()
     {
         var lp = Build<LeftPanelScripts>("LeftPanel", typeof(Animator));
-        Wire(lp, "Squade_Panel", "Local_Panel", "NoMySquadePanel", "mylocalpan", "neutrallocal", "enemylocal", "frendlocal",
+        Fill(lp, "Squade_Panel", "Local_Panel", "NoMySquadePanel", "mylocalpan", "neutrallocal", "enemylocal", "frendlocal",
             "monsterlocal", "Panel_Structure", "FrendBase_MsPanel", "PanelTechesButton");
         lp.RKIT_PFB = items.MedicArray[0];
         lp.RKIT_PFB.GetComponent<MedicalEquip_Scripts>().HealthAdd = 20;
@@ -427,10 +412,10 @@ public partial class W3PanelTests : Scene
     {
         var lp = LeftPanel();
         var inv = Prefab("Invent", typeof(InventSquadePrefab_scripts)).GetComponent<InventSquadePrefab_scripts>();
-        Wire(inv, "InfoPanel");
+        Fill(inv, "InfoPanel");
         inv.Container_Item = Enumerable.Range(0, 6).Select(i => Slot<Invent_Item_Scripts>(inv, "Item" + i).gameObject).ToArray();
         foreach (var item in inv.Container_Item) item.GetComponent<Invent_Item_Scripts>().MainPanel = inv.gameObject;
-        inv.ArrayArtCont = Enumerable.Range(0, 4).Select(i => Wire(Slot<InventArtContainer_Scripts>(inv, "Cont" + i), "BlockIcon")).ToArray()
+        inv.ArrayArtCont = Enumerable.Range(0, 4).Select(i => Fill(Slot<InventArtContainer_Scripts>(inv, "Cont" + i), "BlockIcon")).ToArray()
             .Select((c, i) => { c.MainInvent = inv.gameObject; c.ArtindexinArray = 999; c.IndexCont = i; return c.gameObject; }).ToArray();
         lp.PrefabInvent = inv.gameObject;
         items.ArmoreArray[0].GetComponent<ArmoreScripts>().ArtContainer = 1;
@@ -506,7 +491,7 @@ public partial class W3PanelTests : Scene
     public void TradeBuysWeaponArmourAndKitsSellsKitsAndKeepsGoldItemsLocked()
     {
         var shop = Prefab("Shop", typeof(Shop_Panel_Scripts)).GetComponent<Shop_Panel_Scripts>();
-        Wire(shop, "Go_PanelBuy", "StatArWeapon", "StatDescript", "But_InfoPanel_Buy", "But_InfoPanel_Trade", "GoldMark");
+        Fill(shop, "Go_PanelBuy", "StatArWeapon", "StatDescript", "But_InfoPanel_Buy", "But_InfoPanel_Trade", "GoldMark");
         shop.T_Weapon_Container = Slots(shop, "W", 3);
         shop.T_Armore_container = Slots(shop, "A", 2);
         shop.T_Equip_Container = Slots(shop, "E", 2);
@@ -583,7 +568,7 @@ public partial class W3PanelTests : Scene
     public void UpgradesBuyWeaponArmourArtifactAndLevelModsUpToTheirCaps()
     {
         var tech = Prefab("Tech", typeof(UpgradePanel_Scripts)).GetComponent<UpgradePanel_Scripts>();
-        Wire(tech, "Pan_tech_W", "Pan_tech_A", "Ch_Arm", "Ch_Wpn", "Pn_UP", "pn_Skill");
+        Fill(tech, "Pan_tech_W", "Pan_tech_A", "Ch_Arm", "Ch_Wpn", "Pn_UP", "pn_Skill");
         tech.Sl_W_Damage.maxValue = 10;
         tech.Sl_A_Health.maxValue = 150;
         ms.PrefabPanelTech = tech.gameObject;
@@ -632,7 +617,7 @@ public partial class W3PanelTests : Scene
     public void LootOfADeadSquadOpensInTheStashPanelAndIsTakenIntoFreeSlots()
     {
         var stash = Prefab("Stash", typeof(Secret_Panel_Scr)).GetComponent<Secret_Panel_Scr>();
-        Wire(stash);
+        Fill(stash);
         Secret_Item_Scr[] Cells(string name, int count) => Enumerable.Range(0, count)
             .Select(i => { var c = Slot<Secret_Item_Scr>(stash, name + i); c.MainPanel = stash.gameObject; return c; }).ToArray();
         stash.AR_Secret_cont = Cells("S", 4).Select(c => c.gameObject).ToArray();
