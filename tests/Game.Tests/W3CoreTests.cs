@@ -573,7 +573,8 @@ public class W3CoreTests : Scene
         Input.Axes.Clear();
         Assert.Equal((3f, 1f), (cam.PositionFollow.x, cam.PositionFollow.y));
         Frames.Run(100);
-        Assert.Equal((3f, -10f), (cam.transform.position.x, cam.transform.position.z), new Tolerance());
+        Assert.Equal(3f, cam.transform.position.x, 2);
+        Assert.Equal(-10f, cam.transform.position.z, 2);
 
         var border = Make<BorderCsreen_Scripts>("Edge");
         border.BorderCode = 1;
@@ -593,13 +594,8 @@ public class W3CoreTests : Scene
         cam.ObjectLook.position = new Vector3(10, -1, 0);
         cam.Follow = true;
         Frames.Run(100);
-        Assert.Equal((3f, -1f), (cam.transform.position.x, cam.transform.position.y), new Tolerance());
-    }
-
-    class Tolerance : IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) { return Math.Abs(a.Item1 - b.Item1) < 0.01 && Math.Abs(a.Item2 - b.Item2) < 0.01; }
-        public int GetHashCode((float, float) a) { return 0; }
+        Assert.Equal(3f, cam.transform.position.x, 2);
+        Assert.Equal(-1f, cam.transform.position.y, 2);
     }
 
     [Fact]

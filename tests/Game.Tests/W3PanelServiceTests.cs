@@ -29,12 +29,11 @@ public partial class W3PanelTests
         }
         panel.Prefab_radarHit = Prefab("RadarHit", typeof(RadarHit_Scripts), typeof(AudioSource));
         panel.Prefab_Helicopter = Prefab("Helicopter", typeof(Helicopter_Scripts), typeof(AudioSource));
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().MyHelixc = panel.Prefab_Helicopter.transform;
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Movespeed = 1;
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().HeliDamage = 10;
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().Array_AttackStart = new[] { new AudioClip() };
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().TTAOld = 100;
-        panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>().BulletHelicopter = Prefab("Bullet", typeof(BulletScripts));
+        var helicopter = panel.Prefab_Helicopter.GetComponent<Helicopter_Scripts>();
+        helicopter.MyHelixc = helicopter.transform;
+        helicopter.Movespeed = 1; helicopter.HeliDamage = 10; helicopter.TTAOld = 100;
+        helicopter.Array_AttackStart = Clips();
+        helicopter.BulletHelicopter = Prefab("Bullet", typeof(BulletScripts));
         var row = Fill(Build<FrendItem_Scripts>("DutyRow"));
         row.MainPanel = panel.gameObject;
         row.PanelPerc = panel.Perc_panel;
