@@ -10,10 +10,7 @@ public partial class SectorTests
     public void PerksAreBoughtWithMoneyOrPointsUpToTheirLastLevel()
     {
         Sector();
-        var up = Build<upgrade_panel_scripts>("UpgradePanel");
-        up.t_label_money = Make<Text>("money"); up.t_label_point = Make<Text>("point");
-        up.t_lb_panel_up = Make<Text>("panel"); up.t_lb_money = Make<Text>("price"); up.t_lb_point = Make<Text>("points");
-        up.Panel_up = new GameObject("Panel_up");
+        var up = Fill(Build<upgrade_panel_scripts>("UpgradePanel"), "Panel_up");
         var perks = new[] { up.up_perk_capturing, up.up_sale_prices_perc, up.up_art_stalk, up.up_lootchence, up.up_deftactic, up.up_assaulttactic, up.up_arthunter, up.up_muthunter };
         for (int i = 0; i < perks.Length; i++)
         {
@@ -61,12 +58,9 @@ public partial class SectorTests
         var two = Squad(0, new Vector3(0, 0, 0));
         msc.addItemToSquade(one, "Weapon", 0, 2);
         msc.addItemToSquade(one, "Art", 0, 1);
-        var panel = Make<exchange_panel_scripts>("ExchangePanel");
+        var panel = Fill(Make<exchange_panel_scripts>("ExchangePanel"), "rct_1", "rct_2", "Cont_1", "Cont_2");
         panel.sqi_1 = one; panel.sqi_2 = two;
         panel.Sq_inf_1 = one.GetComponent<Squade_Scripts>(); panel.Sq_inf_2 = two.GetComponent<Squade_Scripts>();
-        panel.t_1_label = Make<Text>("t1"); panel.t_2_label = Make<Text>("t2"); panel.t_descr_label = Make<Text>("descr");
-        panel.rct_1 = Make<RectTransform>("rct1"); panel.rct_2 = Make<RectTransform>("rct2");
-        panel.Cont_1 = new GameObject("Cont_1"); panel.Cont_2 = new GameObject("Cont_2");
         foreach (var (cont, side) in new[] { (panel.Cont_1, 1), (panel.Cont_2, 2) })
         {
             var item = new GameObject("Item");
@@ -115,9 +109,7 @@ public partial class SectorTests
     {
         Sector(mode: 2);
         var mine = First(Squad(0, new Vector3(0, 0, 0)));
-        var surv = Build<Survive_Scripts>("SurvivePanel", typeof(Animator));
-        surv.t_timer = Make<Text>("timer"); surv.t_wave_newxt = Make<Text>("next"); surv.t_wave_now = Make<Text>("now");
-        surv.t_reward_next = Make<Text>("reward"); surv.t_monster_next = Make<Text>("monsters");
+        var surv = Fill(Build<Survive_Scripts>("SurvivePanel", typeof(Animator)));
         surv.CountPlayers = 1;
         var card = EndCard();
         surv.PrefabEndGame = card.gameObject;
@@ -155,8 +147,7 @@ public partial class SectorTests
     {
         Sector(mode: 2);
         gcs[0].LevelGroup = 2;
-        var op = Make<Operation_Scripts>("OperationPanel");
-        op.t_titleoperation = Make<Text>("title");
+        var op = Fill(Make<Operation_Scripts>("OperationPanel"));
         op.iditem = 30;
         var card = EndCard();
         op.PrefabEndGame = card.gameObject;
