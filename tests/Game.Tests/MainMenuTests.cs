@@ -12,23 +12,7 @@ using Xunit;
 // The Loader generation's main menu ("MainMenuScene"): jobs 35-39 of issue 6.
 public class MainMenuTests : Scene
 {
-    static readonly TextAsset Texts = new TextAsset(File.ReadAllText(Path.Combine(
-        AppContext.BaseDirectory, "../../../../../src/Resources/mm_main_text.xml")));
-
-    // What the scene gives a script: each UI field left empty gets its own element under it; a button shows a Text.
-    static S Ui<S>(S script) where S : Component
-    {
-        foreach (var f in typeof(S).GetFields())
-            if ((typeof(Graphic).IsAssignableFrom(f.FieldType) || typeof(Selectable).IsAssignableFrom(f.FieldType)) && f.GetValue(script) == null)
-            {
-                var go = new GameObject(f.Name);
-                go.transform.SetParent(script.transform);
-                var c = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(go, null);
-                if (c is Selectable s) s.targetGraphic = go.AddComponent<Text>();
-                f.SetValue(script, c);
-            }
-        return script;
-    }
+    static readonly TextAsset Texts = Res("mm_main_text.xml");
 
     static GameObject Child(Component of, string name, bool active = true)
     {
@@ -40,11 +24,11 @@ public class MainMenuTests : Scene
 
     static T[] Many<T>(int n, Func<int, T> make) { return Enumerable.Range(0, n).Select(make).ToArray(); }
 
-    // The menu object with the prefabs and panels that the scene gives it; the own-faction panel is built whole.
+    // The menu object with the prefabs and panels that the scene gives it; the own-faction panel up to its paid lock.
     static mm_main_scripts Menu()
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
-        var menu = Ui(Build<mm_main_scripts>("MainPanel", typeof(AudioSource)));
+        var menu = Fill(Build<mm_main_scripts>("MainPanel", typeof(AudioSource)));
         menu.Lang_Text = new[] { Texts, Texts };
         menu.EventText = new string[171];
         menu.AllGroupsarray = Many(13, i => new mm_group_class { SmlIcn = new Sprite(), IdLocalStart = i + 2 });
@@ -52,42 +36,18 @@ public class MainMenuTests : Scene
         menu.Btn_load_SF = Child(menu, "Btn_load_SF");
         menu.sPanel_Shop = Child(menu, "Shop", false);
         menu.PanelPlay = Child(menu, "PanelPlay", false);
-        var row = Ui(Build<OtherSaveGame_Scripts>("Row"));
+        var row = Fill(Build<OtherSaveGame_Scripts>("Row"));
         row.transform.SetParent(Child(menu, "SaveList").transform);
         menu.Prefab_SaveGame = row.gameObject;
-        menu.Prefab_Message = Ui(Build<Message_Scripts>("Message")).gameObject;
-        menu.Prefab_wc_info = Ui(Build<mm_wc_info_script>("Offer")).gameObject;
+        menu.Prefab_Message = Fill(Build<Message_Scripts>("Message")).gameObject;
+        menu.Prefab_wc_info = Fill(Build<mm_wc_info_script>("Offer")).gameObject;
         menu.Prefab_loadScene = new GameObject("Loader").AddComponent<SceneReloader_Scripts>().gameObject;
 
-        var icons = Build<Panel_Select_Icons>("PanelSelect_Icons");
-        icons.ArrayIconsWarrior = Many(50, i => new Sprite());
-        icons.ArrayIconGroups = Many(8, i => new Sprite());
-        icons.rct_content = icons.gameObject.GetComponent<RectTransform>();
-        icons.Preficon = Ui(Build<mm_icon_scr>("Icon", typeof(Image))).gameObject;
-        icons.Pref_gpicon = Ui(Build<mm_icon_scr>("GpIcon", typeof(Image))).gameObject;
-        icons.Preficon.transform.SetParent(icons.transform);
-        icons.Pref_gpicon.transform.SetParent(icons.transform);
-        var items = Make<Items>("Items");
-        // The lists hold more room than items, as lists that grew do.
-        items.all_weapon = new List<Weapon_Class>(8);
-        items.all_weapon.AddRange(Many(4, i => new Weapon_Class { Price = i * 100, Icon = new Sprite() }));
-        items.all_armore = new List<Armore_Class>(8);
-        items.all_armore.AddRange(Many(3, i => new Armore_Class { Price = i * 100, Icon = new Sprite() }));
-        var my = Ui(Build<mm_profile_my_groups_scripts>("MyGroups", typeof(AudioSource)));
+        var my = Fill(Build<mm_profile_my_groups_scripts>("MyGroups", typeof(AudioSource)));
         my.transform.SetParent(menu.transform);
-        my.PanelSelect_Icons = icons.gameObject;
-        my.Items_prefab = items.gameObject;
         my.Panel_Null = Child(my, "Panel_Null", false);
         my.Panel_Group = Child(my, "Panel_Group", false);
-        my.PanelchangeEquip = Child(my, "PanelchangeEquip", false);
-        my.WarriorIcons = Many(5, i => Make<Image>("WarriorIcon"));
-        my.WarriorIconIds = new int[5]; my.Weapons = new int[5]; my.Armores = new int[5];
-        my.Weapon_Max_Prices = new[] { 200, 200, 200, 200, 300 };
-        my.Armore_Max_Prices = new[] { 300, 300, 300, 300, 300 };
-        my.ArrayVociesSample = Many(3, i => new AudioClip());
-        my.array_t_label_relat_group = Many(13, i => Make<Text>("Relation"));
         menu.sPanel_My_groups = my.gameObject;
-        icons.gameObject.SetActive(true);
         return menu;
     }
 
@@ -111,7 +71,7 @@ public class MainMenuTests : Scene
 
     static mm_playpanel_scripts Play(mm_main_scripts menu)
     {
-        var play = Ui(menu.PanelPlay.AddComponent<mm_playpanel_scripts>());
+        var play = Fill(menu.PanelPlay.AddComponent<mm_playpanel_scripts>());
         play.MainPanel = menu.gameObject;
         play.wgp_info = Child(play, "wgp_info", false);
         play.wgp_globalmap = Child(play, "wgp_globalmap", false);
@@ -242,7 +202,7 @@ public class MainMenuTests : Scene
         PlayerPrefs.SetInt("mutechat", 1);
         PlayerPrefs.SetInt("icmid", 1);
         var menu = Menu();
-        var set = Ui(Build<mm_setting_panel_scripts>("Settings"));
+        var set = Fill(Build<mm_setting_panel_scripts>("Settings"));
         set.block_img = Child(set, "block_img");
         set.icon_selecter_stk = Many(2, i => Child(set, "stk"));
         set.icon_selecter_mut = Many(2, i => Child(set, "mut"));

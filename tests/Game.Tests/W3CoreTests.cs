@@ -10,25 +10,6 @@ using Xunit;
 
 public class W3CoreTests : Scene
 {
-    // A text that ships under src/Resources, as the scene hands it to a TextAsset field.
-    static TextAsset Res(string name)
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "Resources", name + ".xml"))) dir = dir.Parent;
-        return new TextAsset(File.ReadAllText(Path.Combine(dir.FullName, "src", "Resources", name + ".xml")));
-    }
-
-    // The scene's widgets: every empty Text, Image, Button, Slider and AudioSource field of the script gets its own.
-    static T Fill<T>(T script) where T : MonoBehaviour
-    {
-        foreach (var f in script.GetType().GetFields().Where(f => f.GetValue(script) == null))
-        {
-            if (f.FieldType == typeof(Text) || f.FieldType == typeof(Image) || f.FieldType == typeof(Button) || f.FieldType == typeof(Slider) || f.FieldType == typeof(AudioSource))
-                f.SetValue(script, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(f.FieldType).Invoke(new GameObject(f.Name), null));
-        }
-        return script;
-    }
-
     static PanelMessage_Scripts MessagePrefab()
     {
         var panel = Fill(Build<PanelMessage_Scripts>("Message"));
@@ -45,7 +26,7 @@ public class W3CoreTests : Scene
     {
         foreach (var n in new[] { "R_SX", "M_SX", "E_SX" }) Make<AudioSource>(n);
         var ui = Fill(Build<NewGame_MainScr>("NewGame", typeof(Animator)));
-        ui.TA_EngLang = ui.TA_RusLang = Res("Text_Lang_Main_Game");
+        ui.TA_EngLang = ui.TA_RusLang = Res("Text_Lang_Main_Game.xml");
         ui.MyAudio = new GameObject("Audio");
         ui.MyAudio.SetActive(false);
         ui.FrendIconContainer = new[] { Make<Image>("F0") };
@@ -68,7 +49,7 @@ public class W3CoreTests : Scene
         gold.Pres();
         Assert.Null(ui.Go_GheckGroups);
         Assert.True(Copy(message).GoldShow);
-        Assert.Contains("blocked", message.Tx_DescrMes.text);
+        Assert.Contains("blocked", Copy(message).Tx_DescrMes.text);
 
         free.Pres();
         Assert.Equal("Show_Info", ui.GetComponent<Animator>().PlayedState);
@@ -108,7 +89,7 @@ public class W3CoreTests : Scene
         PlayerPrefs.SetString("W3_Group", "Free");
 
         var gm = Fill(Build<GMMain_Scripts>("GM", typeof(Animator)));
-        gm.TA_EngLang = gm.TA_RusLang = Res("Text_Lang_Main_Game");
+        gm.TA_EngLang = gm.TA_RusLang = Res("Text_Lang_Main_Game.xml");
         gm.GlobeEventText = new string[6];
         gm.AllGroupArray = new[] { "Free", "Enemy" };
         gm.AllGroupArrayLocalied = new string[2];
@@ -138,7 +119,7 @@ public class W3CoreTests : Scene
         Assert.Equal("GM_M_Anim_Play", gm.GetComponent<Animator>().PlayedState);
         gm.instanceLoads();
         Assert.Equal(("Map_1", 1), (PlayerPrefs.GetString("W3_Map"), PlayerPrefs.GetInt("W3_MapIndex")));
-        Assert.Equal(("Game", "Sector 2"), (Copy(changer).Scenename, changer.T_LoadText.text));
+        Assert.Equal(("Game", "Sector 2"), (Copy(changer).Scenename, Copy(changer).T_LoadText.text));
         gm.PressBackMenu();
         Assert.Equal("MainMenu", SceneManager.Requested);
     }
@@ -149,8 +130,6 @@ public class W3CoreTests : Scene
     Group_Scripts free, enemy;
     Local_Scripts[] locals;
     GameObject squadPrefab, zahvatPrefab;
-
-    static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }
 
     static GameObject Child(GameObject parent, string name, string tag = "Untagged")
     {
@@ -272,7 +251,7 @@ public class W3CoreTests : Scene
 
         slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
         slv.tag = "SaveLoadObject";
-        slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text");
+        slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text.xml");
         slv.Event_Text = new string[240]; slv.Name_Maps = new string[18];
         slv.Group_Class = new[] { free.gameObject, enemy.gameObject };
         slv.Warrior_SquadeAll = Enumerable.Range(0, 7).Select(i => Build<SquadeUnitInfoScripts>("Card_" + i, typeof(Image)).gameObject).ToArray();
@@ -575,7 +554,7 @@ public class W3CoreTests : Scene
         Frames.Run(120);
         Assert.Equal((0, false, false), (lair.Live, lair.GetComponent<Image>().enabled, mine.Fight));
         Assert.NotNull(GameObject.Find("Control(Clone)"));
-        Assert.Equal("The monster lair is destroyed.", ms.Prefab_Bot_Message.GetComponent<PanelMessage_Scripts>().Tx_DescrMes.text);
+        Assert.Equal("The monster lair is destroyed.", Copy(ms.Prefab_Bot_Message.GetComponent<PanelMessage_Scripts>()).Tx_DescrMes.text);
         lair.MonsterCreate();
         Assert.Equal(2, ms.MonsterInLocal);
         lair.LogovoOn();
@@ -594,7 +573,8 @@ public class W3CoreTests : Scene
         Input.Axes.Clear();
         Assert.Equal((3f, 1f), (cam.PositionFollow.x, cam.PositionFollow.y));
         Frames.Run(100);
-        Assert.Equal((3f, -10f), (cam.transform.position.x, cam.transform.position.z), new Tolerance());
+        Assert.Equal(3f, cam.transform.position.x, 2);
+        Assert.Equal(-10f, cam.transform.position.z, 2);
 
         var border = Make<BorderCsreen_Scripts>("Edge");
         border.BorderCode = 1;
@@ -614,13 +594,8 @@ public class W3CoreTests : Scene
         cam.ObjectLook.position = new Vector3(10, -1, 0);
         cam.Follow = true;
         Frames.Run(100);
-        Assert.Equal((3f, -1f), (cam.transform.position.x, cam.transform.position.y), new Tolerance());
-    }
-
-    class Tolerance : IEqualityComparer<(float, float)>
-    {
-        public bool Equals((float, float) a, (float, float) b) { return Math.Abs(a.Item1 - b.Item1) < 0.01 && Math.Abs(a.Item2 - b.Item2) < 0.01; }
-        public int GetHashCode((float, float) a) { return 0; }
+        Assert.Equal(3f, cam.transform.position.x, 2);
+        Assert.Equal(-1f, cam.transform.position.y, 2);
     }
 
     [Fact]
