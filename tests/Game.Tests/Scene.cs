@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -42,6 +44,24 @@ public abstract class Scene
             f.SetValue(script, value);
         }
         return script;
+    }
+
+    // The campaign's save, as the new game or the last save wrote it.
+    protected static void WriteSave(SaveClasses save)
+    {
+        using (var file = File.Create(Application.persistentDataPath + "/SysfileWarGroups3.dg"))
+            new BinaryFormatter().Serialize(file, new List<SaveClasses> { save });
+    }
+
+    // The campaign's save loader, inactive, with the squad cards and the training panel that its load fills.
+    protected static SaveLoadGame_Scr SaveLoader(params GameObject[] groups)
+    {
+        var slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
+        slv.tag = "SaveLoadObject";
+        slv.Group_Class = groups;
+        slv.Warrior_SquadeAll = Enumerable.Range(0, 7).Select(i => Build<SquadeUnitInfoScripts>("Card_" + i, typeof(Image)).gameObject).ToArray();
+        slv.creatorSquade = Build<CreaterSquade_Scr>("Creator").gameObject;
+        return slv;
     }
 
     protected static AudioClip[] Clips(int n = 1) { return Enumerable.Range(0, n).Select(i => new AudioClip()).ToArray(); }

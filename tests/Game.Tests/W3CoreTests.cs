@@ -69,12 +69,6 @@ public class W3CoreTests : Scene
         Assert.Equal("Game", SceneManager.Requested);
     }
 
-    static void WriteSave(SaveClasses save)
-    {
-        using (var file = File.Create(Application.persistentDataPath + "/SysfileWarGroups3.dg"))
-            new BinaryFormatter().Serialize(file, new List<SaveClasses> { save });
-    }
-
     [Fact]
     public void GlobalMapShowsEachSectorsOwnersAndEntersOrLeaves()
     {
@@ -249,16 +243,12 @@ public class W3CoreTests : Scene
         logovo.MosterPrefabArray = new[] { PackPrefab() }; logovo.HealthLogovo = 100;
         mis.Local_Troops = new[] { spots[0] }; mis.Local_Control = new[] { spots[1] }; mis.Local_Base = new[] { spots[2] };
 
-        slv = Fill(Build<SaveLoadGame_Scr>("SaveLoader"));
-        slv.tag = "SaveLoadObject";
+        slv = SaveLoader(free.gameObject, enemy.gameObject);
         slv.WG_Text_Eng = slv.WG_Text_Rus = Res("WG_Text.xml");
         slv.Event_Text = new string[240]; slv.Name_Maps = new string[18];
-        slv.Group_Class = new[] { free.gameObject, enemy.gameObject };
-        slv.Warrior_SquadeAll = Enumerable.Range(0, 7).Select(i => Build<SquadeUnitInfoScripts>("Card_" + i, typeof(Image)).gameObject).ToArray();
         slv.Prb_Maps = new[] { Prefab(map) };
         slv.Prefab_Squade = slv.PrefabDefence_Squade = squadPrefab = SquadPrefab();
         slv.ItemsGo = items.gameObject;
-        slv.creatorSquade = Build<CreaterSquade_Scr>("Creator").gameObject;
         ms.Save_Loader = slv.gameObject;
         slv.gameObject.SetActive(true);
         locals = slv.LocalAll.Select(l => l.GetComponent<Local_Scripts>()).OrderBy(l => l.IndexLocal).ToArray();

@@ -177,7 +177,7 @@ public partial class W3PanelTests
         var dutyBase = Zone("Rostok", "Duty", "Duty", 3);
         duty.Base_Local = dutyBase.gameObject;
         mgc.Base_Local = Zone("Camp", "Stalker", "Stalker", 4).gameObject;
-        var map = new GameObject("Map") { tag = "GlobalMap" }.AddComponent<MapMisPfb_scripts>();
+        var map = GameObject.FindWithTag("GlobalMap").GetComponent<MapMisPfb_scripts>();
         map.Local_Troops = new[] { troops.gameObject };
         map.Local_Control = new[] { control.gameObject };
         map.Local_Base = new[] { dutyBase.gameObject };
@@ -261,10 +261,8 @@ public partial class W3PanelTests
     [Fact]
     public void TravelSavesCarriesThePlayersSquadsAndAsksForTheNextSector()
     {
-        SaveClasses.current = new SaveClasses();
         slv.Name_Maps = new[] { "Swamp", "Factory" };
         slv.Prb_Maps = new[] { Prefab("Swamp"), Prefab("Factory") };
-        slv.Group_Class = new[] { mgc.gameObject };
         var creator = Creater();
         slv.creatorSquade = ms.CreatorPanel = creator.gameObject;
         var changer = Fill(Prefab("Changer", typeof(LocalChangerManager)).GetComponent<LocalChangerManager>());

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,14 +18,6 @@ public partial class W3PanelTests : Scene
     {
         prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
-        var loader = new GameObject("SaveLoader") { tag = "SaveLoadObject" };
-        loader.SetActive(false);
-        slv = loader.AddComponent<SaveLoadGame_Scr>();
-        slv.Event_Text = Enumerable.Range(0, 300).Select(i => "E" + i).ToArray();
-        // The loader's Awake loads the saved game (issue 3): the panels only need its texts.
-        typeof(MonoBehaviour).GetField("awoken", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slv, true);
-        loader.SetActive(true);
-
         items = new GameObject("Items") { tag = "Items" }.AddComponent<ItemsScripts>();
         // Six weapons: a tower carries weapon 5.
         items.WeaponArray = Enumerable.Range(0, 6).Select(i => Item<WeaponScripts>("Weapon", 100 + 200 * i)).ToArray();
@@ -49,9 +40,7 @@ public partial class W3PanelTests : Scene
         ms.R_SX = GameObject.Find("R_SX").GetComponent<AudioSource>();
         ms.E_SX = GameObject.Find("E_SX").GetComponent<AudioSource>();
         ms.AmbientSound = new[] { new AudioClip() };
-        ms.Save_Loader = loader;
         ms.Item_All = items.gameObject;
-        ms.text_NameGroupThis_Pref = "Stalker";
         ms.Prefab_Bot_Message = Message("Mes_Bot");
         ms.Prefab_Top_Message = Message("Mes_Top");
         ms.Prefab_Panl_Message = Message("Mes_Panel");
@@ -64,13 +53,19 @@ public partial class W3PanelTests : Scene
         ms.PrefabZahvatLocal = Prefab("Zahvat", typeof(Image), typeof(ZahvatPrecess_Scripts));
         ms.MonsterInLocal = 99;
         mgc = Faction("Stalker", 0);
-        mgc.Bot = false;
-        ms.MGC = mgc.gameObject;
         ms.gameObject.SetActive(true);
-        mgc.Restart();
-        // What the loader's Awake finds before it loads the saved game (issue 3).
-        typeof(SaveLoadGame_Scr).GetField("MS", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slv, ms.gameObject);
-        typeof(SaveLoadGame_Scr).GetField("ItemsPack", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(slv, items.gameObject);
+        // The sector's map, whose targets the load sets as the mission (the PDA test gives it some).
+        new GameObject("Map") { tag = "GlobalMap" }.AddComponent<MapMisPfb_scripts>();
+
+        // The loader's Awake loads a fresh save for the group "Stalker", on texts that leave the scene's own ("E0", ...).
+        WriteSave(new SaveClasses());
+        PlayerPrefs.SetString("W3_Group", "Stalker");
+        slv = SaveLoader(mgc.gameObject);
+        slv.WG_Text_Eng = new TextAsset("<WG_Text/>");
+        slv.Event_Text = Enumerable.Range(0, 300).Select(i => "E" + i).ToArray();
+        slv.Name_Maps = new string[1];
+        ms.Save_Loader = slv.gameObject;
+        slv.gameObject.SetActive(true);
     }
 
     // ---- the scene's parts ----
