@@ -609,6 +609,7 @@ public class FriendPanel_Scripts : MonoBehaviour {
 			if (AttackOk == true) {
 				PanelInfo_Close ();
 				Perc_panel.SetActive (false);
+				MS.GetComponent <Main_Scripts> ().MGC.GetComponent<Group_Scripts> ().Money -= Now_perc.GetComponent<Perc_Scripts> ().PercCost;
 			} else {//если нет сквадов в наличии
 				GameObject MP = Instantiate (MS.GetComponent <Main_Scripts> ().Prefab_Panl_Message, transform.position, Quaternion.identity)as GameObject;
 				MP.GetComponent<PanelMessage_Scripts> ().Tx_TitleMes.text = string.Empty + SLV.GetComponent<SaveLoadGame_Scr> ().Event_Text [53];

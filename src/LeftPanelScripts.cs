@@ -221,9 +221,10 @@ public class LeftPanelScripts : MonoBehaviour
             Squade_Informer.GetComponent<Squade_Warrior>().CollisionLocal.GetComponent<Local_Scripts>().PrefNameGroupZahvatchik = Squade_Informer.GetComponent<Squade_Warrior>().Group_Pref;
 
             Squade_Informer.GetComponent<Squade_Warrior>().CollisionLocal.GetComponent<Local_Scripts>().Start_Zahvat(MS.GetComponent<Main_Scripts>().C_Frend);
+            Squade_Informer.GetComponent<Squade_Warrior>().LocalZahvat = Squade_Informer.GetComponent<Squade_Warrior>().CollisionLocal;
             GameObject MHR = GameObject.Find(PrefZahvat + "_GC");
-            // Starting a capture costs 250 relation with the owner's group.
-            MS.GetComponent<Main_Scripts>().Relative_To_Bad(MGC, MHR, -250, false);
+            // Starting a capture costs 250 relation with the owner's group, when it has one.
+            if (MHR != null) { MS.GetComponent<Main_Scripts>().Relative_To_Bad(MGC, MHR, -250, false); }
         }
     }
     //------

@@ -33,10 +33,15 @@ public class MainScript : MonoBehaviour
 	private float timeHour;
 	private GameObject mesfastnow;
 
+	// Read before any Start, as Bot_gc_Scripts.Start copies it.
+	void Awake()
+	{
+		difficulty = PlayerPrefs.GetInt("dfc");
+	}
+
 	void Start()
 	{
 		MGC = AllGC[Loader.lngc.IdGroup];
-		difficulty = PlayerPrefs.GetInt("dfc");
 		Hour = PlayerPrefs.GetInt("wgngtime");
 		timeHour = SecondsInHour;
 		SetDayStatus();
@@ -172,7 +177,7 @@ public class MainScript : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject cp = Instantiate(Prefab_CapturePoint);
+		GameObject cp = Instantiate(Prefab_CapturePoint, Local.transform.position, Quaternion.identity);
 		cp.GetComponent<CapturePoint_Scripts>().LocalZahvat = Local;
 		cp.GetComponent<CapturePoint_Scripts>().SquafeZahvat = Squade;
 		cp.GetComponent<CapturePoint_Scripts>().id_zhv = IdGpWarrior;
@@ -255,6 +260,7 @@ public class MainScript : MonoBehaviour
 			ws.IconNPC = gc.ArrayWarrior[rank].ArrayIcon[Random.Range(0, gc.ArrayWarrior[rank].ArrayIcon.Length)];
 			ws.NameWarrior = gc.ArrayWarrior[rank].Name;
 			ws.MovePosition = Pos;
+			ws.MySquade = IdGp == Loader.lngc.IdGroup;
 			ws.activate_warrior();
 			gc.WarriorInSector++;
 			warriors.Add(w);

@@ -207,6 +207,7 @@ public class Shop_Panel_Scripts : MonoBehaviour {
 		StatDescript.SetActive(false);
 		t_attackText.gameObject.SetActive (false);
 		t_kont4art.gameObject.SetActive (false);
+		NowItemGoldStatus = 0;
 		switch (Go_NowItem.tag) {
 		case "Weapon":
 			// Weapon and armour are bought for the whole squad, so the cost scales with
@@ -253,8 +254,6 @@ public class Shop_Panel_Scripts : MonoBehaviour {
 			StatDescript.SetActive (true);
 			NowItemGoldStatus = Go_NowItem.GetComponent<DetectorItemScr> ().GoldStatus;
 			break;
-		// Medic, Art and Quest do not set NowItemGoldStatus, so they keep the value from the last
-		// Weapon, Armour or Detector item shown.
 		case "Medic":
 			CostNowItem = Go_NowItem.GetComponent<MedicalEquip_Scripts> ().Cost;
 			Tx_BuyPanel_NameItem.text = string.Empty + Go_NowItem.GetComponent<MedicalEquip_Scripts> ().NameMedicament;

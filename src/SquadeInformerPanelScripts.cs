@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// The shared informer panel shown over a squad, tower or pack while the pointer is held on it;
-/// SquadeInformer (or Informer in the sector game) is the object that claimed it. This script holds no logic.
+/// SquadeInformer (or Informer in the sector game) is the object that claimed it.
 /// </summary>
 public class SquadeInformerPanelScripts : MonoBehaviour {
 
@@ -14,5 +14,12 @@ public class SquadeInformerPanelScripts : MonoBehaviour {
 	public Slider s_HP;
 	public Slider s_Damage;
 
+	// A sector warrior held under the pointer shows its own name and health.
+	void OnEnable(){
+		if (NowTag == "Warrior") {
+			t_Name_Squade.text = Informer.GetComponent<Warrior_Scripts> ().NameWarrior;
+			s_HP.value = Informer.GetComponent<Warrior_Scripts> ().Health;
+		}
+	}
 
 }

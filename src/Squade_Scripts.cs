@@ -69,9 +69,13 @@ public class Squade_Scripts : MonoBehaviour
 	public void DestroyMe(GameObject Warrior)
 	{
 		Destroy(Warrior);
+		for (int i = 0; i < Warriors.Length; i++)
+		{
+			if (Warriors[i] == Warrior) { Warriors[i] = null; }
+		}
 		foreach (GameObject w in Warriors)
 		{
-			if (w && w != Warrior) { return; }
+			if (w) { return; }
 		}
 		Destroy(gameObject);
 	}

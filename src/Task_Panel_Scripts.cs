@@ -55,7 +55,7 @@ public class Task_Panel_Scripts : MonoBehaviour
     {
 
 
-        if (GameObject.FindWithTag("Mes_Top") == null)
+        if (GameObject.FindWithTag("Mes_Bot") == null)
         {
             GameObject MyMessage = Instantiate(MS.GetComponent<Main_Scripts>().Prefab_Bot_Message, transform.position, Quaternion.identity) as GameObject;
             MyMessage.GetComponent<PanelMessage_Scripts>().Silence = true;

@@ -32,8 +32,8 @@ public class WarriorScripts : MonoBehaviour
 				Core.GetComponent<Squade_Warrior>().BlowSave=true;
 			}
 			Core.GetComponent<Squade_Warrior>().CollisionLocal=Coll.gameObject;
-			// My squad is marked on the location; a bot squad starts the capture by itself.
-			if(Core.GetComponent<Squade_Warrior>().MySquade){Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy=Core;}
+			// My squad is marked on the location and explores it; a bot squad starts the capture by itself.
+			if(Core.GetComponent<Squade_Warrior>().MySquade){Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy=Core;Coll.gameObject.GetComponent<Local_Scripts>().Identific=1;}
 			else if(Core.GetComponent<Squade_Warrior>().Group_Pref!="Monster" && !Coll.gameObject.GetComponent<Local_Scripts>().Zahvat && Coll.gameObject.GetComponent<Local_Scripts>().ControlPref!=Core.GetComponent<Squade_Warrior>().Group_Pref)
 			{
 				MS.GetComponent<Main_Scripts>().Check_Zahvat(Coll.gameObject,Core);

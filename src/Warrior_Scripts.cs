@@ -13,7 +13,7 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 {
 	/// <summary>
 	/// Resets attack state, then builds gear stats. MySquade must be set before the refresh calls,
-	/// but it is recomputed after them, so on first activation the squad bonuses may be missed.
+	/// as create_new_squade does for the player's group.
 	/// </summary>
 	public void activate_warrior()
 	{
@@ -491,7 +491,7 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 
 	public string NameWarrior;
 
-	private bool MySquade;
+	public bool MySquade;
 
 	public int ef_Arm_added_removed;
 

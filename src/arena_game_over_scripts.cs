@@ -70,7 +70,7 @@ public class arena_game_over_scripts : MonoBehaviour
         t_money.text = (arena_go.argo.event_strings[8] + "\n+" + newmoney).ToUpper();//деньги
         t_rate.text = (arena_go.argo.event_strings[9] + "\n+" + kill_point).ToUpper();// рейтинг
         this.gameObject.SetActive(true);
-        arena_go.argo.add_reward(newexp, newmoney, kill_point);
+        arena_go.argo.add_reward(kill_point, newmoney, newexp);
     }
 
     public void i_win()
@@ -90,7 +90,7 @@ public class arena_game_over_scripts : MonoBehaviour
         t_rate.text = (arena_go.argo.event_strings[9] + "\n+" + kill_point).ToUpper();// рейтинг
         this.gameObject.SetActive(true);
         // Rewards are applied every time this runs, so it must run only once per match.
-        arena_go.argo.add_reward(newexp, newmoney, kill_point);
+        arena_go.argo.add_reward(kill_point, newmoney, newexp);
     }
 
     public void exit()

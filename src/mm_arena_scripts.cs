@@ -416,9 +416,9 @@ public class mm_arena_scripts : MonoBehaviour
             {
                 foreach (Invitation invit in invites)
                 {
-                    // Only turn-based invites are listed, though they are read from the real-time
-                    // client.
-                    if (invit.Variant == (int)Invitation.InvType.TurnBased)
+                    // Only invites of the game's own variant (2, as arena_listener creates its
+                    // rooms) are listed.
+                    if (invit.Variant == 2)
                     {
                         GameObject go = Instantiate(prefab_invites) as GameObject;
                         go.transform.SetParent(prefab_invites.transform.parent);

@@ -20,7 +20,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 
     public class Invitation
     {
-        public enum InvType { RealTime, TurnBased }
         public string InvitationId { get; set; }
         public Participant Inviter { get; set; }
         public int Variant { get; set; }

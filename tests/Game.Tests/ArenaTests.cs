@@ -306,7 +306,7 @@ public class ArenaTests : Scene
 
         lobby.press_call_frend();
         Assert.Equal("invite", Client.Asked.Last());
-        Client.Invite(new Invitation { InvitationId = "inv1", Inviter = new Participant { DisplayName = "Ace" }, Variant = (int)Invitation.InvType.TurnBased });
+        Client.Invite(new Invitation { InvitationId = "inv1", Inviter = new Participant { DisplayName = "Ace" }, Variant = 2 });
         Assert.True(lobby.mes_has_invite.activeSelf);
         lobby.press_show_invites();
         Frames.Run();
@@ -319,7 +319,7 @@ public class ArenaTests : Scene
         Assert.Equal("decline inv1", Client.Asked.Last());
         Frames.Run();
         Assert.Empty(Rows<mm_arena_invite_prefab_scripts>(lobby.prefab_invites));
-        Client.Invite(new Invitation { InvitationId = "inv2", Inviter = new Participant { DisplayName = "Bob" }, Variant = (int)Invitation.InvType.TurnBased });
+        Client.Invite(new Invitation { InvitationId = "inv2", Inviter = new Participant { DisplayName = "Bob" }, Variant = 2 });
         lobby.press_show_invites();
         Frames.Run();
         Rows<mm_arena_invite_prefab_scripts>(lobby.prefab_invites).Single().press_accept_invite();
@@ -653,13 +653,14 @@ public class ArenaTests : Scene
         Frames.Run();
         Assert.False(go.Players[3].actor);
         Assert.False(go.gameover);
+        go.Players[0].killed_stalker = 1;
         go.blow_preab.GetComponent<arena_blowout_scripts>().end_game();
         Frames.Run();
         Assert.Contains("SURVIVED: VICTORY", GameOverScreen().t_first_end_status.text);
-        Assert.Equal("MONEY\n+500", GameOverScreen().t_money.text);
-        Assert.Equal(500, PlayerPrefs.GetInt("pfmn"));
-        Assert.Equal(5, PlayerPrefs.GetInt("pfexp"));
-        Assert.Equal(2505, PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online]["p0"]);
+        Assert.Equal("MONEY\n+2000", GameOverScreen().t_money.text);
+        Assert.Equal(2000, PlayerPrefs.GetInt("pfmn"));
+        Assert.Equal(15, PlayerPrefs.GetInt("pfexp"));
+        Assert.Equal(2555, PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online]["p0"]);
         Assert.Equal("leave", Client.Asked.Last());
     }
 

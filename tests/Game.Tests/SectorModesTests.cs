@@ -46,6 +46,13 @@ public partial class SectorTests
         Assert.Equal((200, 0, 0), (gcs[0].money, msc.upPoint, msc.up_attacking));
         Assert.Equal(2, GameObject.FindGameObjectsWithTag("Untagged").Count(g => g.name == "PanelMessage(Clone)"));
         Assert.False(up.Panel_up.activeSelf);
+
+        // The player's squads trained after the assault perk fire with its bonus; a bot's do not.
+        gcs[0].money = 500;
+        up.press_up_assault_tactic();
+        up.press_up_money();
+        Assert.Equal(46, First(Squad(0, new Vector3(0, 0, 0))).Damage_Weapon);
+        Assert.Equal(40, First(Squad(1, new Vector3(0, 0, 0))).Damage_Weapon);
         up.Press_closePanl();
         Assert.Equal(1, Time.timeScale);
     }
@@ -276,10 +283,10 @@ public partial class SectorTests
         gcs[1].Relative[0] = 0;
         Assert.False(msc.checkCapture(1, 0, locals[1].gameObject, squad));
         Assert.True(msc.checkCapture(999, 0, locals[1].gameObject, squad));
-        Assert.Equal(1, locals[1].transform.childCount);
+        Assert.Equal(locals[1].transform.position, locals[1].transform.Cast<Transform>().Single().position);
         locals[1].GetComponent<SphereCollider>().enabled = false;
         Frames.Run(1, 1f);
-        Assert.Equal(0, locals[1].transform.childCount);
+        Assert.Empty(locals[1].transform.Cast<Transform>());
         Assert.True(locals[1].GetComponent<SphereCollider>().enabled);
         Assert.Equal(1, locals[1].IdGpCapture);
     }

@@ -46,7 +46,7 @@ public partial class SectorTests : Scene
         ui.SquadePanel = new GameObject("SquadePanel");
         ui.SquadeInformer = new GameObject("SquadeInformer");
         ui.LocalPanel.SetActive(false); ui.SquadePanel.SetActive(false); ui.SquadeInformer.SetActive(false);
-        ui.SquadeInformer.AddComponent<SquadeInformerPanelScripts>();
+        Fill(ui.SquadeInformer.AddComponent<SquadeInformerPanelScripts>());
 
         gcs = new Groups_Scripts[2];
         locals = new Local_Scripts[2];
@@ -191,7 +191,8 @@ public partial class SectorTests : Scene
 
         w.OnPointerDown(null);
         Assert.True(ui.SquadeInformer.activeSelf);
-        Assert.Same(w.gameObject, ui.SquadeInformer.GetComponent<SquadeInformerPanelScripts>().Informer);
+        Assert.Equal("Rookie", ui.SquadeInformer.GetComponent<SquadeInformerPanelScripts>().t_Name_Squade.text);
+        Assert.Equal(w.Health, ui.SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.value);
         Assert.True(msc.LineRender.activeSelf);
         w.OnBeginDrag(null);
         Input.mousePosition = new Vector3(2, 0, 3);
@@ -242,7 +243,10 @@ public partial class SectorTests : Scene
     [Fact]
     public void BotTrainsASquadSendsItAtTheEnemyZoneAndCallsItHomeWhenTheBaseFalls()
     {
+        PlayerPrefs.SetInt("dfc", 2);
         Sector(bot: true);
+        // The bots, which start before MainScript here, play at the menu's difficulty.
+        Assert.Equal(2, typeof(Bot_gc_Scripts).GetField("difficult", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(gcs[1].GetComponent<Bot_gc_Scripts>()));
         gcs[1].money = 5000;
         Frames.Run(21, 1f);
         var squads = GameObject.FindGameObjectsWithTag("squade");
@@ -272,7 +276,7 @@ public partial class SectorTests : Scene
         msc.SecondsInHour = 1;
         var anomaly = Make<Anomalies_Scripts>("Anomaly");
         anomaly.tag = "anomal";
-        var exposedSquad = Squad(0, new Vector3(0, 0, 0));
+        var exposedSquad = Squad(0, new Vector3(0, 0, 0), 2);
         var exposed = First(exposedSquad);
         var sheltered = First(Squad(0, new Vector3(0, 0, 0)));
         sheltered.blowSafe = 1;

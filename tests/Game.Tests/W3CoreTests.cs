@@ -448,7 +448,7 @@ public class W3CoreTests : Scene
         Frames.Run();
         var mine = Squad(free, locals[0].transform.position);
         Frames.Send(mine.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
-        Assert.Same(mine.gameObject, locals[0].collSquadeMy);
+        Assert.Equal((mine.gameObject, 1), (locals[0].collSquadeMy, locals[0].Identific));
         ms.Check_Zahvat(locals[0].gameObject, mine.gameObject);
         var bar = locals[0].transform.Find("ZP");
         Assert.Equal((true, Color.green), (locals[0].Zahvat, bar.GetComponent<Image>().color));

@@ -105,6 +105,16 @@ public partial class W3PanelTests
         Assert.Equal(40, enemy.Health);
         Frames.Run(30, 1);
         Assert.False(heli);
+
+        // The group's free squad sent on an enemy's base is paid for.
+        zombie.Base_Local = rostok.gameObject;
+        var ally = Squad(null, "Duty");
+        panel.Attack_enemy_Open();
+        panel.Ddown.value = 2;
+        panel.t_IP_DropLabel.text = "Zombie group";
+        panel.Press_Apply_Perc();
+        Assert.Equal(rostok.transform.position, ally.Mover.position);
+        Assert.Equal(6000, mgc.Money);
     }
 
     // ---- 19. faction tasks ----
@@ -152,8 +162,10 @@ public partial class W3PanelTests
         open.Refresh();
         Assert.Equal("Guard: E232", open.T_hello.text);
         Assert.True(open.Pan_CalcelTask.activeSelf);
+        var shown = ms.t_Mis_Two.text;
         open.PRess_Cancel_Mission();
         Assert.Equal((0, ""), (ms.MT_Class, ms.MT_Group));
+        Assert.Equal(shown, Said("Mes_Bot"));
     }
 
     // ---- 20. PDA ----

@@ -384,8 +384,8 @@ public partial class W3PanelTests : Scene
         Assert.Null(sq.InventArray[2]);
         Assert.False(lp.FrendBase_MsPanel.activeSelf);
 
-        // The squad moves the base onto a zone of the group and starts a capture of a foreign one,
-        // which costs 250 relation with its owner.
+        // The squad moves the base onto a zone of the group and starts a capture of a free one and a
+        // foreign one, which costs 250 relation with its owner.
         mgc.Base_Local = Zone("Camp", "Stalker", "Stalker", 4).gameObject;
         var farm = Zone("Farm", "Stalker", "", 1);
         sq.CollisionLocal = farm.gameObject;
@@ -393,8 +393,14 @@ public partial class W3PanelTests : Scene
         lp.Press_MakeBase();
         Assert.Same(farm.gameObject, mgc.Base_Local);
         Assert.Equal(("", "Stalker"), (GameObject.Find("Camp").GetComponent<Local_Scripts>().BaseGroup, farm.BaseGroup));
+        var field = Zone("Field", "", "", 2);
+        sq.CollisionLocal = field.gameObject;
+        lp.Press_HardZahvat();
+        Assert.True(field.Zahvat);
+        Assert.Same(field.gameObject, sq.LocalZahvat);
         sq.CollisionLocal = local.gameObject;
         lp.Press_HardZahvat();
+        Assert.Same(local.gameObject, sq.LocalZahvat);
         Assert.Equal("Stalker", local.PrefNameGroupZahvatchik);
         Assert.True(local.Zahvat && local.transform.Find("ZP"));
         Assert.Equal((-150, -150), (duty.Relative[0], mgc.Relative[1]));
@@ -540,16 +546,21 @@ public partial class W3PanelTests : Scene
         Assert.False(ms.GoldStatus);
         Assert.False(PlayerPrefs.HasKey("Gold"));
         Assert.Equal("E195", Said());
+        // A kit shown after it is not gold, and is sold.
+        Cell(open.T_Equip_Container, 0).Press_Item();
+        Assert.False(open.GoldMark.activeSelf);
+        open.Press_Buy();
+        Assert.Equal(9240, mgc.Money);
 
         // A weapon above the squad's level is not sold to it, and weapons are not bought back.
         Cell(open.T_Weapon_Container, 2).Press_Item();
         open.Press_Buy();
         Assert.Equal("E226E223", Said());
-        Assert.Equal((1, 9300), (sq.Index_Weapon, mgc.Money));
+        Assert.Equal((1, 9240), (sq.Index_Weapon, mgc.Money));
         open.Cont_Squade_Weapon.GetComponent<Shop_Panel_Item_Scripts>().Press_Item();
         open.Press_Trade();
         Assert.Equal("E55", Said());
-        Assert.Equal(9300, mgc.Money);
+        Assert.Equal(9240, mgc.Money);
 
         open.Press_Exit();
         Frames.Run();
