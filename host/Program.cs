@@ -35,8 +35,13 @@ static class Program
             if (words.Length == 0) continue;
             var method = script.GetType().GetMethod(words[0]);
             if (method == null) { Console.WriteLine("no handler " + words[0]); continue; }
-            object[] values = method.GetParameters()
-                .Select((p, i) => i + 1 < words.Length ? Convert.ChangeType(words[i + 1], p.ParameterType) : p.DefaultValue).ToArray();
+            object[] values;
+            try
+            {
+                values = method.GetParameters()
+                    .Select((p, i) => i + 1 < words.Length ? Convert.ChangeType(words[i + 1], p.ParameterType) : p.DefaultValue).ToArray();
+            }
+            catch (Exception e) when (e is FormatException || e is OverflowException) { Console.WriteLine("not a value for " + words[0] + ": " + line); continue; }
             method.Invoke(script, values);
             Frames.Run();
             Show(script);

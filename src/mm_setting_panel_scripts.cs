@@ -34,8 +34,8 @@ public class mm_setting_panel_scripts : MonoBehaviour
 
 
     /// <summary>
-    /// Language 0 (Russian) makes only the English button clickable and 1 (English) only the Russian
-    /// one, so the current language cannot be chosen again.
+    /// Language 0 makes only the Russian button clickable and 1 only the English one, so the
+    /// current language cannot be chosen again.
     /// </summary>
     void Start()
     {
@@ -103,7 +103,7 @@ public class mm_setting_panel_scripts : MonoBehaviour
     }
 
     /// <summary>
-    /// The English button stores 1; the Russian button in the next method stores 0.
+    /// The English button stores 0; the Russian button in the next method stores 1.
     /// </summary>
     public void Prees_change_tgl_eng()
     {

@@ -98,7 +98,7 @@ namespace UnityEngine
             }
         }
 
-        public static bool Call(object target, string method, params object[] args)
+        internal static bool Call(object target, string method, params object[] args)
         {
             MethodInfo m = null;
             for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)

@@ -223,8 +223,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentTransform; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent)
         {

@@ -273,7 +273,7 @@ public class GPTests : Scene
         Assert.False(menu.Button_Cont.gameObject.activeSelf);
         Assert.True(menu.No_Cont.gameObject.activeSelf);
         File.WriteAllBytes(SaveFile, new byte[0]);
-        Frames.Call(menu, "Start");
+        Frames.Send(menu.gameObject, "Start");
         Assert.True(menu.Button_Cont.gameObject.activeSelf);
         menu.PressCont();
         Assert.Equal("Долг", PlayerPrefs.GetString("Group"));
@@ -693,7 +693,7 @@ public class GPTests : Scene
         UnityEngine.Object.Destroy(GameObject.Find("Кордон(Clone)"));
         new GameObject("Переход").transform.position = new Vector3(5, 5, 0);
         int before = Me.SquadeOnMap;
-        Frames.Call(save, "Start");
+        Frames.Send(save.gameObject, "Start");
         Assert.Equal("Бар", save.NameMapLoad);
         Assert.Equal("Squade", squad.tag);
         Assert.Equal(new Vector3(5, 5, 0), squad.transform.position);

@@ -150,7 +150,7 @@ public class MainMenuTests : Scene
         Assert.Equal(2, LoadedScene());
 
         play.wg_press_showloadsfiles();
-        menu.Prefab_SaveGame.transform.parent.GetChild(2).GetComponent<OtherSaveGame_Scripts>().Prss_LoadThisSave();
+        menu.Prefab_SaveGame.transform.parent.Cast<Transform>().ElementAt(2).GetComponent<OtherSaveGame_Scripts>().Prss_LoadThisSave();
         Assert.Equal("FACTION 7", play.t_ls_title.text);
         Assert.True(menu.Btn_load_SF.activeSelf);
         play.wg_press_loadgame();

@@ -82,11 +82,11 @@ public partial class SectorTests
         }
         panel.rStart();
         Assert.Equal("SQ0", panel.t_1_label.text);
-        Assert.Equal(2, panel.Cont_1.transform.childCount - 1);
-        Assert.Equal(0, panel.Cont_2.transform.childCount - 1);
+        Assert.Equal(2, panel.Cont_1.transform.Cast<Transform>().Count() - 1);
+        Assert.Equal(0, panel.Cont_2.transform.Cast<Transform>().Count() - 1);
         Assert.Equal(75, panel.rct_1.sizeDelta.y);
 
-        var pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
+        var pistol = panel.Cont_1.transform.Cast<Transform>().ElementAt(1).GetComponent<exchange_panel_item_scripts>();
         Assert.Equal("PISTOL  <COLOR=GREY>(2)</COLOR>", pistol.t_label_item.text);
         pistol.OnPointerClick(null);
         Frames.Run();
@@ -94,16 +94,16 @@ public partial class SectorTests
         var inv2 = two.GetComponent<Squade_Scripts>().Inventory;
         Assert.Equal(("Weapon", 1), (inv1[0].TagItem, inv1[0].CountItems));
         Assert.Equal(("Weapon", 1), (inv2[0].TagItem, inv2[0].CountItems));
-        panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>().OnPointerClick(null);
+        panel.Cont_1.transform.Cast<Transform>().ElementAt(1).GetComponent<exchange_panel_item_scripts>().OnPointerClick(null);
         Frames.Run();
         Assert.Equal("", inv1[0].TagItem);
         Assert.Equal(2, inv2[0].CountItems);
-        Assert.Equal(1, panel.Cont_2.transform.childCount - 1);
+        Assert.Equal(1, panel.Cont_2.transform.Cast<Transform>().Count() - 1);
 
         Time.timeScale = 0;
         UnityEngine.Object.Destroy(two);
         Frames.Run();
-        pistol = panel.Cont_1.transform.GetChild(1).GetComponent<exchange_panel_item_scripts>();
+        pistol = panel.Cont_1.transform.Cast<Transform>().ElementAt(1).GetComponent<exchange_panel_item_scripts>();
         pistol.OnPointerClick(null);
         Frames.Run();
         Assert.Equal(1, inv1.Count(i => i.TagItem == "Art"));

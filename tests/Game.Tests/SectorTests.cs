@@ -133,7 +133,7 @@ public partial class SectorTests : Scene
     }
 
     static Warrior_Scripts First(GameObject squad) { return squad.GetComponent<Squade_Scripts>().Warriors[0].GetComponent<Warrior_Scripts>(); }
-    static SphereCollider Body(Warrior_Scripts w) { return w.transform.GetChild(0).GetComponent<SphereCollider>(); }
+    static SphereCollider Body(Warrior_Scripts w) { return w.transform.Cast<Transform>().First().GetComponent<SphereCollider>(); }
 
     [Fact]
     public void SectorStartSetsTheLoaderAndAWarriorCapturesAZoneAndOpensItsWay()

@@ -224,7 +224,7 @@ public partial class W3PanelTests
         pda.gameObject.SetActive(true);
         Frames.Run();
         Assert.Equal("E93", pda.t_MP_title.text);
-        Assert.Equal("Duty attacks", pda.PrefMes.transform.parent.GetChild(pda.PrefMes.transform.parent.childCount - 1).Find("txt").GetComponent<Text>().text);
+        Assert.Equal("Duty attacks", pda.PrefMes.transform.parent.Cast<Transform>().Last().Find("txt").GetComponent<Text>().text);
         Assert.False(PlayerPrefs.HasKey("Wmes_0"));
         Assert.False(ms.t_CountMesText.enabled);
 
@@ -246,8 +246,8 @@ public partial class W3PanelTests
         mine.Health = 60;
         Squad(null, "Duty");
         pda.Press_Show_SquadesPanel();
-        var point = pda.ContentSquades.transform.GetChild(0).GetComponent<PDA_Squade_Scripts>();
-        Assert.Equal(1, pda.ContentSquades.transform.childCount);
+        var point = pda.ContentSquades.transform.Cast<Transform>().First().GetComponent<PDA_Squade_Scripts>();
+        Assert.Equal(1, pda.ContentSquades.transform.Cast<Transform>().Count());
         Assert.Equal("E88", point.t_sost_squade.text);
         point.ShowButton();
         Assert.Same(mine.transform, follow.ObjectLook);

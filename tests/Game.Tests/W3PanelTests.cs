@@ -333,10 +333,10 @@ public partial class W3PanelTests : Scene
         Assert.Equal(6500, mgc.Money);
         Assert.False(sq.GetComponent<CircleCollider2D>().enabled);
         Assert.Equal("Close_Left", lp.GetComponent<Animator>().PlayedState);
-        var site = GameObject.Find("C_CNS").transform.GetChild(0).GetComponent<Structure_createor_Scripts>();
+        var site = GameObject.Find("C_CNS").transform.Cast<Transform>().First().GetComponent<Structure_createor_Scripts>();
         Frames.Run();
         site.Construction_Complete();
-        var tower = GameObject.Find("C_CNS").transform.GetChild(1).GetComponent<Tower_Scripts>();
+        var tower = GameObject.Find("C_CNS").transform.Cast<Transform>().ElementAt(1).GetComponent<Tower_Scripts>();
         Assert.Equal("Stalker", tower.NameGroups_Pref);
         Assert.Equal(1, ms.TowerOnMap);
         Assert.True(sq.GetComponent<CircleCollider2D>().enabled);
