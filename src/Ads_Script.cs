@@ -59,9 +59,13 @@ public class Ads_Script : MonoBehaviour
 
     public void request_video()
     {
-        // RewardBasedVideoAd is a shared instance, so calling this more than once adds the
-        // handlers again and each event then fires them once per call.
+        // RewardBasedVideoAd is a shared instance, so the handlers are removed before being
+        // added again and each event fires them once however often this is called.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
+        rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+        rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+        rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
         rewardBasedVideo.OnAdLoaded += HandleRewardBasedVideoLoaded;
         rewardBasedVideo.OnAdFailedToLoad += HandleRewardBasedVideoFailedToLoad;
         rewardBasedVideo.OnAdOpening += HandleRewardBasedVideoOpened;
