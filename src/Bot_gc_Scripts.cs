@@ -147,8 +147,8 @@ public class Bot_gc_Scripts : MonoBehaviour
 
     void create_new_squade()
     {
-        // If the base was lost while training, the squad is not made and creating stays true, so
-        // this faction never trains again.
+        // If the base was lost while training, the squad is not made and creating is cleared, so
+        // training can start again once a base is regained.
         if (MyGc.BaseLocal)
         {
             time_all_squade = 0;
@@ -175,6 +175,11 @@ public class Bot_gc_Scripts : MonoBehaviour
 
             // Chains straight into the next squad while slots and funds allow.
             check_group_to_new_warriors();
+        }
+        else
+        {
+            time_all_squade = 0;
+            creating = false;
         }
     }
 
