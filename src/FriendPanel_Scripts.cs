@@ -186,13 +186,13 @@ public class FriendPanel_Scripts : MonoBehaviour {
 
 
 	/// <summary>
-	/// Declaring war uses no cost line and never disables But_Apply. It keeps whatever interactable
-	/// state the last opened perk left.
+	/// Declaring war uses no cost line and always enables But_Apply.
 	/// </summary>
 	public void WAR_Open(){//открытие
 
         NowPerc = 0;
         Now_perc = ArrayAllPerc[0];
+        But_Apply.interactable = true;
 
         Panel_Info.SetActive (true);
         t_IP_DropLabel.gameObject.SetActive (true);
