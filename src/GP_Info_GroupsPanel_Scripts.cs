@@ -249,6 +249,9 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 		E_EndWar.SetActive(value: false);
 		F_SureWar.SetActive(value: false);
 		E_SurePeach.SetActive(value: false);
+		F_Help.SetActive(value: false);
+		F_Help_Thanks.SetActive(value: false);
+		F_Help_By.SetActive(value: false);
 		base.gameObject.SetActive(value: false);
 	}
 
@@ -347,6 +350,7 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 			TextstatGroups.color = Color.red;
 			Panel_Say_Frend.SetActive(value: false);
 			Panel_Say_Enemy.SetActive(value: true);
+			Panel_Say_NoContact.SetActive(value: false);
 			// These three factions are hostile but cannot be negotiated with. The greeting chosen
 			// above is overwritten, and both the friend and enemy options are hidden.
 			if (TGK.GetComponent<GP_Group_Scripts>().s_NameGroup == "Монолит" || TGK.GetComponent<GP_Group_Scripts>().s_NameGroup == "Зомбированные" || TGK.GetComponent<GP_Group_Scripts>().s_NameGroup == "О-Сознание")
