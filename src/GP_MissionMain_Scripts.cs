@@ -30,8 +30,8 @@ public class GP_MissionMain_Scripts : MonoBehaviour {
 	/// </summary>
 	public void CheckToAllControl()
 	{
-	// Uses >=, so each further capture while all points are held adds to mapcontrol again.
-	if(MGC.gameObject.GetComponent<GP_Group_Scripts>().ZahvatPosition >=Locals.Length)
+	// Uses ==, so mapcontrol is added only when the count of held points reaches all points.
+	if(MGC.gameObject.GetComponent<GP_Group_Scripts>().ZahvatPosition ==Locals.Length)
 	{
 		gameObject.GetComponent<Main_Scripts>().mapcontrol++;
 		gameObject.GetComponent<Main_Scripts>().checkToAllMapControl();
