@@ -501,8 +501,10 @@ public class GP_SaveLoad_scripts : MonoBehaviour
                     PProfile_Class.current.Ar_ClassMap[i].Array_NPC[j].Art_2 = SaveSquade[j].GetComponent<GP_Squade_Scripts>().Art2;
                     PProfile_Class.current.Ar_ClassMap[i].Array_NPC[j].Art_3 = SaveSquade[j].GetComponent<GP_Squade_Scripts>().Art3;
 
-                    // Only the true case is written here, so a slot that already holds 1 keeps it.
+                    // StayDefence is written as 1 when true and 0 otherwise.
                     if (SaveSquade[j].GetComponent<GP_Squade_Scripts>().StayDefence == true) PProfile_Class.current.Ar_ClassMap[i].Array_NPC[j].StayDefence = 1;
+                    else PProfile_Class.current.Ar_ClassMap[i].Array_NPC[j].StayDefence = 0;
+                    PProfile_Class.current.Ar_ClassMap[i].Array_NPC[j].MyTargetMove = string.Empty;
                     // A move target is stored only for a squad that is not defending, is not
                     // MySquade, and has a target.
                     if (SaveSquade[j].GetComponent<GP_Squade_Scripts>().StayDefence == false & SaveSquade[j].GetComponent<GP_Squade_Scripts>().MySquade == false
