@@ -601,7 +601,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 		if (Coll.gameObject.tag == "Squade") {
 			
-				if(Coll.gameObject.GetComponent<GP_Squade_Scripts>().MySquade){
+				if(Coll.gameObject.GetComponent<GP_Squade_Scripts>().MySquade & MySquade){
 
 						LaseFrend = Coll.gameObject;
 
@@ -883,7 +883,7 @@ public class GP_Squade_Scripts : MonoBehaviour {
 		MyGroupClass = GameObject.Find (NameGroup);
 
 
-		if (!MySquade) {
+		if (!MySquade & MyGroupClass != null) {
 						
 			MyGroupClass.GetComponent<GP_Group_Scripts>().Squde_ToZone();
 			
@@ -891,7 +891,10 @@ public class GP_Squade_Scripts : MonoBehaviour {
 
 		if (Actor == 1) {
 		
-				MyGroupClass.GetComponent<GP_Group_Scripts>().ActorOnmap = 0;
+				if(MyGroupClass != null){
+
+					MyGroupClass.GetComponent<GP_Group_Scripts>().ActorOnmap = 0;
+				}
 
 				if(MySquade & MS.GetComponent<GP_MissionMain_Scripts>().ActorHaveObject == "true"){
 
