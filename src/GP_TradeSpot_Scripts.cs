@@ -88,6 +88,8 @@ public class GP_TradeSpot_Scripts : MonoBehaviour {
 					if (MS.GetComponent <Main_Scripts> ().TradePanel.GetComponent <GP_TraderPanel_Scripts> ().Squades [j] != null) 
 					{
 					Activator.SetActive (true);
+					if (SquadeCaller == null && MS.GetComponent <Main_Scripts> ().TradePanel.GetComponent <GP_TraderPanel_Scripts> ().Squades [j] != Coll.gameObject)
+					{SquadeCaller = MS.GetComponent <Main_Scripts> ().TradePanel.GetComponent <GP_TraderPanel_Scripts> ().Squades [j];}
 					}
 				}
 
