@@ -38,11 +38,14 @@ public class GP_TrooperPanelMain_Scripts : MonoBehaviour
 			}
 		}
 		for (int i = 0; i < NameLocalgo.Length; i++) {
-			// Empty names leave a button as it was; buttons are never switched back off here, so
-			// one enabled by an earlier guide stays interactable.
+			// Empty names switch the button off and clear its label, so one enabled by an earlier
+			// guide does not stay interactable.
 			if (NameLocalgo[i] != string.Empty) {
 				ButtonLocal[i].interactable = true;
 				ButtonLocalNameGo[i].text = ""+NameLocalgo[i];
+			} else {
+				ButtonLocal[i].interactable = false;
+				ButtonLocalNameGo[i].text = "";
 			}
 		}
 		t_mes_trooperfirst.text = "Привет! Я проводник, могу отвести ваши отряды на соседние локации. " + NameLocalgo[0] + ", " + NameLocalgo [1] + ", " + NameLocalgo [2] + ". " +
