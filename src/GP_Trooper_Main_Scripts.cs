@@ -25,8 +25,8 @@ public class GP_Trooper_Main_Scripts : MonoBehaviour
 	{
 		// The panel only opens while at least one player squad is in range.
 		if (SquadeCaller != null) {
-			for (int i = 0; i < NamelocalGo.Length; i++) {
-				MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().NameLocalgo[i] = NamelocalGo[i];
+			for (int i = 0; i < MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().NameLocalgo.Length; i++) {
+				MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().NameLocalgo[i] = i < NamelocalGo.Length ? NamelocalGo[i] : "";
 			}
 			MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().Refresh();
 			MS.GetComponent<Main_Scripts>().TrooperPanel.SetActive (true);
