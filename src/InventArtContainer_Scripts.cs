@@ -16,9 +16,12 @@ public class InventArtContainer_Scripts : MonoBehaviour
 		// open slot that holds one.
 		if(ArtindexinArray != 999 && opencont)
 		{
-			MainInvent.GetComponent<InventSquadePrefab_scripts>().BackMeArt(ArtindexinArray, IndexCont);
+			// Marked empty first, so the redraw in BackMeArt shows the artifact again when it stays
+			// fitted.
+			int ArtIndex = ArtindexinArray;
 			ArtindexinArray = 999;
 			ArtIcon.gameObject.SetActive(false);
+			MainInvent.GetComponent<InventSquadePrefab_scripts>().BackMeArt(ArtIndex, IndexCont);
 		}
 	}
 }

@@ -95,6 +95,21 @@ public class InventSquadePrefab_scripts : MonoBehaviour {
     {
         //create Art in Inventory and delete 
 
+        // With no free inventory cell the artifact stays fitted and the panel is redrawn.
+        bool HasFreeCell = false;
+        for (int i = 0; i < SquadeInformer.GetComponent<Squade_Warrior>().InventArray.Length; i++)
+        {
+            if (SquadeInformer.GetComponent<Squade_Warrior>().InventArray[i] == null)
+            {
+                HasFreeCell = true;
+            }
+        }
+        if (!HasFreeCell)
+        {
+            RefreshInvent();
+            return;
+        }
+
         //damage apply back
         SquadeInformer.GetComponent<Squade_Warrior>().Health -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().HP_ADD;
         // OldHealth is the maximum health used as the health bar's maxValue, so it is reduced
@@ -106,8 +121,7 @@ public class InventSquadePrefab_scripts : MonoBehaviour {
         SquadeInformer.GetComponent<Squade_Warrior>().RadResist -= ItemsPack.GetComponent<ItemsScripts>().ArtifactArray[ArtIndex].GetComponent<Artifact_Scripts>().RADRESIST_ADD;
 
 
-        // If every inventory cell is full, the stats are still reverted but the slot keeps its
-        // index and the artifact is not returned.
+        // A free cell is known to exist here, so the artifact is always returned.
         for (int i = 0; i < SquadeInformer.GetComponent<Squade_Warrior>().InventArray.Length; i++)
         {
             if (SquadeInformer.GetComponent<Squade_Warrior>().InventArray[i] == null)
