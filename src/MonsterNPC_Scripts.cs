@@ -111,12 +111,12 @@ public class MonsterNPC_Scripts : MonoBehaviour,  IPointerDownHandler, IPointerU
         }
     }
     void Update () {
-        if (Fight && AttackTarget)
+        if (Fight)
         {
             // AttackSpeed counts down in seconds and resets to AttackSpeedConst, giving one hit
             // per interval.
             AttackSpeed -= Time.deltaTime;
-            if (AttackSpeed <= 0)
+            if (AttackSpeed <= 0 && AttackTarget)
             {
                 AttackSpeed = AttackSpeedConst;
                 // The attack effect spawns on the target itself with zero speed and is removed
@@ -156,9 +156,10 @@ public class MonsterNPC_Scripts : MonoBehaviour,  IPointerDownHandler, IPointerU
         if (Coll.tag == "Warrior")
         {
             // A warrior collider redirects the attack to its core squad object.
-            AttackTarget = Coll.gameObject.GetComponent<WarriorScripts>().Core;
-            if (!AttackTarget.gameObject.GetComponent<Squade_Warrior>().TGC.GetComponent <Group_Scripts>().MonolithBlock)
+            GameObject Core = Coll.gameObject.GetComponent<WarriorScripts>().Core;
+            if (!Core.gameObject.GetComponent<Squade_Warrior>().TGC.GetComponent <Group_Scripts>().MonolithBlock)
             {
+                AttackTarget = Core;
                 MyMoverAll.position = Coll.gameObject.transform.position;
                 Fight = true;
             }
