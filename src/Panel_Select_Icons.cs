@@ -72,6 +72,11 @@ public class Panel_Select_Icons : MonoBehaviour
         GameObjectPanelWait = gpw;
 
         int cb = 0;
+        if (posx != 5f)
+        {
+            posx = 5f;
+            posy -= 46;
+        }
         for (int e = 0; e < ArrayIconGroups.Length; e++)
         {
             GameObject new_icon = Instantiate(Pref_gpicon);
