@@ -148,7 +148,7 @@ public class SquadeUnitInfoScripts : MonoBehaviour {
 	/// </summary>
 	public void Press_Create_Squade() //Создание отряда
 	{
-		if (MGC.GetComponent<Group_Scripts> ().Money >= Cost_Squade) 
+		if (MGC.GetComponent<Group_Scripts> ().Money >= Cost_Squade && (!Master || MGC.GetComponent<Group_Scripts>().MasterArray[MasterIndex] == 0)) 
 		{
 			for (int i = 0; i < Creater_Panel.GetComponent<CreaterSquade_Scr>().WaitSquades.Length; i++) 
 			{
