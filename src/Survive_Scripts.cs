@@ -259,12 +259,12 @@ public class Survive_Scripts : MonoBehaviour {
         endGame.gameObject.GetComponent<FastGame_EndPfb_Spripts>().Rstart();
     }
     /// <summary>
-    /// Called once per destroyed mutant. When none are left alive, every group gets the wave money
-    /// and experience, and the next countdown starts.
+    /// Called once per destroyed mutant. When none are left alive or waiting to spawn, every group
+    /// gets the wave money and experience, and the next countdown starts.
     /// </summary>
     public void Check_Wave_Complete() {
         MonsterLive-=1;
-        if (MonsterLive <= 0)
+        if (MonsterLive <= 0 && mt_Count <= 0)
         {
             for (int g = 0; g < Loader.msc.AllGC.Length; g++)
             {
