@@ -104,8 +104,8 @@ public class Test_Squade_Scripts : MonoBehaviour, IEventSystemHandler, IPointerD
     {
         SquadeInformer.transform.position = Camera.main.WorldToScreenPoint(transform.position);
         SquadeInformer.GetComponent<SquadeInformerPanelScripts>().t_Name_Squade.text = Squade_Classs_Text +" \n"+ Group_Text;
-        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.value = (float)Health;
         SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.maxValue = (float)OldHealth;
+        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.value = (float)Health;
         SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_Damage.value = (float)Damage;
         SquadeInformer.SetActive(true);
     }
@@ -264,7 +264,7 @@ public class Test_Squade_Scripts : MonoBehaviour, IEventSystemHandler, IPointerD
     {
         if (Coll.tag == "Local")
         {
-            if (Coll.gameObject.GetComponent<Test_Local_Scripts>().Zahvat == true)
+            if (Coll.gameObject.GetComponent<Test_Local_Scripts>().Zahvat == true && Coll.gameObject.GetComponent<Test_Local_Scripts>().Zahvatchik == gameObject)
             {
                 Coll.gameObject.GetComponent<Test_Local_Scripts>().StopZahvat();
             }
