@@ -272,10 +272,12 @@ public class WarPanel_Scripts : MonoBehaviour
 			
 			if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Troops[i]!=null)
 			{
-				// Only locations not controlled by the player are listed; c counts them, so
-				// t_TroopsMis_Array needs a slot for each.
+				// Only locations not controlled by the player are listed; c counts them, and any
+				// beyond the length of t_TroopsMis_Array gets no row.
 				if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Troops[i].GetComponent<Local_Scripts>().ControlPref!=MS.GetComponent<Main_Scripts>().text_NameGroupThis_Pref)
 				{
+					if(c<t_TroopsMis_Array.Length)
+					{
 					//troops
 					t_TroopsMis_Array [c].text =SlO.GetComponent<SaveLoadGame_Scr>().Event_Text[89] + MapThis.GetComponent<MapMisPfb_scripts> ().Local_Troops [i].GetComponent<Local_Scripts> ().NameLocal;
 					LastYPos-=25;
@@ -286,6 +288,7 @@ public class WarPanel_Scripts : MonoBehaviour
 						t_TroopsMis_Array [c].transform.FindChild("Sel").gameObject.SetActive(true);
 					}
 					c++;
+					}
 					ZahLocal--;
 				}
 			}
@@ -302,6 +305,8 @@ public class WarPanel_Scripts : MonoBehaviour
 			{
 				if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Control[c1].GetComponent<Local_Scripts>().ControlPref!=MS.GetComponent<Main_Scripts>().text_NameGroupThis_Pref)
 				{
+					if(y<t_ControlMis_Array.Length)
+					{
 					t_ControlMis_Array[y].text=SlO.GetComponent<SaveLoadGame_Scr>().Event_Text[89]+MapThis.GetComponent<MapMisPfb_scripts>().Local_Control [c1].GetComponent<Local_Scripts>().NameLocal;
 					t_ControlMis_Array[y].GetComponent<PDA_Mission_Scripts>().Mylocal=MapThis.GetComponent<MapMisPfb_scripts>().Local_Control [c1].gameObject;
 					LastYPos-=25;
@@ -309,10 +314,10 @@ public class WarPanel_Scripts : MonoBehaviour
 					{
 						t_ControlMis_Array [y].transform.FindChild("Sel").gameObject.SetActive(true);
 					}
-					// y stops at the array length, but any further location then indexes past the
-					// end.
+					// y stops at the array length; any further location gets no row.
 					if(y<t_ControlMis_Array.Length)
 					{y++;}
+					}
 					ZahLocal--;
 				}
 			}
@@ -329,6 +334,8 @@ public class WarPanel_Scripts : MonoBehaviour
 			{
 				if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Base[c2].GetComponent<Local_Scripts>().ControlPref!=MS.GetComponent<Main_Scripts>().text_NameGroupThis_Pref)
 				{
+					if(g<t_BaseMis_Array.Length)
+					{
 					t_BaseMis_Array[g].text=SlO.GetComponent<SaveLoadGame_Scr>().Event_Text[89]+MapThis.GetComponent<MapMisPfb_scripts>().Local_Base [c2].GetComponent<Local_Scripts>().NameLocal;
 					t_BaseMis_Array[g].GetComponent<PDA_Mission_Scripts>().Mylocal=MapThis.GetComponent<MapMisPfb_scripts>().Local_Base [c2].gameObject;
 					if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Base[c2]==MS.GetComponent<Main_Scripts>().TargetLocal)
@@ -337,6 +344,7 @@ public class WarPanel_Scripts : MonoBehaviour
 					}
 					if(g<t_BaseMis_Array.Length)
 					{g++;}
+					}
 					ZahLocal--;
 				}
 			}
