@@ -75,8 +75,11 @@ public class WarriorScripts : MonoBehaviour
 				}
 				if(Coll.tag=="Shop")
 				{
-					// Shop and tech buttons replace the reference without destroying an earlier
-					// one.
+					// Shop and tech buttons destroy an earlier one before replacing the reference.
+					if(Core.GetComponent<Squade_Warrior>().ShopButton!=null)
+					{
+						Destroy(Core.GetComponent<Squade_Warrior>().ShopButton.gameObject);
+					}
 					Core.GetComponent<Squade_Warrior>().ShopButton =Instantiate(	MS.GetComponent<Main_Scripts>().ButtonTradePrefab,transform.position, Quaternion.identity)as GameObject;
 					Core.GetComponent<Squade_Warrior>().ShopButton.transform.SetParent(Core.GetComponent<Squade_Warrior>().Warriors[0].transform);
 					Core.GetComponent<Squade_Warrior>().ShopButton.transform.rotation=new Quaternion(0,0,0,0);
@@ -87,6 +90,10 @@ public class WarriorScripts : MonoBehaviour
 				}
 				if(Coll.tag=="Tech")
 				{
+					if(Core.GetComponent<Squade_Warrior>().TechButton!=null)
+					{
+						Destroy(Core.GetComponent<Squade_Warrior>().TechButton.gameObject);
+					}
 					Core.GetComponent<Squade_Warrior>().TechButton =Instantiate(	MS.GetComponent<Main_Scripts>().ButtonTradePrefab,transform.position, Quaternion.identity)as GameObject;
 					Core.GetComponent<Squade_Warrior>().TechButton.transform.SetParent(Core.GetComponent<Squade_Warrior>().Warriors[0].transform);
 					Core.GetComponent<Squade_Warrior>().TechButton.transform.rotation=new Quaternion(0,0,0,0);
