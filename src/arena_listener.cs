@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 
 using GooglePlayGames;
 using GooglePlayGames.BasicApi.Multiplayer;
@@ -61,8 +62,8 @@ public class arena_listener : RealTimeMultiplayerListener
             //установить позицыю
             case "sap":
                 id_pl = int.Parse(datas[1]);//id
-                float x = float.Parse(datas[2]);//x
-                float y = float.Parse(datas[3]);//y
+                float x = float.Parse(datas[2].Replace(',', '.'), CultureInfo.InvariantCulture);//x
+                float y = float.Parse(datas[3].Replace(',', '.'), CultureInfo.InvariantCulture);//y
                 arena_go.argo.set_actor_position(id_pl, x, y);
 
                 break;
@@ -78,8 +79,8 @@ public class arena_listener : RealTimeMultiplayerListener
             // движение
             case "wrm":
                 id_pl = int.Parse(datas[1]);//id
-                float mx = float.Parse(datas[2]);
-                float my = float.Parse(datas[3]);
+                float mx = float.Parse(datas[2].Replace(',', '.'), CultureInfo.InvariantCulture);
+                float my = float.Parse(datas[3].Replace(',', '.'), CultureInfo.InvariantCulture);
 
                 arena_go.argo.Players[id_pl].actor.mp_move_start(mx, my);
                 break;
