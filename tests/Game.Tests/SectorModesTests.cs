@@ -142,6 +142,16 @@ public partial class SectorTests
         Assert.Equal((3000, 3000), (gcs[0].money, gcs[1].money));
         Assert.Equal(new[] { "Close", "Open" }, surv.GetComponent<Animator>().Triggers);
 
+        // A big wave comes in two parts; killing the first part does not end it.
+        surv.Press_SkipTime();
+        surv.mt_Count = 14;
+        Frames.Run(7, 1f);
+        mutants = msc.m_mutant_cnt.transform.Cast<Transform>().Select(t => t.GetComponent<Monster_Scripts>()).ToList();
+        Assert.Equal(7, mutants.Count);
+        foreach (var m in mutants) m.CheckHealth(1000, 0);
+        Frames.Run();
+        Assert.Equal((2, 3000), (surv.Wawe, gcs[0].money));
+
         mine.GetDamage_stalker(1000);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("GAME OVER", card.t_title_endgame.text);

@@ -263,6 +263,15 @@ public partial class SectorTests : Scene
         gcs[1].CheckOtherLocalForBase();
         foreach (var w in sq.Warriors)
             Assert.True(Vector3.Distance(locals[1].transform.position, w.GetComponent<Warrior_Scripts>().MovePosition) < 0.4f);
+
+        // Training that ends while the base is lost makes no squad; with a base again it starts anew.
+        gcs[1].money = 5000;
+        Frames.Run(21, 1f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("squade"));
+        gcs[1].BaseLocal = locals[1].gameObject;
+        gcs[1].call_new_squades();
+        Frames.Run(21, 1f);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("squade").Length);
     }
 
     [Fact]

@@ -59,7 +59,12 @@ public partial class W3PanelTests
 
         ms.MT_Group = "Duty";
         ms.MT_Class = 1;
+        // War costs nothing, so an unaffordable perk opened before it does not block it.
+        panel.ArrayAllPerc[1].GetComponent<Perc_Scripts>().PercCost = 100000;
+        panel.Peas_Open();
+        Assert.False(panel.But_Apply.interactable);
         panel.WAR_Open();
+        Assert.True(panel.But_Apply.interactable);
         panel.Press_Apply_Perc();
         Assert.Equal((-5000, -5000), (duty.Relative[0], mgc.Relative[1]));
         Assert.Equal(0, ms.MT_Class);
@@ -240,6 +245,10 @@ public partial class W3PanelTests
         pda.t_TroopsMis_Array[0].GetComponent<PDA_Mission_Scripts>().Press_MisText();
         Assert.False(pda.t_BaseMis_Array[0].transform.Find("Sel").gameObject.activeSelf);
         Assert.True(pda.t_TroopsMis_Array[0].transform.Find("Sel").gameObject.activeSelf);
+        // More unheld control zones than rows: the rows fill and the rest go unlisted.
+        map.Local_Control = new[] { Zone("Mill", "Duty", "", 5), Zone("Depot", "Duty", "", 6), Zone("Dam", "Duty", "", 7) }.Select(z => z.gameObject).ToArray();
+        pda.Press_Show_MisPanel();
+        Assert.Equal(new[] { "E89Mill", "E89Depot" }, pda.t_ControlMis_Array.Select(t => t.text));
 
         // Squads: one row for each of the player's squads, hurt ones marked.
         var mine = Squad(null);
@@ -420,6 +429,8 @@ public partial class W3PanelTests
         ads.gameObject.SetActive(true);
         Frames.Run();
 
+        // A video requested twice still pays once when it is watched.
+        ads.request_video();
         ads.request_video();
         ads.request_inter_time();
         Assert.False(panel.But_Video.interactable);

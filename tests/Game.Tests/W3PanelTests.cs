@@ -274,6 +274,10 @@ public partial class W3PanelTests : Scene
         card.Press_Create_Squade();
         Assert.Equal(3, mgc.MasterArray[1]);
         Assert.Equal((false, "E36"), (button.interactable, card.t_But_Create.text));
+        // The info panel's create button does not queue the master again.
+        var money = mgc.Money;
+        card.Press_Create_Squade();
+        Assert.Equal(money, mgc.Money);
 
         mgc.Base_Local = new GameObject("Base");
         mgc.SquadeOnMapNowArray[4] = 1;
@@ -451,7 +455,15 @@ public partial class W3PanelTests : Scene
         cells[1].Item_Down();
         Assert.Equal(new[] { 0, 999, 999, 999 }, sq.Artarray);
         Assert.Equal((80, 3), (sq.Health, sq.RadResist));
-        open.ArrayArtCont[0].GetComponent<InventArtContainer_Scripts>().PressToCont();
+        // With every inventory cell full it stays fitted, and its slot still holds it.
+        var held = sq.InventArray.ToArray();
+        Array.Fill(sq.InventArray, items.MedicArray[0]);
+        var cont = open.ArrayArtCont[0].GetComponent<InventArtContainer_Scripts>();
+        cont.PressToCont();
+        Assert.Equal(new[] { 0, 999, 999, 999 }, sq.Artarray);
+        Assert.Equal((80, 3, 0), (sq.Health, sq.RadResist, cont.ArtindexinArray));
+        held.CopyTo(sq.InventArray, 0);
+        cont.PressToCont();
         Assert.Equal((70, 0), (sq.Health, sq.RadResist));
         Assert.Same(art.gameObject, sq.InventArray[0]);
         Assert.False(sq.ArtHave);
