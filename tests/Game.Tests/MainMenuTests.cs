@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The Loader generation's main menu ("MainMenuScene"): jobs 35-39 of issue 6.
+// The Loader generation's main menu ("MainMenuScene").
 public class MainMenuTests : Scene
 {
     static readonly TextAsset Texts = Res("mm_main_text.xml");

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The sector game's panels and modes (issue 5), on the sector scene that SectorTests.cs builds.
+// The sector game's panels and modes, on the sector scene that SectorTests.cs builds.
 public partial class SectorTests
 {
     [Fact]

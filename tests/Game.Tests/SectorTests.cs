@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The Loader generation's sector game (issue 5): a sector scene with its loader object, two groups at war
+// The Loader generation's sector game: a sector scene with its loader object, two groups at war
 // (0 the player's, 1 a bot) each holding one local, and the prefabs that the scene gives MainScript.
 public partial class SectorTests : Scene
 {

@@ -4,10 +4,10 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The W3 campaign's panels (issue 4), continued: diplomacy, tasks, PDA, travel, tutorial, ads (jobs 18-23).
+// The W3 campaign's panels, continued: diplomacy, tasks, PDA, travel, tutorial and ads.
 public partial class W3PanelTests
 {
-    // ---- 18. diplomacy and faction services ----
+    // ---- diplomacy and faction services ----
 
     [Fact]
     public void DiplomacyMakesPeaceAndWarAndBuysARadarHitAndAHelicopter()
@@ -122,7 +122,7 @@ public partial class W3PanelTests
         Assert.Equal(6000, mgc.Money);
     }
 
-    // ---- 19. faction tasks ----
+    // ---- faction tasks ----
 
     [Fact]
     public void FactionTaskIsOfferedAcceptedShownAndCancelled()
@@ -173,7 +173,7 @@ public partial class W3PanelTests
         Assert.Equal(shown, Said("Mes_Bot"));
     }
 
-    // ---- 20. PDA ----
+    // ---- PDA ----
 
     // A text row of a list, with the "Sel" mark that shows the chosen one.
     T Row<T>(MonoBehaviour panel, string name) where T : MonoBehaviour
@@ -277,7 +277,7 @@ public partial class W3PanelTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    // ---- 21. travel ----
+    // ---- travel ----
 
     [Fact]
     public void TravelSavesCarriesThePlayersSquadsAndAsksForTheNextSector()
@@ -326,7 +326,7 @@ public partial class W3PanelTests
         Assert.Equal("Game", UnityEngine.SceneManagement.SceneManager.Requested);
     }
 
-    // ---- 22. tutorial ----
+    // ---- tutorial ----
 
     Test_Squade_Scripts StudySquad(Study_Scripts study, string name, string pref, bool active)
     {
@@ -415,7 +415,7 @@ public partial class W3PanelTests
         Assert.Equal("NewCompaning", UnityEngine.SceneManagement.SceneManager.Requested);
     }
 
-    // ---- 23. ads and links ----
+    // ---- ads and links ----
 
     [Fact]
     public void AdPanelOffersLoadedAdsAndPaysTheGroupForWatchingThem()

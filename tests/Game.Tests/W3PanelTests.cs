@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// The W3 campaign's panels (issue 4) on a small game scene: MS, the player's group "Stalker_GC",
+// The W3 campaign's panels on a small game scene: MS, the player's group "Stalker_GC",
 // the save loader with its texts ("E0", "E1", ...), the item catalogue and the message prefabs.
 public partial class W3PanelTests : Scene
 {
@@ -83,7 +83,7 @@ public partial class W3PanelTests : Scene
         var go = Prefab(name ?? tag, typeof(T));
         go.tag = tag;
         var script = go.GetComponent<T>();
-        // An artifact's price is Price_Art, which issue 3 joins its Cost to.
+        // An artifact's price is Price_Art, which its Cost is joined to.
         foreach (var field in new[] { "Cost", "Price_Art" }) typeof(T).GetField(field)?.SetValue(script, cost);
         return go;
     }
@@ -182,7 +182,7 @@ public partial class W3PanelTests : Scene
         return go.AddComponent<T>();
     }
 
-    // ---- 12. training ----
+    // ---- training ----
 
     CreaterSquade_Scr Creater()
     {
@@ -291,7 +291,7 @@ public partial class W3PanelTests : Scene
         Assert.Equal((true, "E33"), (button.interactable, card.t_But_Create.text));
     }
 
-    // ---- 13. side panel ----
+    // ---- side panel ----
 
     LeftPanelScripts LeftPanel()
     {
@@ -410,7 +410,7 @@ public partial class W3PanelTests : Scene
         Assert.Equal((-150, -150), (duty.Relative[0], mgc.Relative[1]));
     }
 
-    // ---- 14. inventory ----
+    // ---- inventory ----
 
     [Fact]
     public void InventoryUsesAKitFitsAndTakesBackAnArtifactAndStartsTheDetector()
@@ -492,7 +492,7 @@ public partial class W3PanelTests : Scene
         Assert.False(sq.FindArt);
     }
 
-    // ---- 15. trade ----
+    // ---- trade ----
 
     GameObject[] Slots(Shop_Panel_Scripts shop, string name, int count, bool player = false)
     {
@@ -580,7 +580,7 @@ public partial class W3PanelTests : Scene
         Assert.Equal(1, Time.timeScale);
     }
 
-    // ---- 16. upgrades ----
+    // ---- upgrades ----
 
     [Fact]
     public void UpgradesBuyWeaponArmourArtifactAndLevelModsUpToTheirCaps()
@@ -629,7 +629,7 @@ public partial class W3PanelTests : Scene
         Assert.Equal(1, Time.timeScale);
     }
 
-    // ---- 17. stash and loot ----
+    // ---- stash and loot ----
 
     [Fact]
     public void LootOfADeadSquadOpensInTheStashPanelAndIsTakenIntoFreeSlots()
