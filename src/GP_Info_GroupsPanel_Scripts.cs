@@ -76,14 +76,14 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 	{
 		// Sums Unit_Kol over the first four entries of AllUnitArray; the array must hold at least
 		// four units with that component.
-		int num = 0;
-		num += MS.GetComponent<Main_Scripts>().AllUnitArray[0].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
-		num += MS.GetComponent<Main_Scripts>().AllUnitArray[1].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
-		num += MS.GetComponent<Main_Scripts>().AllUnitArray[2].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
-		num += MS.GetComponent<Main_Scripts>().AllUnitArray[3].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
+		int UnitCount = 0;
+		UnitCount += MS.GetComponent<Main_Scripts>().AllUnitArray[0].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
+		UnitCount += MS.GetComponent<Main_Scripts>().AllUnitArray[1].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
+		UnitCount += MS.GetComponent<Main_Scripts>().AllUnitArray[2].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
+		UnitCount += MS.GetComponent<Main_Scripts>().AllUnitArray[3].GetComponent<GP_Unit_Class_Scripts>().Unit_Kol;
 		// Aid is granted only when all three hold: funds under 1000, fewer than 2 squads on the
 		// map and fewer than 10 units. Failing any one gives the refusal branch.
-		if (MGC.GetComponent<GP_Group_Scripts>().Money < 1000 && MGC.GetComponent<GP_Group_Scripts>().SquadeOnMap < 2 && num < 10)
+		if (MGC.GetComponent<GP_Group_Scripts>().Money < 1000 && MGC.GetComponent<GP_Group_Scripts>().SquadeOnMap < 2 && UnitCount < 10)
 		{
 			reader = new XmlTextReader(new StringReader(GT_TextGroupsComm.text));
 			while (reader.Read())
@@ -94,11 +94,11 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 				}
 			}
 			// Integer range excludes 5000, so the grant is 2500 to 4999.
-			int num2 = UnityEngine.Random.Range(2500, 5000);
-			MGC.GetComponent<GP_Group_Scripts>().Money += num2;
+			int HelpMoney = UnityEngine.Random.Range(2500, 5000);
+			MGC.GetComponent<GP_Group_Scripts>().Money += HelpMoney;
 			// The notice is spawned at the panel's own position to report the amount received.
 			GameObject gameObject = UnityEngine.Object.Instantiate(MS.GetComponent<Main_Scripts>().SmallMesPrefb, base.transform.position, Quaternion.identity) as GameObject;
-			gameObject.GetComponent<GP_SmallMessage>().ThisMessText.text = "Получена помощ: " + num2 + " Rub";
+			gameObject.GetComponent<GP_SmallMessage>().ThisMessText.text = "Получена помощ: " + HelpMoney + " Rub";
 			F_Help_Thanks.SetActive(value: true);
 			F_Help.SetActive(value: false);
 		}
@@ -333,10 +333,10 @@ public class GP_Info_GroupsPanel_Scripts : MonoBehaviour
 		NameGroups.text = "Группировка " + TGK.GetComponent<GP_Group_Scripts>().s_NameGroup;
 		// This is the target faction's relation toward the player, not the player's relation
 		// toward it.
-		int num = TGK.GetComponent<GP_Group_Scripts>().RelativeValue[MGC.GetComponent<GP_Group_Scripts>().Identider];
+		int Relative = TGK.GetComponent<GP_Group_Scripts>().RelativeValue[MGC.GetComponent<GP_Group_Scripts>().Identider];
 		// Only values below -2500 count as hostile. Exactly -2500 and anything above it are shown
 		// as neutral.
-		if (num < -2500)
+		if (Relative < -2500)
 		{
 			reader = new XmlTextReader(new StringReader(GT_TextGroupsComm.text));
 			while (reader.Read())

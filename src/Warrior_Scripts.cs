@@ -39,8 +39,7 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 	/// </summary>
 	public void HitRad(int Rad = 0)
 	{
-		int num = Rad - this.RadResist * Rad / 100;
-		this.Health -= num;
+		this.Health -= Rad - this.RadResist * Rad / 100;
 		this.SquadeCore.GetComponent<Squade_Scripts>().checkToRad();
 		this.CheckHealth();
 	}
@@ -53,7 +52,7 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 		this.Speed_Weapon = weapon_Class.Speed + UnityEngine.Random.Range(0.01f, 0.02f);
 		// Trigger radius equals weapon range, so OnTriggerEnter fires when an enemy comes into
 		// range.
-		this.my_collider.radius = (float)weapon_Class.Range;
+		this.my_collider.radius = weapon_Class.Range;
 		this.RangeWeapon = weapon_Class.Range;
 		this.Bullet = weapon_Class.Bullet;
 		this.ShootAudio = weapon_Class.Shoot;
@@ -61,8 +60,7 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 		{
 			// Percentage bonus on the already summed damage. Example: 40 damage with up_attacking
 			// 25 adds 10, giving 50.
-			int num = this.Damage_Weapon * Loader.msc.up_attacking / 100;
-			this.Damage_Weapon += num;
+			this.Damage_Weapon += this.Damage_Weapon * Loader.msc.up_attacking / 100;
 		}
 	}
 
@@ -125,8 +123,8 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 		{
 			// Distance is measured in anchored UI units and compared against the same Range used
 			// for the collider radius.
-			float num = Vector2.Distance(base.GetComponent<RectTransform>().anchoredPosition, this.AttackTarget.GetComponent<RectTransform>().anchoredPosition);
-			if (num > this.RangeWeapon)
+			float Distance = Vector2.Distance(base.GetComponent<RectTransform>().anchoredPosition, this.AttackTarget.GetComponent<RectTransform>().anchoredPosition);
+			if (Distance > this.RangeWeapon)
 			{
 				this.attack_stop();
 			}
@@ -142,15 +140,13 @@ public class Warrior_Scripts : MonoBehaviour, IPointerClickHandler, IPointerUpHa
 	{
 		// Same percentage reduction as GetDamage_stalker, but using MutantArmore and never
 		// clamped. Passing 999 means no experience or reward goes to anyone.
-		int num = DamageInpt - this.MutantArmore * DamageInpt / 100;
-		this.Health -= num;
+		this.Health -= DamageInpt - this.MutantArmore * DamageInpt / 100;
 		this.CheckHealth(999);
 	}
 
 	public void GetDamage_stalker(int DamageInpt = 0, int IdGpAttacker = 999, Transform enemy = null)
 	{
-		int num = DamageInpt - this.Armore * DamageInpt / 100;
-		this.Health -= num;
+		this.Health -= DamageInpt - this.Armore * DamageInpt / 100;
 		this.CheckHealth(IdGpAttacker);
 	}
 

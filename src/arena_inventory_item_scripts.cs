@@ -97,8 +97,7 @@ public class arena_inventory_item_scripts : MonoBehaviour , IPointerClickHandler
 
 			case "medkit":
 				// The heal grows with Id: Id 0 gives 150, Id 1 gives 300, Id 2 gives 450.
-				int num = 150 * (Id + 1);
-				arena_go.argo.ui_player_interface.GetComponent<arena_players_ui_scripts>().create_heal(num);
+				arena_go.argo.ui_player_interface.GetComponent<arena_players_ui_scripts>().create_heal(150 * (Id + 1));
 				Delete ();
 				MainPanel.GetComponent<arena_inventory_scripts> ().Press_Close_Invent();
 				break;
