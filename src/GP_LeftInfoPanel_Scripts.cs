@@ -405,7 +405,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade - 1;
                 // The cast applies to HealthOld before dividing, so this is integer division by 5.
                 // For example, HealthOld 100 heals 20, and HealthOld 99 heals 19.
-                var healthhill = (int)SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld / 5;
+                var healthhill = SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld / 5;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = SquadeInformer.GetComponent<GP_Squade_Scripts>().Health + healthhill;
                 // Caps the result at HealthOld so a medkit never pushes health above the maximum.
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = Mathf.Clamp(SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld);
@@ -440,7 +440,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm - 1;
                 // Integer division by 3. For example, HealthOld 100 heals 33, which is a larger
                 // share than the plain medkit's fifth.
-                var healthhill = (int)SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld / 3;
+                var healthhill = SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld / 3;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = SquadeInformer.GetComponent<GP_Squade_Scripts>().Health + healthhill;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = Mathf.Clamp(SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld);
                 t_MedkitTextArm.text = string.Empty + SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Arm;
@@ -464,7 +464,7 @@ public class GP_LeftInfoPanel_Scripts : MonoBehaviour
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Sci = SquadeInformer.GetComponent<GP_Squade_Scripts>().MedKitSquade_Sci - 1;
                 // Adds the full maximum and relies on the clamp below. The effect is a full heal
                 // to HealthOld and radiation cleared to 0.
-                var healthhill = (int)SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld;
+                var healthhill = SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = SquadeInformer.GetComponent<GP_Squade_Scripts>().Health + healthhill;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().radiation = 0;
                 SquadeInformer.GetComponent<GP_Squade_Scripts>().Health = Mathf.Clamp(SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().Health, SquadeInformer.GetComponent<GP_Squade_Scripts>().HealthOld);

@@ -104,9 +104,9 @@ public class Test_Squade_Scripts : MonoBehaviour, IEventSystemHandler, IPointerD
     {
         SquadeInformer.transform.position = Camera.main.WorldToScreenPoint(transform.position);
         SquadeInformer.GetComponent<SquadeInformerPanelScripts>().t_Name_Squade.text = Squade_Classs_Text +" \n"+ Group_Text;
-        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.maxValue = (float)OldHealth;
-        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.value = (float)Health;
-        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_Damage.value = (float)Damage;
+        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.maxValue = OldHealth;
+        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_HP.value = Health;
+        SquadeInformer.GetComponent<SquadeInformerPanelScripts>().s_Damage.value = Damage;
         SquadeInformer.SetActive(true);
     }
     public void OnBeginDrag(PointerEventData eventData)

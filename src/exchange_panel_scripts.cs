@@ -114,7 +114,7 @@ public class exchange_panel_scripts : MonoBehaviour
     public void press_close_panel()
     {
         // Restores the time scale from the stored value before the panel destroys itself.
-        Time.timeScale = (float)Loader.lngc.TimScale;
+        Time.timeScale = Loader.lngc.TimScale;
         Destroy(gameObject);
     }
 
