@@ -305,6 +305,7 @@ public class WarPanel_Scripts : MonoBehaviour
 			{
 				if(MapThis.GetComponent<MapMisPfb_scripts>().Local_Control[c1].GetComponent<Local_Scripts>().ControlPref!=MS.GetComponent<Main_Scripts>().text_NameGroupThis_Pref)
 				{
+					// y stops at the array length; any further location gets no row.
 					if(y<t_ControlMis_Array.Length)
 					{
 					t_ControlMis_Array[y].text=SlO.GetComponent<SaveLoadGame_Scr>().Event_Text[89]+MapThis.GetComponent<MapMisPfb_scripts>().Local_Control [c1].GetComponent<Local_Scripts>().NameLocal;
@@ -314,9 +315,7 @@ public class WarPanel_Scripts : MonoBehaviour
 					{
 						t_ControlMis_Array [y].transform.FindChild("Sel").gameObject.SetActive(true);
 					}
-					// y stops at the array length; any further location gets no row.
-					if(y<t_ControlMis_Array.Length)
-					{y++;}
+					y++;
 					}
 					ZahLocal--;
 				}
@@ -342,8 +341,7 @@ public class WarPanel_Scripts : MonoBehaviour
 					{
 						t_BaseMis_Array [g].transform.FindChild("Sel").gameObject.SetActive(true);
 					}
-					if(g<t_BaseMis_Array.Length)
-					{g++;}
+					g++;
 					}
 					ZahLocal--;
 				}
