@@ -156,8 +156,8 @@ Coll.GetComponent<GP_Squade_Scripts>().LocalZahvatMy = this.ZahvatProcessor;
 		{
 			GameObject Sgroup = GameObject.Find (LocalGroupZahvatchik);
 		}
-		// Requires FirstZahvatchik to be set; it is cleared at the end, so the squad that
-		// triggered the start must be assigned just before each call.
+		// Requires FirstZahvatchik to be set just before each call; it stays set so ZahvatComplete
+		// can release the squad that started the capture.
 		GameObject ZahvatPro = Instantiate (PrefabZahvat, new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z), Quaternion.identity) as GameObject;
 		ZahvatPro.GetComponent<Image> ().color = FirstZahvatchik.GetComponent<Image> ().color;
 		ZahvatPro.transform.SetParent (this.transform);
@@ -170,8 +170,6 @@ Coll.GetComponent<GP_Squade_Scripts>().LocalZahvatMy = this.ZahvatProcessor;
 		Zahvat = true;
 		colorZahvatckik = FirstZahvatchik.GetComponent<Image> ().color;
 		FirstZahvatchik.GetComponent<GP_Squade_Scripts> ().LocalZahvatMy = this.ZahvatProcessor;
-// Cleared so ZahvatComplete does not retarget the squad that started the capture.
-FirstZahvatchik = null;
 	}
 
 

@@ -64,11 +64,16 @@ public class GP_Trooper_Main_Scripts : MonoBehaviour
 					}
 				}
 			}
-			// The marker hides only when the caller itself leaves, even if other squads remain
-			// inside.
+			// When the caller leaves, a squad still in range takes its place; the marker hides only
+			// when none remains.
 			if (SquadeCaller == Coll.gameObject & Coll.gameObject.GetComponent<GP_Squade_Scripts> ().MySquade) {
 				SquadeCaller = null;
-				Activator.SetActive (false);
+				for (int i = 0; i < MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().GOSquadeTroops.Length; i++) {
+					if (MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().GOSquadeTroops [i] != null) {
+						SquadeCaller = MS.GetComponent<Main_Scripts>().TrooperPanel.GetComponent<GP_TrooperPanelMain_Scripts>().GOSquadeTroops [i];
+					}
+				}
+				Activator.SetActive (SquadeCaller != null);
 			}
 		}
 	}

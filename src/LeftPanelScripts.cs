@@ -141,10 +141,10 @@ public class LeftPanelScripts : MonoBehaviour
     //ремонт структуры
     public void RepeatTower()
     {
-        if (Structure_informer)
+        if (Structure_informer && MGC.GetComponent<Group_Scripts>().Money >= 550)
         {
             // Repair always restores full health, at a flat cost of 550 no matter how much was
-            // lost.
+            // lost; a group that can't pay it gets no repair.
             Structure_informer.GetComponent<Tower_Scripts>().Health = Structure_informer.GetComponent<Tower_Scripts>().HealthOld;
             MGC.GetComponent<Group_Scripts>().Money -= 550;
         }
@@ -450,8 +450,9 @@ public class LeftPanelScripts : MonoBehaviour
             int Kol_Item = MS.GetComponent<Main_Scripts>().MT_Item_Kol;
             //Проверка на колличество артефакта или квеста у группы
             CountItem = 0;
-            // Matching items are removed as they are counted, before the total is known to be
-            // enough.
+            // Matching items are removed as they are counted; if the total falls short they are
+            // put back.
+            GameObject[] InventBefore = (GameObject[])NeedSquade.GetComponent<Squade_Warrior>().InventArray.Clone();
             for (int i = 0; i < NeedSquade.GetComponent<Squade_Warrior>().InventArray.Length; i++)
             {
                 if (NeedSquade.GetComponent<Squade_Warrior>().InventArray[i] && NeedSquade.GetComponent<Squade_Warrior>().InventArray[i].tag == NeedClassItem)
@@ -506,6 +507,10 @@ public class LeftPanelScripts : MonoBehaviour
                         i = 1000;
                     }
                 }
+            }
+            if (CountItem < Kol_Item)
+            {
+                InventBefore.CopyTo(NeedSquade.GetComponent<Squade_Warrior>().InventArray, 0);
             }
         }
     }

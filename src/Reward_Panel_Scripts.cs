@@ -201,7 +201,8 @@ public class Reward_Panel_Scripts : MonoBehaviour {
         // Get singleton reward based video ad reference.
         this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 
-        // RewardBasedVideoAd is a singleton, so handlers should only be registered once.
+        // RewardBasedVideoAd is a singleton that outlives this panel, so OnDestroy removes these
+        // handlers again.
         this.rewardBasedVideo.LoadAd(this.CreateAdRequest(), Reward_IdAds);
 
         this.rewardBasedVideo.OnAdLoaded += this.HandleRewardBasedVideoLoaded;
@@ -254,5 +255,17 @@ public class Reward_Panel_Scripts : MonoBehaviour {
         // Each ad is requested once, when the panel starts.
         RequestRewardInterstitial();
         RequestRewardBasedVideo();
+    }
+
+    void OnDestroy()
+    {
+        if (this.rewardBasedVideo != null)
+        {
+            this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+            this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+
+            this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+            this.rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        }
     }
 }

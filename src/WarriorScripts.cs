@@ -9,6 +9,8 @@ public class WarriorScripts : MonoBehaviour
 	public bool Move;
 	public float Movespeed;
 	public GameObject Core;
+	// The location this warrior stands in, so the squad leaves it only with its last warrior.
+	public GameObject MyLocal;
 	GameObject MS;
 	public void Start()
 	{
@@ -31,6 +33,7 @@ public class WarriorScripts : MonoBehaviour
 			{
 				Core.GetComponent<Squade_Warrior>().BlowSave=true;
 			}
+			MyLocal=Coll.gameObject;
 			Core.GetComponent<Squade_Warrior>().CollisionLocal=Coll.gameObject;
 			// My squad is marked on the location and explores it; a bot squad starts the capture by itself.
 			if(Core.GetComponent<Squade_Warrior>().MySquade){Coll.gameObject.GetComponent<Local_Scripts>().collSquadeMy=Core;Coll.gameObject.GetComponent<Local_Scripts>().Identific=1;}
@@ -168,9 +171,15 @@ public class WarriorScripts : MonoBehaviour
 				Destroy(Core.GetComponent<Squade_Warrior>().TechButton.gameObject);
 			}
 		}
-		// Clears the tracked location on any exit, even if another is still overlapped.
+		// Clears the tracked location once the squad's last warrior in it leaves, even if another
+		// location is still overlapped.
 		if(Coll.tag=="Local")
 		{
+			if(MyLocal==Coll.gameObject){MyLocal=null;}
+			foreach(GameObject W in Core.GetComponent<Squade_Warrior>().Warriors)
+			{
+				if(W.GetComponent<WarriorScripts>().MyLocal==Coll.gameObject){return;}
+			}
 			if(Coll.gameObject.GetComponent<Local_Scripts>().BlowResisance)
 			{
 				Core.GetComponent<Squade_Warrior>().BlowSave=false;

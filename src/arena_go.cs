@@ -652,7 +652,8 @@ public class arena_go : MonoBehaviour
             LeaderboardCollection.Public,
             LeaderboardTimeSpan.AllTime,
             (data) => {
-                RateLong = data.PlayerScore.value;
+                // A player who has never posted a score starts from 0.
+                RateLong = data.PlayerScore != null ? data.PlayerScore.value : 0;
                 Rank = (int)RateLong;
                 Rank += rate;
                 // The rating stays within 1..25000. For example, 24990 + 30 gives 25000, and 10 -

@@ -253,7 +253,8 @@ public class mm_arena_scripts : MonoBehaviour
             LeaderboardTimeSpan.AllTime,
             (LeaderboardScoreData data) =>
             {
-                RateLong = data.PlayerScore.value;
+                // A player who has never posted a score has none and starts from 0.
+                RateLong = data.PlayerScore != null ? data.PlayerScore.value : 0;
                 string xstr = mm_main_scripts.MainMenuClass.EventText[139] + " <color=silver>" + RateLong + "</color>";
                 t_my_rating.text = xstr.ToUpper();
                 // The long score is narrowed to int; the rank and the value saved at match start

@@ -222,14 +222,15 @@ namespace GooglePlayGames
             Frames.Later(() => callback(signedIn));
         }
 
-        // Top scores are the best first; a player-centred list starts at the local player's rank.
+        // Top scores are the best first; a player-centred list starts at the local player's rank. A player who has
+        // posted no score has none.
         public void LoadScores(string leaderboardId, LeaderboardStart start, int rowCount, LeaderboardCollection collection, LeaderboardTimeSpan timeSpan, Action<LeaderboardScoreData> callback)
         {
             var ranked = Board(leaderboardId).OrderByDescending(s => s.Value).Select(s => new Score { userID = s.Key, value = s.Value }).ToList();
             int mine = ranked.FindIndex(s => s.userID == LocalPlayer.ParticipantId);
             var data = new LeaderboardScoreData
             {
-                PlayerScore = mine < 0 ? new Score { userID = LocalPlayer.ParticipantId } : ranked[mine],
+                PlayerScore = mine < 0 ? null : ranked[mine],
                 Scores = ranked.Skip(start == LeaderboardStart.PlayerCentered ? Math.Max(mine, 0) : 0).Take(rowCount).ToArray()
             };
             Frames.Later(() => callback(data));

@@ -278,11 +278,14 @@ public class ArenaTests : Scene
         Assert.False(lobby.panel_play.activeSelf);
         Assert.True(lobby.preload_panel.activeSelf);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        // The player has never posted a score.
+        PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online].Remove("p0");
         lobby.try_connecting();
         Assert.True(lobby.panel_connected_process.activeSelf);
         Frames.Run(3);
         Assert.True(lobby.panel_play.activeSelf);
         Assert.False(lobby.preload_panel.activeSelf);
+        Assert.Equal("E139 <COLOR=SILVER>0</COLOR>", lobby.t_my_rating.text);
     }
 
     [Fact]
@@ -673,6 +676,9 @@ public class ArenaTests : Scene
         Assert.Contains("KILLED BY THE STORM", GameOverScreen().t_secont_end_status.text);
         Assert.Equal("quick", Client.Asked.Last());
         Assert.Equal(0, Time.timeScale);
+        // The player had no score on the board yet: the lowest rating, 1, is the first one posted.
+        Frames.Run();
+        Assert.Equal(1, PlayGamesPlatform.Instance.Boards[GPGSIds.leaderboard_bestarena_online]["p0"]);
     }
 
     [Fact]

@@ -179,6 +179,14 @@ public class GPTests : Scene
         Frames.Run(2);
         Assert.False(Point.Zahvat);
         Assert.Equal("Долг", Point.LocalGroupZahvatchik);
+
+        // A bot squad that has come to a free point and captures it is sent on to another one.
+        var free = LocalPoint("Точка_2");
+        Enter(free, theirs);
+        theirs.Move = false; theirs.MyTargetMove = null;
+        Frames.Run(50, 0.5f);
+        Assert.Equal("Свобода", free.LocalGroupZahvatchik);
+        Assert.True(theirs.Move && theirs.MyTargetMove);
     }
     // 48: hostile squads that meet fight until one is gone; the winner's group counts the kill and the winner leaves
     // the fight. Squads of groups at peace pass by.
@@ -677,6 +685,19 @@ public class GPTests : Scene
         var guide = Guide();
         var squad = GameObject.Find("Squade_Долг").GetComponent<GP_Squade_Scripts>();
         Frames.Run();
+
+        // The guide still opens for a squad left in range when the first one to come leaves.
+        var first = Squad(Me, 1, new Vector3(0, 0, 0));
+        first.MySquade = true;
+        Enter(guide, first);
+        Enter(guide, squad);
+        Exit(guide, first);
+        guide.ClickToTrooper();
+        Assert.True(panel.gameObject.activeSelf);
+        Exit(guide, squad);
+        panel.gameObject.SetActive(false);
+        guide.ClickToTrooper();
+        Assert.False(panel.gameObject.activeSelf);
 
         Enter(guide, squad);
         guide.ClickToTrooper();

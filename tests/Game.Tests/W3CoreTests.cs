@@ -449,6 +449,13 @@ public class W3CoreTests : Scene
         var mine = Squad(free, locals[0].transform.position);
         Frames.Send(mine.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
         Assert.Equal((mine.gameObject, 1), (locals[0].collSquadeMy, locals[0].Identific));
+        // The squad is still on the location while one of its warriors is.
+        Frames.Send(mine.Warriors[1], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
+        Frames.Send(mine.Warriors[0], "OnTriggerExit2D", locals[0].GetComponent<CircleCollider2D>());
+        Assert.Equal((locals[0].gameObject, mine.gameObject), (mine.CollisionLocal, locals[0].collSquadeMy));
+        Frames.Send(mine.Warriors[1], "OnTriggerExit2D", locals[0].GetComponent<CircleCollider2D>());
+        Assert.Null(mine.CollisionLocal);
+        Frames.Send(mine.Warriors[0], "OnTriggerEnter2D", locals[0].GetComponent<CircleCollider2D>());
         ms.Check_Zahvat(locals[0].gameObject, mine.gameObject);
         var bar = locals[0].transform.Find("ZP");
         Assert.Equal((true, Color.green), (locals[0].Zahvat, bar.GetComponent<Image>().color));

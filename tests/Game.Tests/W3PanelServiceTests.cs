@@ -477,6 +477,14 @@ public partial class W3PanelTests
         Assert.Equal(20000, mgc.Money);
         reward.ShowRewardBasedVideo();
         Assert.Equal(20000, mgc.Money);
+        // A panel closed and opened again pays for its video once.
+        reward.Destroy();
+        Frames.Run();
+        reward = Fill(Build<Reward_Panel_Scripts>("Reward"), "Panel_Get_Rew");
+        reward.gameObject.SetActive(true);
+        Frames.Run();
+        reward.ShowRewardBasedVideo();
+        Assert.Equal(27500, mgc.Money);
 
         // The promo banner and the messages' store button open their pages.
         var promo = Fill(Build<MM_ADSITEM_Scripts>("Promo"), "titlepanel");

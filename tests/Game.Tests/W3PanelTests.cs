@@ -353,6 +353,11 @@ public partial class W3PanelTests : Scene
         lp.RepeatTower();
         Assert.Equal(2000, tower.Health);
         Assert.Equal(5950, mgc.Money);
+        // A group that can't pay for the repair gets none.
+        mgc.Money = 500;
+        tower.Health = 500;
+        lp.RepeatTower();
+        Assert.Equal((500, 500), (tower.Health, mgc.Money));
         lp.DestroyTower();
         Frames.Run();
         Assert.False(tower);
@@ -379,6 +384,12 @@ public partial class W3PanelTests : Scene
         Assert.True(lp.frendlocal.activeSelf);
         Assert.True(lp.FrendBase_MsPanel.activeSelf);
 
+        // Too few items: nothing is paid and the squad keeps what it has.
+        ms.MT_Item_Kol = 2;
+        lp.Press_Done_Mision();
+        Assert.Equal(10000, mgc.Money);
+        Assert.Same(items.ArtifactArray[1], sq.InventArray[2]);
+        ms.MT_Item_Kol = 1;
         lp.Press_Done_Mision();
         Assert.Equal(13000, mgc.Money);
         Assert.Equal(100, duty.Relative[0]);
